@@ -1,0 +1,83 @@
+using System.Collections.Generic;
+using System.Threading.Tasks;
+using BLL.Workflow._IAppServices.Academic;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.Extensions.Configuration;
+using Models.Workflow;
+using SharedKernel.Global.Exceptions;
+using DALTATO.ApiCoreBase;
+using DALTATO.Integration;
+
+namespace API.Workflow.Controllers
+{
+    public class AcademicAuthorOrderController : DALTATOControllerBaseController
+    {
+        private readonly IAcademicAuthorOrderAppService _appService;
+        public AcademicAuthorOrderController(IAcademicAuthorOrderAppService appService, IConfiguration configuration, IIntegrationManagerForCore integrationManager) : base(configuration, integrationManager)
+        {
+            _appService = appService;
+        }
+        [HttpGet]
+        public async Task<IActionResult> GetAcademicAuthorOrder()
+        {
+            try {
+                IList<AcademicAuthorOrderDto> ret = _appService.GetAll();
+                return GetOk(ret);
+            } catch (System.Exception e) {
+                return await DALTATOException.GetException(e);
+            }
+        }
+
+
+        [HttpGet("{id}")]
+        public async Task<IActionResult> Get(int id)
+        {
+            try {
+                AcademicAuthorOrderDto ret = _appService.GetById(id);
+                return GetOk(ret);
+            } catch (System.Exception e) {
+                return await DALTATOException.GetException(e);
+            }
+        }
+
+        [HttpPut("{id}")]
+        public async Task<IActionResult> Put(int id, AcademicAuthorOrderDto value)
+        {
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.CreateAndModify);
+            try {
+                _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
+                _appService.Save(value, id);
+                return GetOk(value);
+            } catch (System.Exception e) {
+                return await DALTATOException.GetException(e);
+            }
+        }
+
+        [HttpPost]
+        public async Task<IActionResult> Post([FromBody] AcademicAuthorOrderDto value)
+        {
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.CreateOnly);
+            try {
+                _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
+                _appService.Save(value, 0);
+                return GetOk(value);
+            } catch (System.Exception e) {
+                return await DALTATOException.GetException(e);
+            }
+
+        }
+
+        [HttpDelete("{id}")]
+        public async Task<IActionResult> Delete(int id)
+        {
+            try {
+                _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
+                _appService.Remove(id);
+                return GetOk(System.Net.HttpStatusCode.OK);
+            } catch (System.Exception e) {
+                return await DALTATOException.GetException(e);
+            }
+        }
+
+    }
+}

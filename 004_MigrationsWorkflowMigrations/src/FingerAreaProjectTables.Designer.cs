@@ -1,0 +1,16 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+
+#nullable disable
+
+namespace Migrations.Workflow.Migrations
+{
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20250422113209_FingerAreaProjectTables")]
+    public partial class FingerAreaProjectTables : Migration
+    {
+    }
+}
