@@ -1,4 +1,3 @@
-using SST.ExtensionMethods.Hijri;
 using System;
 namespace SharedKernel.Global.Dto
 {

@@ -1,0 +1,27 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Diagnostics;
+using SharedKernel.Global.Entities;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    /// <summary>
+    /// The workflow database. Its schema is built by the hand-written migrations of
+    /// Migrations.Workflow, which carry no model snapshot, so the pending-model check is off.
+    /// </summary>
+    public partial class WorkflowContext : DbContext
+    {
+        public WorkflowContext(DbContextOptions<WorkflowContext> options) : base(options)
+        {
+        }
+
+        protected override void OnConfiguring(DbContextOptionsBuilder optionsBuilder)
+        {
+            optionsBuilder.ConfigureWarnings(w => w.Ignore(RelationalEventId.PendingModelChangesWarning));
+        }
+
+        protected override void OnModelCreating(ModelBuilder modelBuilder)
+        {
+            modelBuilder.Owned<CreateModify>();
+        }
+    }
+}

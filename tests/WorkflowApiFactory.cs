@@ -1,0 +1,37 @@
+using API.Workflow;
+using Microsoft.AspNetCore.Hosting;
+using Microsoft.AspNetCore.Mvc.Testing;
+using Microsoft.Extensions.Configuration;
+using System;
+using System.Collections.Generic;
+using System.IO;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Workflow.Tests
+{
+    /// <summary>
+    /// The real program (Program, Startup) on a database file of its own, removed afterwards.
+    /// </summary>
+    public class WorkflowApiFactory : WebApplicationFactory<Program>
+    {
+        public string DatabaseName { get; } = "WorkflowTest_" + Guid.NewGuid().ToString("N");
+
+        public string DatabaseFile => Path.Combine(AppContext.BaseDirectory, DatabaseName + ".db");
+
+        protected override void ConfigureWebHost(IWebHostBuilder builder)
+        {
+            builder.ConfigureAppConfiguration((context, configuration) =>
+                configuration.AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionData:Database"] = DatabaseName }));
+        }
+
+        protected override void Dispose(bool disposing)
+        {
+            base.Dispose(disposing);
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            if (File.Exists(DatabaseFile))
+                File.Delete(DatabaseFile);
+        }
+    }
+}
