@@ -7,6 +7,8 @@ using Models.Workflow;
 using SharedKernel.Global.Exceptions;
 using DALTATO.ApiCoreBase;
 using DALTATO.Integration;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -43,7 +45,7 @@ namespace API.Workflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, AcademicAgencyNatureDto value)
         {
-            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.CreateAndModify);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.AllProperties);
             try {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                 _appService.Save(value, id);
@@ -56,7 +58,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] AcademicAgencyNatureDto value)
         {
-            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.CreateOnly);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties);
             try {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
                 _appService.Save(value, 0);

@@ -7,6 +7,8 @@ using SharedKernel.Global.Filters;
 using System;
 using System.Threading.Tasks;
 using DALTATO.ApiCoreBase;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -91,7 +93,7 @@ namespace API.Workflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, WfChangeSectionDepartRequestSaveDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillModify));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Enum.Menus.WfChangeSectionDepartRequest3, WinUserName, IsAuditingDataEnabled);
@@ -111,7 +113,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfChangeSectionDepartRequestSaveDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillAll), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.AllProperties), false);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Enum.Menus.WfChangeSectionDepartRequest3, WinUserName, IsAuditingDataEnabled);

@@ -6,6 +6,8 @@ using Models.Workflow;
 using SharedKernel.Global.Filters;
 using System;
 using System.Threading.Tasks;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -37,7 +39,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfMasterRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillAll), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.AllProperties), false);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);

@@ -7,6 +7,8 @@ using SharedKernel.Global.Filters;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -87,7 +89,7 @@ namespace API.Workflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, WfIntroductionletterRequestSaveDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillModify));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
 
@@ -108,7 +110,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfIntroductionletterRequestSaveDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillAll), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.AllProperties), false);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Enum.Menus.WfIntroductionletterRequest, WinUserName, IsAuditingDataEnabled);

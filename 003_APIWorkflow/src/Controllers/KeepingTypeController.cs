@@ -16,6 +16,7 @@ using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.Elimination;
 using DALTATO.Integration;
+using SharedKernel.Global;
 
 namespace API.Workflow.Controllers
 {
@@ -79,7 +80,7 @@ namespace API.Workflow.Controllers
             // The modify audit is stamped before the try block, so a failure while stamping
             // escapes the exception handler below.
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.SetModifyAudit));
+                FillOptions.ModificationProperties));
             try
             {
                 // Log data has to be in place before Save, since Save reads it from the service
@@ -102,7 +103,7 @@ namespace API.Workflow.Controllers
         {
             // Create audit is stamped outside the try, the same as in Put.
             value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.SetCreateAudit));
+                FillOptions.CreationProperties));
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);

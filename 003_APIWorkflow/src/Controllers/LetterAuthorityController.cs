@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
+using SharedKernel.Global;
 
 namespace API.Workflow.Controllers
 {
@@ -84,8 +85,8 @@ namespace API.Workflow.Controllers
         {
             // Built before the try, so a failure in CreateFactory is not turned into a response by
             // DALTATOException.
-            value.Audit = Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                Models.Workflow.CreateModifyDto.FillOptions.SetModifyAudit);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate,
+                FillOptions.ModificationProperties);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
@@ -105,8 +106,8 @@ namespace API.Workflow.Controllers
         [DALTATOAuthorizationAction]
         public async Task<IActionResult> Post([FromBody] LetterAuthorityDto value)
         {
-            value.Audit = Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                Models.Workflow.CreateModifyDto.FillOptions.SetCreateAudit);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate,
+                FillOptions.CreationProperties);
             try
             {
                 // Log data must be set before Save for the service to write the audit log entry.

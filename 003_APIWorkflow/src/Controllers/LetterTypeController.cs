@@ -14,6 +14,7 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
+using SharedKernel.Global;
 
 namespace API.Workflow.Controllers
 {
@@ -83,8 +84,8 @@ namespace API.Workflow.Controllers
         [DALTATOAuthorizationAction]
         public async Task<IActionResult> Put(int id, letterTypeDto value)
         {
-            value.Audit = Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                Models.Workflow.CreateModifyDto.FillOptions.SetModifyAudit);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate,
+                FillOptions.ModificationProperties);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
@@ -104,8 +105,8 @@ namespace API.Workflow.Controllers
         [DALTATOAuthorizationAction]
         public async Task<IActionResult> Post([FromBody] letterTypeDto value)
         {
-            value.Audit = Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                Models.Workflow.CreateModifyDto.FillOptions.SetCreateAudit);
+            value.Audit = CreateModifyDto.CreateFactory(ActionBy, ActionDate,
+                FillOptions.CreationProperties);
             try
             {
                 // LogData is assigned before Save so the write carries the caller's context.

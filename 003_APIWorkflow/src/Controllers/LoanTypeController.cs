@@ -18,6 +18,7 @@ using DALTATO.ApiCoreBase;
 using DALTATO.Elimination;
 using DALTATO.ExtensionMethods;
 using DALTATO.Integration;
+using SharedKernel.Global;
 
 namespace API.Workflow.Controllers
 {
@@ -84,7 +85,7 @@ namespace API.Workflow.Controllers
         public async Task<IActionResult> Put(int id, LoanTypeDto  value)
         {
             value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.SetModifyAudit));
+                FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);
@@ -106,7 +107,7 @@ namespace API.Workflow.Controllers
         public async Task<IActionResult> Post([FromBody] LoanTypeDto  value)
         {
             value.SetAuditProperties( CreateModifyDto.CreateFactory(ActionBy, ActionDate,
-                CreateModifyDto.FillOptions.SetCreateAudit));
+                FillOptions.CreationProperties));
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);

@@ -11,6 +11,8 @@ using Models.Workflow.AttendanceRequests.Dto;
 using System;
 using System.Net;
 using System.Threading.Tasks;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -85,11 +87,11 @@ namespace API.Workflow.Controllers
         {
             if (value.MissionRequestId != null)
             {
-                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Update));
+                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             }
             else
             {
-                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Insert));
+                value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             }
 
             try

@@ -10,6 +10,8 @@ using SharedKernel.Global.Exceptions;
 using Microsoft.Extensions.Configuration;
 using DALTATO.Integration;
 using Models.Workflow.AdministrativeRequests.Dto;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -77,7 +79,7 @@ namespace API.Workflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(long id, OverTimeSymphonyRequestDto value)
         {
-            value.SetEditAuditProperties(Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate, Models.Workflow.CreateModifyDto.FillOptions.ForEditOnly));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 //باراميرات استخدام نظام اللوج والأوديت
@@ -100,7 +102,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] OverTimeSymphonyRequestDto value)
         {
-            value.SetAuditProperties(Models.Workflow.CreateModifyDto.CreateFactory(ActionBy, ActionDate));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             try
             {
                 //باراميرات استخدام نظام اللوج والأوديت

@@ -14,6 +14,8 @@ using System;
 using System.Collections.Generic;
 using System.Net;
 using System.Threading.Tasks;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers
 {
@@ -119,7 +121,7 @@ namespace API.Workflow.Controllers
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, WfReimbursementRequestSaveDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modified));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)DALTATOConstants.FormsNames.ReimbursementReq, WinUserName, IsAuditingDataEnabled);
@@ -146,7 +148,7 @@ namespace API.Workflow.Controllers
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfReimbursementRequestSaveDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Creation), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)DALTATOConstants.FormsNames.ReimbursementReq, WinUserName, IsAuditingDataEnabled);

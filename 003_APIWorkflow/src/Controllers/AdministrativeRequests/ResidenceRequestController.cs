@@ -9,6 +9,8 @@ using SharedKernel.Global.Filters;
 using DALTATO.Integration;
 using Microsoft.Extensions.Configuration;
 using DAL.Workflow;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.AdministrativeRequests
 {
@@ -99,7 +101,7 @@ namespace API.Workflow.Controllers.AdministrativeRequests
         [DALTATOAuthorizationAction]
         public async Task<IActionResult> Put(int id, WfResidenceRequestSaveDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Modify));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress,
@@ -126,7 +128,7 @@ namespace API.Workflow.Controllers.AdministrativeRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfResidenceRequestSaveDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress,

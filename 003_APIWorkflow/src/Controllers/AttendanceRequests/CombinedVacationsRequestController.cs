@@ -11,6 +11,8 @@ using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.Integration;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.AttendanceRequests
 {
@@ -76,7 +78,7 @@ namespace API.Workflow.Controllers.AttendanceRequests
         [HttpPut("{unitNumber}")]
         public async Task<IActionResult> Put(long unitNumber, CombinedVacationRequestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.FillModifyInfo));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy,
@@ -96,7 +98,7 @@ namespace API.Workflow.Controllers.AttendanceRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] CombinedVacationRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy,

@@ -13,8 +13,10 @@ using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;
-using static Models.Workflow.CreateModifyDto;
+using static SharedKernel.Global.Dto.CreateModifyDto;
 using DAL.Workflow;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.RecruitRequests
 {
@@ -92,7 +94,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, WfMasterRequestDto value)
         {
-            value.SetEditAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.EditAuditFillOptions));
+            value.SetEditAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
 
             try
             {
@@ -114,7 +116,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         public async Task<IActionResult> Post([FromBody] WfMasterRequestDto value)
         {
 
-            value.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.AuditFillOptions), false);
+            value.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
             try
             {
                _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, MenuCode, WinUserName, IsAuditingDataEnabled);

@@ -12,8 +12,10 @@ using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;
-using static Models.Workflow.CreateModifyDto;
+using static SharedKernel.Global.Dto.CreateModifyDto;
 using DAL.Workflow;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.RecruitRequests
 {
@@ -30,7 +32,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] WfMasterRequestDto request)
         {
-            request.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.AuditFillOptions), false);
+            request.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
 
             try
             {

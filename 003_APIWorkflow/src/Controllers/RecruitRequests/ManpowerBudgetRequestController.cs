@@ -12,8 +12,10 @@ using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;
-using static Models.Workflow.CreateModifyDto;
+using static SharedKernel.Global.Dto.CreateModifyDto;
 using DAL.Workflow;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.RecruitRequests
 {
@@ -100,7 +102,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         public async Task<IActionResult> Put(int id, WfManpowerBudgetRequestSaveDto value)
         {
 
-            value.SetEditAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.EditAuditFillOptions));
+            value.SetEditAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                  _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, 1089, WinUserName,IsAuditingDataEnabled);
@@ -123,7 +125,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         public async Task<IActionResult> Post([FromBody] WfManpowerBudgetRequestSaveDto value)
         {
 
-            value.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.AuditFillOptions), false);
+            value.SetAuditProperties(CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
             try
             {
                 _appService.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, 1089, WinUserName, IsAuditingDataEnabled);

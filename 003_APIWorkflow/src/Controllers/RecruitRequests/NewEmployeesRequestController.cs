@@ -16,6 +16,7 @@ using DALTATO.Integration;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.RecruitRequests
 {
@@ -90,7 +91,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, NewEmployeesRequestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Models.Global.Program.MarcoPOSizV5, WinUserName, IsAuditingDataEnabled);
@@ -110,7 +111,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] NewEmployeesRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.None));
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
             try
             {
                 var id = 0;

@@ -14,6 +14,7 @@ using DALTATO.Integration;
 using System;
 using System.Collections.Generic;
 using System.Threading.Tasks;
+using SharedKernel.Global.Dto;
 
 namespace API.Workflow.Controllers.RecruitRequests
 {
@@ -89,7 +90,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, NewHireRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.Create), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
 
             try
             {
@@ -110,7 +111,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPost]
         public async Task<IActionResult> Post([FromBody] NewHireRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, CreateModifyDto.FillOptions.None), false);
+            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Models.Global.Program.MarcoPOSizV5_Portal, WinUserName, IsAuditingDataEnabled);

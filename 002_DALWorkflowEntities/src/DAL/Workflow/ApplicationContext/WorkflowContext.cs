@@ -7,6 +7,7 @@ namespace DAL.Workflow.ApplicationContext
     /// <summary>
     /// The workflow database. Its schema is built by the hand-written migrations of
     /// Migrations.Workflow, which carry no model snapshot, so the pending-model check is off.
+    /// Each area adds its DbSets in a partial file and its mapping in IEntityTypeConfiguration classes.
     /// </summary>
     public partial class WorkflowContext : DbContext
     {
@@ -22,6 +23,7 @@ namespace DAL.Workflow.ApplicationContext
         protected override void OnModelCreating(ModelBuilder modelBuilder)
         {
             modelBuilder.Owned<CreateModify>();
+            modelBuilder.ApplyConfigurationsFromAssembly(typeof(WorkflowContext).Assembly);
         }
     }
 }
