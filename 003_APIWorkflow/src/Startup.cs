@@ -22,16 +22,16 @@ using System;
 using System.Linq;
 // joins later using BLL.Workflow._IAppServices;
 // joins later using BLL.Workflow._IAppServices.AdministrativeRequests;
-// joins later using BLL.Workflow._IAppServices.Academic;
-// joins later using BLL.Workflow._IAppServices.AttendanceRequests;
-// joins later using BLL.Workflow._IAppServices.BasicData;
+using BLL.Workflow._IAppServices.Academic;
+using BLL.Workflow._IAppServices.AttendanceRequests;
+using BLL.Workflow._IAppServices.BasicData;
 // joins later using BLL.Workflow._IAppServices.General;
 // joins later using BLL.Workflow._IAppServices.RecruitRequests;
 // joins later using BLL.Workflow.AppServices;
 // joins later using BLL.Workflow.AppServices.AdministrativeRequests;
-// joins later using BLL.Workflow.AppServices.Academic;
-// joins later using BLL.Workflow.AppServices.AttendanceRequests;
-// joins later using BLL.Workflow.AppServices.BasicData;
+using BLL.Workflow.AppServices.Academic;
+using BLL.Workflow.AppServices.AttendanceRequests;
+using BLL.Workflow.AppServices.BasicData;
 // joins later using BLL.Workflow.AppServices.General;
 // joins later using BLL.Workflow.AppServices.RecruitRequests;
 using SharedKernel.Global;
@@ -40,15 +40,15 @@ using DALTATO.ExtensionMethods.Models;
 using Microsoft.AspNetCore.Localization;
 using Swashbuckle.AspNetCore.Swagger;
 using FluentValidation.Results;
-// joins later using Models.Workflow;
+using Models.Workflow;
 // joins later using Models.Workflow.AdministrativeRequests.Dto;
 // joins later using Models.Workflow.RecruitRequests.Dto;
 // joins later using Models.Workflow.FinancialRequests.Dto;
 // joins later using Models.Workflow.AdministrativeRequests;
 // joins later using Models.Workflow.RecruitRequests;
-// joins later using Models.Workflow.BasicData.Dto;
+using Models.Workflow.BasicData.Dto;
 // joins later using Models.Workflow.General;
-// joins later using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.AttendanceRequests.Dto;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using DALTATO.ApiCoreBase;
 using DALTATO.Integration;
@@ -277,11 +277,15 @@ namespace API.Workflow
 
         private static void AddValidator(IServiceCollection services)
         {
-            // joins later services.AddTransient<IValidator<AcademicAgencyNatureDto>, AcademicAgencyNatureValidator>();
-            // joins later services.AddTransient<IValidator<AcademicAgencyTypeDto>, AcademicAgencyTypeValidator>();
-            // joins later services.AddTransient<IValidator<AcademicActivityTypeDto>, AcademicActivityTypeValidator>();
-            // joins later services.AddTransient<IValidator<AcademicAuthorOrderDto>, AcademicAuthorOrderValidator>();
-            // joins later services.AddTransient<IValidator<KeepingTypeDto>, KeepingTypeDTOValidator>();
+            services.AddTransient<IValidator<AcademicAgencyNatureDto>, AcademicAgencyNatureValidator>();
+            services.AddTransient<IValidator<AcademicAgencyTypeDto>, AcademicAgencyTypeValidator>();
+            services.AddTransient<IValidator<AcademicActivityTypeDto>, AcademicActivityTypeValidator>();
+            services.AddTransient<IValidator<AcademicAuthorOrderDto>, AcademicAuthorOrderValidator>();
+            services.AddTransient<IValidator<KeepingTypeDto>, KeepingTypeDTOValidator>();
+            services.AddTransient<IValidator<letterTypeDto>, LetterTypeValidator>();
+            services.AddTransient<IValidator<LetterAuthorityDto>, LetterAuthorityValidator>();
+            services.AddTransient<IValidator<GeneralRequestTypeDto>, GeneralRequestTypeValidator>();
+            services.AddTransient<IValidator<LoanTypeDto>, LoanTypeValidator>();
             // joins later services.AddTransient<IValidator<WfRequestTypeDto>, WfRequestTypeValidator>();
             // joins later services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
             // joins later services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
@@ -289,7 +293,7 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
             // joins later services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
             // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
-            // joins later services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
+            services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
             // joins later services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
             // joins later services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
@@ -301,26 +305,26 @@ namespace API.Workflow
         }
         private static void AddAppServices(IServiceCollection services)
         {
-            // joins later services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
-            // joins later services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
-            // joins later services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
+            services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
+            services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
+            services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
             // joins later services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
             // joins later services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
-            // joins later services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
+            services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             // joins later services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
             // joins later services.AddScoped<IScholarshipRequestAppService, ScholarshipRequestAppService>();
 
             // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
             // joins later services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
-            // joins later services.AddScoped<IKeepingTypeService, KeepingTypeService>();
+            services.AddScoped<IKeepingTypeService, KeepingTypeService>();
             // joins later services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
             // joins later services.AddScoped<INewEmployeesRequestService, NewEmployeesRequestService>();
             // joins later services.AddScoped<INewEmployeesRequestSignatureService, NewEmployeesRequestSignatureService>();
             // joins later services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
-            // joins later services.AddScoped<ILetterTypeAppService, LetterTypeAppService>();
-            // joins later services.AddScoped<ILetterAuthorityAppService, LetterAuthorityAppService>();
+            services.AddScoped<ILetterTypeAppService, LetterTypeAppService>();
+            services.AddScoped<ILetterAuthorityAppService, LetterAuthorityAppService>();
             // joins later services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
-            // joins later services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
+            services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
             // joins later services.AddScoped<IHireCandidateRequestAppService, HireCandidateRequestAppService>();
             // joins later services.AddScoped<INewHireRequestAppService, NewHireRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
@@ -329,7 +333,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
             // joins later services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
             // joins later services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
-            // joins later services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
+            services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
             // joins later services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
             
 
@@ -344,7 +348,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
             // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
-            // joins later services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
+            services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
             // joins later services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();
             // joins later services.AddScoped<IChangeInOutAttendanceAppService, ChangeInOutAttendanceAppService>();
         }

@@ -14,7 +14,6 @@ using Models.Workflow.BasicData.Dto;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
-using DALTATO.Elimination;
 using DALTATO.Integration;
 using SharedKernel.Global;
 

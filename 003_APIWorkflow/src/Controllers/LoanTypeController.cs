@@ -15,7 +15,6 @@ using SharedKernel.Global.Dto;
 using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
 using DALTATO.ApiCoreBase;
-using DALTATO.Elimination;
 using DALTATO.ExtensionMethods;
 using DALTATO.Integration;
 using SharedKernel.Global;

@@ -1,4 +1,12 @@
 using AutoMapper;
+using DAL.Workflow.Entities.Academic;
+using DAL.Workflow.Entities.AttendanceRequests;
+using DAL.Workflow.Entities.BasicData;
+using Models.Workflow;
+using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global.Entities;
 
 namespace BLL.Workflow._Mapper
 {
@@ -9,6 +17,21 @@ namespace BLL.Workflow._Mapper
     {
         public AutoMapping()
         {
+            CreateMap<CreateModify, CreateModifyDto>().ReverseMap();
+
+            // Lookups
+            CreateMap<Academic_ActivityType, AcademicActivityTypeDto>().ReverseMap();
+            CreateMap<Academic_AgencyNature, AcademicAgencyNatureDto>().ReverseMap();
+            CreateMap<Academic_AgencyType, AcademicAgencyTypeDto>().ReverseMap();
+            CreateMap<Academic_AuthorOrder, AcademicAuthorOrderDto>().ReverseMap();
+            CreateMap<LetterType, letterTypeDto>().ReverseMap();
+            CreateMap<LetterAuthority, LetterAuthorityDto>().ReverseMap();
+            CreateMap<GeneralRequestType, GeneralRequestTypeDto>().ReverseMap();
+            CreateMap<KeepingType, KeepingTypeDto>().ReverseMap();
+            CreateMap<LoanType, LoanTypeDto>().ReverseMap();
+            CreateMap<LoanTypeDetials, LoanTypeDetialsDto>().ReverseMap().ForMember(d => d.LoanTypeDetialCode, o => o.Ignore());
+            CreateMap<LoanTypeSplit, LoanTypeSplitDto>().ReverseMap().ForMember(d => d.LoanTypeSplitCode, o => o.Ignore());
+            CreateMap<PositionTasks, PositionTasksDto>().ReverseMap();
         }
     }
 }

@@ -1,6 +1,7 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Diagnostics;
 using SharedKernel.Global.Entities;
+using System.Linq;
 
 namespace DAL.Workflow.ApplicationContext
 {
@@ -24,6 +25,10 @@ namespace DAL.Workflow.ApplicationContext
         {
             modelBuilder.Owned<CreateModify>();
             modelBuilder.ApplyConfigurationsFromAssembly(typeof(WorkflowContext).Assembly);
+            // Audit columns keep their plain names (CreatedBy, ...) in the owner's table.
+            foreach (var audit in modelBuilder.Model.GetEntityTypes().Where(t => t.ClrType == typeof(CreateModify)).ToList())
+                foreach (var property in audit.GetProperties().Where(p => !p.IsKey()))
+                    property.SetColumnName(property.Name);
         }
     }
 }

@@ -1,7 +1,9 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.IRepositories;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata;
 using SharedKernel.Global.Entities;
+using System;
 using System.Linq;
 
 namespace DAL.Workflow.Repositories
@@ -15,7 +17,10 @@ namespace DAL.Workflow.Repositories
             _context = context;
         }
 
-        public virtual T GetById(object id) => _context.Set<T>().Find(id);
+        /// <summary>
+        /// Finds by key; the id is converted to the key's type (e.g. an int id of a byte key).
+        /// </summary>
+        public virtual T GetById(object id) => _context.Set<T>().Find(Convert.ChangeType(id, Key.ClrType));
 
         public virtual IQueryable<T> GetAll() => _context.Set<T>();
 
@@ -39,6 +44,8 @@ namespace DAL.Workflow.Repositories
 
         public virtual void Remove(T entity) => _context.Set<T>().Remove(entity);
 
-        private string KeyName => _context.Model.FindEntityType(typeof(T)).FindPrimaryKey().Properties[0].Name;
+        private IProperty Key => _context.Model.FindEntityType(typeof(T)).FindPrimaryKey().Properties[0];
+
+        private string KeyName => Key.Name;
     }
 }

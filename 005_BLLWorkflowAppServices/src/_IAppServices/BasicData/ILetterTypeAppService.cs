@@ -1,0 +1,8 @@
+using Models.Workflow.BasicData.Dto;
+
+namespace BLL.Workflow._IAppServices.BasicData
+{
+    public interface ILetterTypeAppService : ILookupAppService<letterTypeDto>
+    {
+    }
+}
