@@ -2,6 +2,7 @@ using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using SharedKernel.Workflow;
 using SharedKernel.Global;
+using SharedKernel.Global.Entities;
 namespace DAL.Workflow.Entities.BasicData
 {
     /// <summary>
@@ -25,11 +26,11 @@ namespace DAL.Workflow.Entities.BasicData
             {
                 // CreatedBy defaults to user 1 and CreationDate to the server time when the insert
                 // leaves them out.
-                b.Property(b => b.CreatedBy).HasDefaultValueSql("((1))").IsRequired().HasColumnName($"{nameof(b.CreatedBy)}");
+                b.Property(b => b.CreatedBy).HasDefaultValueSql("((1))").IsRequired().HasColumnName($"{nameof(CreateModify.CreatedBy)}");
                 // Modification fields stay nullable until the row is first edited.
-                b.Property(b => b.ModifiedBy).HasColumnName($"{nameof(b.ModifiedBy)}").IsRequired(false);
-                b.Property(b => b.CreationDate).HasColumnType(PropertiesDataTypeSQL.DataTypeDateTime).IsRequired().HasDefaultValueSql("getdate()").HasColumnName($"{nameof(b.CreationDate)}");
-                b.Property(b => b.ModificationDate).HasColumnType(PropertiesDataTypeSQL.DataTypeDateTime).IsRequired(false).HasColumnName($"{nameof(b.ModificationDate)}");
+                b.Property(b => b.ModifiedBy).HasColumnName($"{nameof(CreateModify.ModifiedBy)}").IsRequired(false);
+                b.Property(b => b.CreationDate).HasColumnType(PropertiesDataTypeSQL.DataTypeDateTime).IsRequired().HasDefaultValueSql("getdate()").HasColumnName($"{nameof(CreateModify.CreationDate)}");
+                b.Property(b => b.ModificationDate).HasColumnType(PropertiesDataTypeSQL.DataTypeDateTime).IsRequired(false).HasColumnName($"{nameof(CreateModify.ModificationDate)}");
             });
         }
     }
