@@ -2,6 +2,7 @@ using API.Workflow;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
 using Microsoft.Extensions.Configuration;
+using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -24,6 +25,15 @@ namespace Workflow.Tests
         {
             builder.ConfigureAppConfiguration((context, configuration) =>
                 configuration.AddInMemoryCollection(new Dictionary<string, string> { ["ConnectionData:Database"] = DatabaseName }));
+        }
+
+        /// <summary>
+        /// A DI scope of the program after its first request has migrated the database.
+        /// </summary>
+        public IServiceScope MigratedScope()
+        {
+            CreateClient().GetAsync("/api/none").Wait();
+            return Services.CreateScope();
         }
 
         protected override void Dispose(bool disposing)

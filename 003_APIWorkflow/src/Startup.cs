@@ -25,14 +25,14 @@ using System.Linq;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using BLL.Workflow._IAppServices.BasicData;
-// joins later using BLL.Workflow._IAppServices.General;
+using BLL.Workflow._IAppServices.General;
 // joins later using BLL.Workflow._IAppServices.RecruitRequests;
 // joins later using BLL.Workflow.AppServices;
 // joins later using BLL.Workflow.AppServices.AdministrativeRequests;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.AppServices.BasicData;
-// joins later using BLL.Workflow.AppServices.General;
+using BLL.Workflow.AppServices.General;
 // joins later using BLL.Workflow.AppServices.RecruitRequests;
 using SharedKernel.Global;
 using SharedKernel.Global.Middleware;
@@ -47,7 +47,7 @@ using Models.Workflow;
 // joins later using Models.Workflow.AdministrativeRequests;
 // joins later using Models.Workflow.RecruitRequests;
 using Models.Workflow.BasicData.Dto;
-// joins later using Models.Workflow.General;
+using Models.Workflow.General;
 using Models.Workflow.AttendanceRequests.Dto;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using DALTATO.ApiCoreBase;
@@ -300,8 +300,8 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfManpowerBudgetRequestSaveDto>, WfManpowerBudgetRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfChangeSectionDepartRequestSaveDto>, WfChangeSectionDepartRequestSaveValidator>();
-            // joins later services.AddTransient<IValidator<CircularsDecisionTypeDto>, CircularsDecisionTypeValidator>();
-            // joins later services.AddTransient<IValidator<EmployeeRuleFilterDto>, EmployeeRuleFilterValidator>();
+            services.AddTransient<IValidator<CircularsDecisionTypeDto>, CircularsDecisionTypeValidator>();
+            services.AddTransient<IValidator<EmployeeRuleFilterDto>, EmployeeRuleFilterValidator>();
         }
         private static void AddAppServices(IServiceCollection services)
         {
@@ -334,12 +334,12 @@ namespace API.Workflow
             // joins later services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
             // joins later services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
             services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
-            // joins later services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
+            services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
             
 
             // joins later services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
             // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
-            // joins later services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
+            services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
             // joins later services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             // joins later services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             // joins later services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();

@@ -6,10 +6,11 @@ using DAL.Workflow.Entities.General;
 using Models.Workflow.BasicData.Resource;
 using Models.Workflow.General;
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods;
+using DALTATO.ExtensionMethods;
 using System.Linq;
 using System.Collections.Generic;
-using SST.Exceptions;
+using DALTATO.Exceptions;
+using SharedKernel.Global.Log;
 
 namespace BLL.Workflow.AppServices.General
 {

@@ -3,16 +3,16 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.General;
 using DAL.Workflow;
 using DAL.Workflow.Entities.General;
-using DAL.Workflow.Models;
 using Models.Workflow.BasicData.Resource;
 using Models.Workflow.General;
 using SharedKernel.Global.Dto;
-using SST.ExtensionMethods;
+using DALTATO.ExtensionMethods;
 using System;
 using System.Text;
 using System.Linq;
 using System.Collections.Generic;
-using SST.Exceptions;
+using DALTATO.Exceptions;
+using SharedKernel.Global.Log;
 
 namespace BLL.Workflow.AppServices.General
 {
@@ -340,7 +340,7 @@ namespace BLL.Workflow.AppServices.General
             }
             else
             {
-                item.EmployeeRuleFilterId = id;
+                item.EmployeeRuleFilterDetailId = id;
                 _unitOfWork.EmployeeRuleFilterDetailRepo.Edit(item);
             }
 

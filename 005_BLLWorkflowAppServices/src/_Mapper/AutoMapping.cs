@@ -2,9 +2,11 @@ using AutoMapper;
 using DAL.Workflow.Entities.Academic;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.Entities.General;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
+using Models.Workflow.General;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Entities;
 
@@ -32,6 +34,11 @@ namespace BLL.Workflow._Mapper
             CreateMap<LoanTypeDetials, LoanTypeDetialsDto>().ReverseMap().ForMember(d => d.LoanTypeDetialCode, o => o.Ignore());
             CreateMap<LoanTypeSplit, LoanTypeSplitDto>().ReverseMap().ForMember(d => d.LoanTypeSplitCode, o => o.Ignore());
             CreateMap<PositionTasks, PositionTasksDto>().ReverseMap();
+
+            // General
+            CreateMap<CircularsDecisionType, CircularsDecisionTypeDto>().ReverseMap();
+            CreateMap<EmployeeRuleFilter, EmployeeRuleFilterDto>().ReverseMap();
+            CreateMap<EmployeeRuleFilterDetail, EmployeeRuleFilterDetailDto>().ReverseMap();
         }
     }
 }

@@ -1,0 +1,8 @@
+using Models.Workflow.General;
+
+namespace BLL.Workflow._IAppServices.General
+{
+    public interface ICircularsDecisionTypeAppService : ILookupAppService<CircularsDecisionTypeDto>
+    {
+    }
+}
