@@ -1,6 +1,6 @@
 using SharedKernel.Global.Entities;
 using System;
-using SharedKernel.Workflow.Entities;
+using DAL.Workflow.Entities;
 
 namespace DAL.Workflow.Entities.Academic
 {

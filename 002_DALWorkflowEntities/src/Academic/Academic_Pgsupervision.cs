@@ -1,7 +1,7 @@
 using SharedKernel.Global.Entities;
 using System;
 using System.Collections.Generic;
-using SharedKernel.Workflow.Entities;
+using DAL.Workflow.Entities;
 
 namespace DAL.Workflow.Entities.Academic
 {

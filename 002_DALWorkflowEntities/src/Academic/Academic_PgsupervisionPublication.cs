@@ -1,5 +1,5 @@
 using SharedKernel.Global.Entities;
-using SharedKernel.Workflow.Entities;
+using DAL.Workflow.Entities;
 
 namespace DAL.Workflow.Entities.Academic
 {

@@ -1,6 +1,6 @@
 using System;
 using SharedKernel.Global.Entities;
-using SharedKernel.Workflow.Entities;
+using DAL.Workflow.Entities;
 
 namespace DAL.Workflow.Entities.Academic
 {
