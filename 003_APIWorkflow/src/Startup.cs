@@ -20,27 +20,27 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.OpenApi.Models;
 using System;
 using System.Linq;
-// joins later using BLL.Workflow._IAppServices;
+using BLL.Workflow._IAppServices;
 // joins later using BLL.Workflow._IAppServices.AdministrativeRequests;
 // joins later using BLL.Workflow._IAppServices.Academic;
 // joins later using BLL.Workflow._IAppServices.AttendanceRequests;
 // joins later using BLL.Workflow._IAppServices.BasicData;
 // joins later using BLL.Workflow._IAppServices.General;
-// joins later using BLL.Workflow._IAppServices.RecruitRequests;
-// joins later using BLL.Workflow.AppServices;
+using BLL.Workflow._IAppServices.RecruitRequests;
+using BLL.Workflow.AppServices;
 // joins later using BLL.Workflow.AppServices.AdministrativeRequests;
 // joins later using BLL.Workflow.AppServices.Academic;
 // joins later using BLL.Workflow.AppServices.AttendanceRequests;
 // joins later using BLL.Workflow.AppServices.BasicData;
 // joins later using BLL.Workflow.AppServices.General;
-// joins later using BLL.Workflow.AppServices.RecruitRequests;
+using BLL.Workflow.AppServices.RecruitRequests;
 using SharedKernel.Global;
 using SharedKernel.Global.Middleware;
 using DALTATO.ExtensionMethods.Models;
 using Microsoft.AspNetCore.Localization;
 using Swashbuckle.AspNetCore.Swagger;
 using FluentValidation.Results;
-// joins later using Models.Workflow;
+using Models.Workflow;
 // joins later using Models.Workflow.AdministrativeRequests.Dto;
 // joins later using Models.Workflow.RecruitRequests.Dto;
 // joins later using Models.Workflow.FinancialRequests.Dto;
@@ -83,6 +83,8 @@ namespace API.Workflow
 
             var crystaReportUrl = Configuration.GetValue<string>("ConnectionData:CrystalReportUrl");
             AppConfiguration.CrystalReportUrl = string.IsNullOrEmpty(crystaReportUrl) ? string.Empty : crystaReportUrl.Trim();
+            AppConfiguration.MailPickupDirectory = Configuration.GetValue<string>("ConnectionData:MailPickupDirectory");
+            AppConfiguration.MailFrom = Configuration.GetValue<string>("ConnectionData:MailFrom");
            
             services.AddMvc(opt =>
                 {
@@ -230,6 +232,7 @@ namespace API.Workflow
                     branchId = Convert.ToInt32(branchIdH.FirstOrDefault());
                 }
                 ConnectionManager.BranchId = branchId;
+                ConnectionManager.CountryCode = context.Request.Headers.TryGetValue("countryCode", out var countryCodeH) ? countryCodeH.FirstOrDefault() : null;
                 AppConfiguration.ErpPhysicalPath = Configuration.GetValue<string>("ConnectionData:ErpPhysicalPath");
                 AppConfiguration.ErpPublishURL = Configuration.GetValue<string>("ConnectionData:ErpPublishURL").Trim();
 
@@ -283,7 +286,7 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<AcademicAuthorOrderDto>, AcademicAuthorOrderValidator>();
             // joins later services.AddTransient<IValidator<KeepingTypeDto>, KeepingTypeDTOValidator>();
             // joins later services.AddTransient<IValidator<WfRequestTypeDto>, WfRequestTypeValidator>();
-            // joins later services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
+            services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
             // joins later services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
 
             // joins later services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
@@ -304,7 +307,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
             // joins later services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
             // joins later services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
-            // joins later services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
+            services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
             // joins later services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
             // joins later services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             // joins later services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
@@ -313,7 +316,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
             // joins later services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
             // joins later services.AddScoped<IKeepingTypeService, KeepingTypeService>();
-            // joins later services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
+            services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
             // joins later services.AddScoped<INewEmployeesRequestService, NewEmployeesRequestService>();
             // joins later services.AddScoped<INewEmployeesRequestSignatureService, NewEmployeesRequestSignatureService>();
             // joins later services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();

@@ -7,7 +7,7 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Enums;
 using DAL.Workflow.IRepositories;
-using DAL.Workflow.ViewModels;
+using SharedKernel.Global.Helper;
 using Models.Workflow;
 using SharedKernel.Global;
 using DALTATO.Exceptions;
@@ -16,7 +16,8 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 using BLL.Workflow._IAppServices;
-using Models.Workflow.General.Dto;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.Dto;
 using Models.Workflow.RecruitRequests.Dto;
 
 namespace BLL.Workflow.AppServices

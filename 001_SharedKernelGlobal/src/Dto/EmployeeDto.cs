@@ -18,6 +18,10 @@ namespace SharedKernel.Global.Dto
     public class EmployeeDto
     {
         public int EmployeeCode { get; set; }
+        /// <summary>
+        /// The employee's security user, when the employee is a signer of a request.
+        /// </summary>
+        public int UserId { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public bool? Sex { get; set; }

@@ -8,12 +8,12 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.RecruitRequests;
 using BLL.Workflow._Mapper;
-using DAL.Workflow.Entities.Request.Allowance;
+using SharedKernel.Global.Dto;
 using Models.Workflow;
-using SST.ExtensionMethods.Paging;
-using SST.Exceptions;
+using DALTATO.ExtensionMethods.Paging;
+using DALTATO.Exceptions;
 using Models.Workflow.Resource;
-using DAL.Workflow.Entities.Request;
+using SharedKernel.Global.Helper;
 using BLL.Workflow._IAppServices.RecruitRequests;
 using BLL.Workflow.Helper;
 

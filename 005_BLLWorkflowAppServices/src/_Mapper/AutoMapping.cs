@@ -1,4 +1,8 @@
 using AutoMapper;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.RecruitRequests;
+using Models.Workflow;
+using Models.Workflow.RecruitRequests.Dto;
 
 namespace BLL.Workflow._Mapper
 {
@@ -9,6 +13,13 @@ namespace BLL.Workflow._Mapper
     {
         public AutoMapping()
         {
+            // Request engine
+            CreateMap<WfRequestType, WfRequestTypeDto>();
+            CreateMap<WfMasterRequest, WfMasterRequestDto>().ReverseMap();
+            CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>().ReverseMap();
+            CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
+            CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
+            CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
         }
     }
 }

@@ -9,5 +9,7 @@ namespace DAL.Workflow.ApplicationContext
         public static string ErpPublishURL;
         public static bool SyncHRApproval;
         public static string CrystalReportUrl;
+        public static string MailPickupDirectory;
+        public static string MailFrom;
     }
 }

@@ -16,6 +16,7 @@ namespace DAL.Workflow.ApplicationContext
         public static int ClientCode;
         public static bool HasWhatsAppService;
         public static int BranchId;
+        public static string CountryCode;
 
         /// <summary>The branch (workflow) database of the request.</summary>
         public static string BranchConnectionString { get; private set; }

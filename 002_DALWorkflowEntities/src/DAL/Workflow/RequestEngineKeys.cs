@@ -1,0 +1,14 @@
+namespace DAL.Workflow
+{
+    /// <summary>Request type codes (WF_RequestType.RequestTypeId), as delegations name them.</summary>
+    public enum RequestType
+    {
+    }
+
+    /// <summary>Keys of the ConfigParameters rows.</summary>
+    public static partial class ConfigParametersKeys
+    {
+        /// <summary>When true, editing a request rebuilds its signatures.</summary>
+        public const string WFDeleteSignatureAndAddInRequestModified = nameof(WFDeleteSignatureAndAddInRequestModified);
+    }
+}
