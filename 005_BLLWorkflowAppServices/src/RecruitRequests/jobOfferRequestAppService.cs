@@ -76,7 +76,7 @@ namespace BLL.Workflow.AppServices.RecruitRequests
                     _unitOfWork.JobOfferRequestRepo.Remove(jobOfferRequest);
                 }
 
-                var mr = new WfMasterRequest { MasterRequestCode = jobOfferRequest.MasterRequestCode, TrackCode = jobOfferRequest.MasterRequestCodeNavigation.TrackCode };
+                var mr = jobOfferRequest.MasterRequestCodeNavigation;
 
                 await base.Remove(mr, actionBy);
                 return _unitOfWork.Commit();

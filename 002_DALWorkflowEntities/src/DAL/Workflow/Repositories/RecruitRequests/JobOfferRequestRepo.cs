@@ -27,7 +27,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
             => MasterRequests.FirstOrDefault(p => p.MasterRequestCode == masterRequestCode);
 
         public JobOfferRequest GetJobOfferRequestById(int id)
-            => _context.JobOfferRequests.Include(p => p.MasterRequestCodeNavigation).FirstOrDefault(p => p.JobOfferRequestId == id);
+            => _context.JobOfferRequests.Include(p => p.MasterRequestCodeNavigation).ThenInclude(p => p.WfMasterRequestsSignatures).FirstOrDefault(p => p.JobOfferRequestId == id);
 
         public JobOfferRequest GetRequestByJobofferId(int jobOfferCode)
             => _context.JobOfferRequests.AsNoTracking().FirstOrDefault(p => p.JobOfferCode == jobOfferCode);
