@@ -26,6 +26,17 @@ namespace DAL.Workflow.Repositories
             base.Add(entity);
         }
 
+        /// <summary>
+        /// Saves the request's row and its detail row; its signatures, files and conditions are
+        /// saved by their own methods.
+        /// </summary>
+        public override void Edit(WfMasterRequest entity)
+        {
+            _context.Entry(entity).State = EntityState.Modified;
+            if (entity.JobOfferRequest != null)
+                _context.Entry(entity.JobOfferRequest).State = EntityState.Modified;
+        }
+
         public WfRequestType GetRequestTypeById(int id) => _context.WfRequestTypes.Find(id);
 
         /// <summary>
@@ -64,9 +75,10 @@ namespace DAL.Workflow.Repositories
         /// <summary>Replaces the request's saved signatures with those on the entity.</summary>
         public void SaveRequestSignatures(WfMasterRequest entity)
         {
+            var signatures = entity.WfMasterRequestsSignatures.ToList();
             if (entity.MasterRequestCode != 0)
                 _context.WfMasterRequestsSignatures.RemoveRange(_context.WfMasterRequestsSignatures.Where(p => p.MasterRequestCode == entity.MasterRequestCode));
-            _context.WfMasterRequestsSignatures.AddRange(entity.WfMasterRequestsSignatures);
+            _context.WfMasterRequestsSignatures.AddRange(signatures);
         }
 
         public void Dispose() => _context.Dispose();
