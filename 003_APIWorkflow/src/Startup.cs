@@ -20,20 +20,20 @@ using Microsoft.Extensions.Hosting;
 using Microsoft.OpenApi.Models;
 using System;
 using System.Linq;
-// joins later using BLL.Workflow._IAppServices;
+using BLL.Workflow._IAppServices;
 // joins later using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using BLL.Workflow._IAppServices.BasicData;
 using BLL.Workflow._IAppServices.General;
-// joins later using BLL.Workflow._IAppServices.RecruitRequests;
-// joins later using BLL.Workflow.AppServices;
+using BLL.Workflow._IAppServices.RecruitRequests;
+using BLL.Workflow.AppServices;
 // joins later using BLL.Workflow.AppServices.AdministrativeRequests;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.AppServices.BasicData;
 using BLL.Workflow.AppServices.General;
-// joins later using BLL.Workflow.AppServices.RecruitRequests;
+using BLL.Workflow.AppServices.RecruitRequests;
 using SharedKernel.Global;
 using SharedKernel.Global.Middleware;
 using DALTATO.ExtensionMethods.Models;
@@ -83,6 +83,8 @@ namespace API.Workflow
 
             var crystaReportUrl = Configuration.GetValue<string>("ConnectionData:CrystalReportUrl");
             AppConfiguration.CrystalReportUrl = string.IsNullOrEmpty(crystaReportUrl) ? string.Empty : crystaReportUrl.Trim();
+            AppConfiguration.MailPickupDirectory = Configuration.GetValue<string>("ConnectionData:MailPickupDirectory");
+            AppConfiguration.MailFrom = Configuration.GetValue<string>("ConnectionData:MailFrom");
            
             services.AddMvc(opt =>
                 {
@@ -230,6 +232,7 @@ namespace API.Workflow
                     branchId = Convert.ToInt32(branchIdH.FirstOrDefault());
                 }
                 ConnectionManager.BranchId = branchId;
+                ConnectionManager.CountryCode = context.Request.Headers.TryGetValue("countryCode", out var countryCodeH) ? countryCodeH.FirstOrDefault() : null;
                 AppConfiguration.ErpPhysicalPath = Configuration.GetValue<string>("ConnectionData:ErpPhysicalPath");
                 AppConfiguration.ErpPublishURL = Configuration.GetValue<string>("ConnectionData:ErpPublishURL").Trim();
 
@@ -287,7 +290,7 @@ namespace API.Workflow
             services.AddTransient<IValidator<GeneralRequestTypeDto>, GeneralRequestTypeValidator>();
             services.AddTransient<IValidator<LoanTypeDto>, LoanTypeValidator>();
             // joins later services.AddTransient<IValidator<WfRequestTypeDto>, WfRequestTypeValidator>();
-            // joins later services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
+            services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
             // joins later services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
 
             // joins later services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
@@ -308,7 +311,7 @@ namespace API.Workflow
             services.AddScoped<IAcademicAgencyNatureAppService, AcademicAgencyNatureAppService>();
             services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
             services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
-            // joins later services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
+            services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
             // joins later services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             // joins later services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
@@ -317,7 +320,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
             // joins later services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
             services.AddScoped<IKeepingTypeService, KeepingTypeService>();
-            // joins later services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
+            services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
             // joins later services.AddScoped<INewEmployeesRequestService, NewEmployeesRequestService>();
             // joins later services.AddScoped<INewEmployeesRequestSignatureService, NewEmployeesRequestSignatureService>();
             // joins later services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();

@@ -3,10 +3,13 @@ using DAL.Workflow.Entities.Academic;
 using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
-using Models.Workflow;
+using DAL.Workflow.Entities.RecruitRequests;
+using DAL.Workflow.Entities;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
+using Models.Workflow.RecruitRequests.Dto;
+using Models.Workflow;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Entities;
 
@@ -39,6 +42,14 @@ namespace BLL.Workflow._Mapper
             CreateMap<CircularsDecisionType, CircularsDecisionTypeDto>().ReverseMap();
             CreateMap<EmployeeRuleFilter, EmployeeRuleFilterDto>().ReverseMap();
             CreateMap<EmployeeRuleFilterDetail, EmployeeRuleFilterDetailDto>().ReverseMap();
+
+            // Request engine
+            CreateMap<WfRequestType, WfRequestTypeDto>();
+            CreateMap<WfMasterRequest, WfMasterRequestDto>().ReverseMap();
+            CreateMap<WfMasterRequestsSignature, WfMasterRequestsSignatureDto>().ReverseMap();
+            CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
+            CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
+            CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
         }
     }
 }
