@@ -10,7 +10,7 @@ namespace Models.Workflow
     /// A request of the master-request engine, with its signatures, files, conditions and the
     /// detail row of its kind.
     /// </summary>
-    public class WfMasterRequestDto : BaseDto
+    public partial class WfMasterRequestDto : BaseDto
     {
         public int? MasterRequestCode { get; set; }
         public int MasterRequestNo { get; set; }
@@ -59,7 +59,7 @@ namespace Models.Workflow
         }
     }
 
-    public class WfMasterRequestsSignatureDto
+    public partial class WfMasterRequestsSignatureDto
     {
         public int MasterRequestSignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
@@ -70,14 +70,14 @@ namespace Models.Workflow
         public byte Approved { get; set; }
     }
 
-    public class WfMasterRequestsFileDto
+    public partial class WfMasterRequestsFileDto
     {
         public int MasterRequestFileCode { get; set; }
         public int MasterRequestCode { get; set; }
         public string FileName { get; set; }
     }
 
-    public class MasterRequestsConditionDto
+    public partial class MasterRequestsConditionDto
     {
         public int MasterRequestConditionCode { get; set; }
         public int MasterRequestCode { get; set; }
@@ -85,14 +85,14 @@ namespace Models.Workflow
     }
 
     /// <summary>The detail of the request kinds whose fields the engine reads.</summary>
-    public class FinancialPaymentHrRequestDto { public string CostCenterCode { get; set; } }
-    public class TransferRequestDto { public string NewSectionCode { get; set; } }
-    public class AssignmentRequestDto { public string SectionCode { get; set; } }
-    public class ResidenceRequestDto { public int ResidenceTypeCode { get; set; } }
-    public class GeneralsRequestDto { public int GeneralRequestTypeCode { get; set; } }
-    public class FinancialPaymentRequestDto { public int FinancialPaymentTypeCode { get; set; } }
+    public partial class FinancialPaymentHrRequestDto { public string CostCenterCode { get; set; } }
+    public partial class TransferRequestDto { public string NewSectionCode { get; set; } }
+    public partial class AssignmentRequestDto { public string SectionCode { get; set; } }
+    public partial class ResidenceRequestDto { public int ResidenceTypeCode { get; set; } }
+    public partial class GeneralsRequestDto { public int GeneralRequestTypeCode { get; set; } }
+    public partial class FinancialPaymentRequestDto { public int FinancialPaymentTypeCode { get; set; } }
 
-    public class WfRequestTypeDto
+    public partial class WfRequestTypeDto
     {
         public int RequestTypeId { get; set; }
         public string RequestTypeName { get; set; }

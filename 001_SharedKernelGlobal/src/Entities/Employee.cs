@@ -3,7 +3,7 @@ namespace SharedKernel.Global.Entities
     /// <summary>
     /// Employee row that sections, locations and the extended data point to.
     /// </summary>
-    public class Employee
+    public partial class Employee
     {
         public int EmployeeCode { get; set; }
         public string Name { get; set; }

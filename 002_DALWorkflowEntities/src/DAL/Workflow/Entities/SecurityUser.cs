@@ -8,7 +8,7 @@ namespace DAL.Workflow.Entities
     /// A login user of the workflow: its group (privileges), user type (the track role it holds)
     /// and the employee it is.
     /// </summary>
-    public class SecurityUser
+    public partial class SecurityUser
     {
         public int SecurityUserCode { get; set; }
         public int SecurityGroupCode { get; set; }
@@ -24,7 +24,7 @@ namespace DAL.Workflow.Entities
     }
 
     /// <summary>A kind of user, such as a section manager; track steps name these.</summary>
-    public class UserTypes
+    public partial class UserTypes
     {
         public int UserTypeCode { get; set; }
         public string Name { get; set; }
@@ -32,7 +32,7 @@ namespace DAL.Workflow.Entities
     }
 
     /// <summary>A privilege (menu or action code) granted to a security group.</summary>
-    public class SecurityGroupPrivilege
+    public partial class SecurityGroupPrivilege
     {
         public int SecurityGroupCode { get; set; }
         public int PrivilegeCode { get; set; }
@@ -42,7 +42,7 @@ namespace DAL.Workflow.Entities
     /// An employee a user may act for; PrivilegeType is what for (1 requests, 2 loans, 3 the
     /// employee-data requests).
     /// </summary>
-    public class SecurityUserEmployee
+    public partial class SecurityUserEmployee
     {
         public int SecurityUserCode { get; set; }
         public int EmployeeCode { get; set; }
@@ -54,7 +54,7 @@ namespace DAL.Workflow.Entities
     /// FromDate to ToDate, the employee DelegatorId signs for EmployeeId the request types in
     /// its details.
     /// </summary>
-    public class EmpDelegation
+    public partial class EmpDelegation
     {
         public int EmpDelegationId { get; set; }
         public int EmployeeId { get; set; }
@@ -66,20 +66,20 @@ namespace DAL.Workflow.Entities
         public virtual ICollection<EmpDelegationDetail> EmpDelegationDetails { get; set; } = new List<EmpDelegationDetail>();
     }
 
-    public class EmpDelegationDetail
+    public partial class EmpDelegationDetail
     {
         public int EmpDelegationDetailId { get; set; }
         public int EmpDelegationId { get; set; }
         public int DelegationTypeId { get; set; }
     }
 
-    public class CostCenter
+    public partial class CostCenter
     {
         public string CostCenterCode { get; set; }
         public string HirarchyCode { get; set; }
     }
 
-    public class ConfigParameter
+    public partial class ConfigParameter
     {
         public string ConfigKey { get; set; }
         public string ConfigValue { get; set; }

@@ -8,7 +8,7 @@ namespace DAL.Workflow.Entities
     /// A request of the master-request engine: its type, track, employee and dates, the
     /// signatures of its track, and the detail row of its kind.
     /// </summary>
-    public class WfMasterRequest
+    public partial class WfMasterRequest
     {
         public int MasterRequestCode { get; set; }
         public int MasterRequestNo { get; set; }
@@ -38,7 +38,7 @@ namespace DAL.Workflow.Entities
     /// One step of a request's signature chain: who signs, at which step, whose turn it is (0 now,
     /// 2 later) and what they did (Approved: waiting, accepted or rejected).
     /// </summary>
-    public class WfMasterRequestsSignature
+    public partial class WfMasterRequestsSignature
     {
         public int MasterRequestSignatureCode { get; set; }
         public int MasterRequestCode { get; set; }
@@ -51,14 +51,14 @@ namespace DAL.Workflow.Entities
         public virtual WfMasterRequest MasterRequestCodeNavigation { get; set; }
     }
 
-    public class WfMasterRequestsFile
+    public partial class WfMasterRequestsFile
     {
         public int MasterRequestFileCode { get; set; }
         public int MasterRequestCode { get; set; }
         public string FileName { get; set; }
     }
 
-    public class WfMasterRequestsCondition
+    public partial class WfMasterRequestsCondition
     {
         public int MasterRequestConditionCode { get; set; }
         public int MasterRequestCode { get; set; }
@@ -66,14 +66,14 @@ namespace DAL.Workflow.Entities
     }
 
     /// <summary>The monthly-effects detail of a master request (the fields the engine reads).</summary>
-    public class MonthlyEffectsRequest
+    public partial class MonthlyEffectsRequest
     {
         public int MasterRequestCode { get; set; }
         public int MonthlyEffectTypeCode { get; set; }
     }
 
     /// <summary>The manpower-budget detail of a master request (the fields the engine reads).</summary>
-    public class WfManpowerBudgetRequest
+    public partial class WfManpowerBudgetRequest
     {
         public int MasterRequestCode { get; set; }
         public string SectionCode { get; set; }

@@ -6,7 +6,7 @@ namespace DAL.Workflow.Entities
     /// A signature track of a request type: its ordered steps, and whether a user met again in a
     /// later step is left out (IgnoreDuplicateUser).
     /// </summary>
-    public class WfTrack
+    public partial class WfTrack
     {
         public int TrackId { get; set; }
         public int RequestTypeId { get; set; }
@@ -24,7 +24,7 @@ namespace DAL.Workflow.Entities
     /// UserTypeId in the request's section signs. A skippable step is dropped when it has no
     /// active user.
     /// </summary>
-    public class WfTrackDetail
+    public partial class WfTrackDetail
     {
         public int TrackDetailId { get; set; }
         public int TrackId { get; set; }
@@ -35,7 +35,7 @@ namespace DAL.Workflow.Entities
     }
 
     /// <summary>The track an employee's requests of a type (and sub-type, OtherTypeCode) follow.</summary>
-    public class WfEmployeeTrack
+    public partial class WfEmployeeTrack
     {
         public int EmployeeTrackId { get; set; }
         public int EmployeeCode { get; set; }
@@ -50,7 +50,7 @@ namespace DAL.Workflow.Entities
     /// A request type; DaysAfterRequestDate and DaysBeforeRequestDate, when set, bound how long
     /// after and how long before the request date it may be submitted.
     /// </summary>
-    public class WfRequestType
+    public partial class WfRequestType
     {
         public int RequestTypeId { get; set; }
         public string RequestTypeName { get; set; }

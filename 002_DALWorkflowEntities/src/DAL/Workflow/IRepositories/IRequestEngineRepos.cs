@@ -8,7 +8,7 @@ using SecurityUser = DAL.Workflow.Entities.SecurityUser;
 
 namespace DAL.Workflow.IRepositories
 {
-    public interface IMasterRequestRepo<T> : IRepository<T> where T : class
+    public partial interface IMasterRequestRepo<T> : IRepository<T> where T : class
     {
         WfRequestType GetRequestTypeById(int id);
         bool ValidateDuplicateRequest(int masterRequestCode, int requestTypeCode, int? employeeCode, DateTime? requestDate, bool cantAddOtherReqWhenHavePending);
@@ -20,7 +20,7 @@ namespace DAL.Workflow.IRepositories
         int GetSignatureIdForNotificationFirstSign(int masterRequestCode);
     }
 
-    public interface IJobOfferRequestRepo : IRepository<JobOfferRequest>
+    public partial interface IJobOfferRequestRepo : IRepository<JobOfferRequest>
     {
         WfMasterRequest GetJobOfferRequestByJobOfferId(int jobOfferCode);
         WfMasterRequest GetJobOfferRequestByMasterRequestId(int masterRequestCode);
@@ -33,13 +33,13 @@ namespace DAL.Workflow.IRepositories
         bool CheckValidToCancel(int jobOfferCode);
     }
 
-    public interface ITrackRepo : IRepository<WfTrack>
+    public partial interface ITrackRepo : IRepository<WfTrack>
     {
         IQueryable<WfTrack> GetTraksByRequestType(int requestTypeId);
         WfTrack GetTracksByRequestTypeAndLocation(byte? locationCode, int requestTypeId);
     }
 
-    public interface IWfEmployeeTrackRepo : IRepository<WfEmployeeTrack>
+    public partial interface IWfEmployeeTrackRepo : IRepository<WfEmployeeTrack>
     {
         SecurityUser GetUserByLocationCode(int userCode, byte? locationCode);
     }

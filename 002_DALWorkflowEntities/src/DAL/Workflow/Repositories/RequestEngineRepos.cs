@@ -9,7 +9,7 @@ using SecurityUser = DAL.Workflow.Entities.SecurityUser;
 
 namespace DAL.Workflow.Repositories
 {
-    public class TrackRepo : Repository<WfTrack>, ITrackRepo
+    public partial class TrackRepo : Repository<WfTrack>, ITrackRepo
     {
         public TrackRepo(WorkflowContext context) : base(context)
         {
@@ -24,7 +24,7 @@ namespace DAL.Workflow.Repositories
             => _context.WfTracks.FirstOrDefault(p => p.RequestTypeId == requestTypeId && p.LocationCode == locationCode);
     }
 
-    public class WfEmployeeTrackRepo : Repository<WfEmployeeTrack>, IWfEmployeeTrackRepo
+    public partial class WfEmployeeTrackRepo : Repository<WfEmployeeTrack>, IWfEmployeeTrackRepo
     {
         public WfEmployeeTrackRepo(WorkflowContext context) : base(context)
         {
