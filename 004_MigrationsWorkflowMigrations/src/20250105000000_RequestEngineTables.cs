@@ -165,7 +165,7 @@ namespace Migrations.Workflow.Migrations
                 {
                     EmployeeCode = table.Column<int>(nullable: false),
                     Name = table.Column<string>(maxLength: 200, nullable: true),
-                    ArabicName = table.Column<string>(maxLength: 200, nullable: true),
+                    Arabic_Name = table.Column<string>(maxLength: 200, nullable: true),
                     SectionCode = table.Column<string>(maxLength: 50, nullable: true),
                     LocationCode = table.Column<byte>(nullable: true)
                 },

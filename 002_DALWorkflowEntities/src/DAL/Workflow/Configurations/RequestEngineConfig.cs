@@ -61,6 +61,8 @@ namespace DAL.Workflow.Configurations
         {
             b.ToTable("Employees").HasKey(p => p.EmployeeCode);
             b.Ignore(p => p.Section).Ignore(p => p.Location).Ignore(p => p.EmployeesExtend);
+            // The table's column is Arabic_Name, as the queries written in SQL read it.
+            b.Property(p => p.ArabicName).HasColumnName("Arabic_Name");
         }
 
         public void Configure(EntityTypeBuilder<UserTypes> b) => b.ToTable("UserType").HasKey(p => p.UserTypeCode);
