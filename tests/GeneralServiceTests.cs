@@ -1,8 +1,18 @@
+using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.General;
+using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.General;
+using DAL.Workflow.Models;
+using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Exceptions;
 using FluentValidation;
 using Microsoft.Extensions.DependencyInjection;
+using Models.Workflow;
 using Models.Workflow.General;
+using Models.Workflow.Resource;
+using SharedKernel.Global.Entities;
+using System.Collections.Generic;
 using SharedKernel.Global.Dto;
 using System;
 using System.Linq;
@@ -65,6 +75,44 @@ namespace Workflow.Tests
             service.SaveEmployeeRuleFilterDetail(new EmployeeRuleFilterDetailDto { EmployeeRuleFilterId = filter.EmployeeRuleFilterId, EmployeeCode = 11 }, detailId);
             var saved = scope.ServiceProvider.GetRequiredService<DAL.Workflow.IUnitOfWork>().EmployeeRuleFilterDetailRepo.GetAll().Single();
             Assert.Equal((filter.EmployeeRuleFilterId, 11), (saved.EmployeeRuleFilterId, saved.EmployeeCode));
+        }
+
+        [Fact]
+        public void FingerprintsInAndOutOfProjectsAreSavedRefusedAndListed()
+        {
+            using var scope = _factory.MigratedScope();
+            var context = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            context.Set<Employee>().Add(new Employee { EmployeeCode = 40, Name = "Sami", ArabicName = "سامي", SectionCode = "S1", PositionCode = "P1" });
+            context.FingerAreas.Add(new FingerArea { FingerAreaCode = 1, Name = "Site", FingerAreaPoints = new[] { (0, 0), (0, 10), (10, 10), (10, 0) }.Select(p => new FingerAreaPoint { Latitude = p.Item1, Longitude = p.Item2 }).ToList() });
+            context.FingerAreaProjects.Add(new FingerAreaProject { FingerAreaProjectsCode = 3, Name = "Tower", ArabicName = "برج", FingerAreaCode = 1, Audit = new CreateModify() });
+            context.SaveChanges();
+            var service = scope.ServiceProvider.GetRequiredService<IFingerPrintInOutProjectAppService>();
+            var day = new DateTime(2026, 5, 3, 8, 0, 0);
+            FingerPrintInProjectDto In(int hour, double at) => new FingerPrintInProjectDto { EmployeeCode = 40, FingerAreaCode = 1, FingerAreaProjectsCode = 3, CheckDateTime = day.AddHours(hour), Latitude = at, Longitude = at };
+
+            var first = service.SaveFingerPrintInProject(In(0, 5), 7);
+            Assert.Equal(WorkflowCommonRes.MsgEmployeeHaveFingerPrintInSameTime, Assert.Throws<CustomException>(() => service.SaveFingerPrintInProject(In(0, 5), 7)).Message);
+            Assert.Equal(WorkflowCommonRes.MsgEmployeeHaveFingerPrintInNotClosed, Assert.Throws<CustomException>(() => service.SaveFingerPrintInProject(In(1, 5), 7)).Message);
+            Assert.Throws<CustomException>(() => service.SaveFingerPrintOutProject(new FingerPrintOutProjectDto { LoginId = first, CheckDateTime = day }, 7));
+            service.SaveFingerPrintOutProject(new FingerPrintOutProjectDto { LoginId = first, CheckDateTime = day.AddHours(4) }, 7);
+            Assert.Equal(WorkflowCommonRes.MsgEmployeeHaveOverlapOrDuplicateOfTheFingerprint, Assert.Throws<CustomException>(() => service.SaveFingerPrintInProject(In(2, 5), 7)).Message);
+            var outside = service.SaveFingerPrintInProject(In(5, 20), 7);
+
+            var page = service.GetFingerPrintInOutProject(new RequestSearchModel { SrchEmployeeId = 40, PagingRequest = new PagingRequest { PageNumber = 1, PageSize = 1 } });
+            Assert.Equal((2, outside), (page.Count, page.Items.Single().FingerAreaCheckPointLogCode));
+            var inside = service.GetFingerPrintInOutProject(new RequestSearchModel { SrchEmployeeId = 40 }).Items.Single(p => p.FingerAreaCheckPointLogCode == first);
+            Assert.Equal(("Tower", day.AddHours(4)), (inside.ProjectNameEn, inside.CheckDateOutTime));
+
+            var repo = scope.ServiceProvider.GetRequiredService<IUnitOfWork>().FingerprintsOutsideProjectRepo;
+            var found = repo.GetEmployeeFingerprintsOutsideProject(40, day).Single();
+            Assert.Equal((outside, "P1", "سامي"), (found.FingerAreaCheckPointLogCode, found.PositionCode, found.EmployeeNameAr));
+            var log = repo.GetById(outside);
+            log.FingerAreaProjectsCode = 3;
+            log.FingerAreaUnitCode = 9;
+            log.FingerAreaLogTasks = new List<FingerAreaLogTasksModel> { new FingerAreaLogTasksModel { PositionTasksCode = 11 }, new FingerAreaLogTasksModel { PositionTasksCode = 12 } };
+            Assert.True(repo.SaveFingerAreaLogInProjects(log));
+            Assert.Empty(repo.GetEmployeeFingerprintsOutsideProject(40, day));
+            Assert.Equal(new[] { 11, 12 }, repo.GetById(outside).FingerAreaLogTasks.Select(t => t.PositionTasksCode));
         }
     }
 }

@@ -340,7 +340,7 @@ namespace API.Workflow
             services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
             
 
-            // joins later services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
+            services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
             // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
             services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
             // joins later services.AddScoped<IWfCommonAppService, WfCommonAppService>();

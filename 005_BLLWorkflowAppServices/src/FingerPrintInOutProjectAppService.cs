@@ -6,6 +6,7 @@ using Models.Workflow;
 using Models.Workflow.Resource;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Exceptions;
+using SharedKernel.Global.Log;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -241,6 +242,10 @@ namespace BLL.Workflow.AppServices
         public int SaveFingerPrintInProject(FingerPrintInProjectDto model, int actionBy)
         {
             var info = _mapper.Map<FingerPrintInProjectDto, FingerPrintInProjectModel>(model);
+            // A check-in outside its finger area's polygon is logged outside any project.
+            var fingerArea = _unitOfWork.FingerPrintInOutProjectRepo.GetFingerArea(info.FingerAreaCode);
+            if (fingerArea == null || !GeoLocation.ProcessPolygon(GeoLocation.GetPolygonFromFingerAreaModel(fingerArea), Point.CreatePointFromLongitudeAndLatitude(info.Longitude, info.Latitude)))
+                info.FingerAreaProjectsCode = info.FingerAreaUnitCode = null;
             var result = _unitOfWork.FingerPrintInOutProjectRepo.SaveFingerPrintInProject(actionBy, info);
             // The repository signals rejections with negative codes: -1 an earlier check-in still
             // open, -2 a check-in at the same time, -3 an overlap or duplicate. Any other value is

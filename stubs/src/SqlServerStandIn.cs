@@ -18,14 +18,20 @@ namespace Stubs
         }
 
         /// <summary>
-        /// T-SQL that SQLite reads otherwise: the dbo schema and INSERT without INTO.
+        /// T-SQL that SQLite reads otherwise: the dbo schema, INSERT without INTO, statements of a
+        /// batch with no ';' between them, CONVERT(DATE, x), and the nested inner join form
+        /// "JOIN a JOIN b ON x ON y", which is "JOIN a JOIN b ON x AND y".
         /// </summary>
         public static string ToSqliteDialect(string sql)
         {
             if (string.IsNullOrEmpty(sql))
                 return sql;
-            sql = Regex.Replace(sql, @"\[?dbo\]?\.", string.Empty, RegexOptions.IgnoreCase);
-            return Regex.Replace(sql, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", RegexOptions.IgnoreCase);
+            const RegexOptions options = RegexOptions.IgnoreCase | RegexOptions.Singleline;
+            sql = Regex.Replace(sql, @"(\[dbo\]|\bdbo)\.", string.Empty, options);
+            sql = Regex.Replace(sql, @"(?<=\))\s*(?=INSERT\b)", "; ", options);
+            sql = Regex.Replace(sql, @"\bINSERT\s+(?!INTO\b)", "INSERT INTO ", options);
+            sql = Regex.Replace(sql, @"\bCONVERT\s*\(\s*DATE\s*,", "date(", options);
+            return Regex.Replace(sql, @"(\bon\s+(?:(?!\b(?:join|where|on)\b).)+?)\bon\b", "$1 and", options);
         }
     }
 }

@@ -5,6 +5,7 @@ using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Models;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
@@ -42,6 +43,9 @@ namespace BLL.Workflow._Mapper
             CreateMap<CircularsDecisionType, CircularsDecisionTypeDto>().ReverseMap();
             CreateMap<EmployeeRuleFilter, EmployeeRuleFilterDto>().ReverseMap();
             CreateMap<EmployeeRuleFilterDetail, EmployeeRuleFilterDetailDto>().ReverseMap();
+            CreateMap<EmployeeFingerAreaPointModel, EmployeeFingerAreaPointDto>();
+            CreateMap<FingerPrintInProjectModel, FingerPrintInProjectDto>().ReverseMap();
+            CreateMap<FingerPrintOutProjectDto, FingerPrintOutProjectModel>();
 
             // Request engine
             CreateMap<WfRequestType, WfRequestTypeDto>();

@@ -1,6 +1,8 @@
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories;
+using DAL.Workflow.IRepositories.AttendanceRequests;
 using DAL.Workflow.Repositories;
+using DAL.Workflow.Repositories.AttendanceRequests;
 
 namespace DAL.Workflow
 {
@@ -9,6 +11,8 @@ namespace DAL.Workflow
         IRepository<CircularsDecisionType> CircularsDecisionTypeRepo { get; }
         IRepository<EmployeeRuleFilter> EmployeeRuleFilterRepo { get; }
         IRepository<EmployeeRuleFilterDetail> EmployeeRuleFilterDetailRepo { get; }
+        IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo { get; }
+        IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo { get; }
     }
 
     public partial class UnitOfWork
@@ -16,9 +20,13 @@ namespace DAL.Workflow
         private IRepository<CircularsDecisionType> _circularsDecisionTypeRepo;
         private IRepository<EmployeeRuleFilter> _employeeRuleFilterRepo;
         private IRepository<EmployeeRuleFilterDetail> _employeeRuleFilterDetailRepo;
+        private IFingerPrintInOutProjectRepo _fingerPrintInOutProjectRepo;
+        private IFingerprintsOutsideProjectRepo _fingerprintsOutsideProjectRepo;
 
         public IRepository<CircularsDecisionType> CircularsDecisionTypeRepo => _circularsDecisionTypeRepo ??= new Repository<CircularsDecisionType>(_context);
         public IRepository<EmployeeRuleFilter> EmployeeRuleFilterRepo => _employeeRuleFilterRepo ??= new Repository<EmployeeRuleFilter>(_context);
         public IRepository<EmployeeRuleFilterDetail> EmployeeRuleFilterDetailRepo => _employeeRuleFilterDetailRepo ??= new Repository<EmployeeRuleFilterDetail>(_context);
+        public IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo => _fingerPrintInOutProjectRepo ??= new FingerPrintInOutProjectRepo(_context);
+        public IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo => _fingerprintsOutsideProjectRepo ??= new FingerprintsOutsideProjectRepo(_context);
     }
 }

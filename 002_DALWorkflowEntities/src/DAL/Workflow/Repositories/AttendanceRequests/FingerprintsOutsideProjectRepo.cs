@@ -1,7 +1,7 @@
 using DAL.Workflow.ApplicationContext;
 using System;
 using DAL.Workflow.Models;
-using DAL.Workflow.IRepositories.AttendanceRrequests;
+using DAL.Workflow.IRepositories.AttendanceRequests;
 using Dapper;
 using System.Collections.Generic;
 using System.Linq;

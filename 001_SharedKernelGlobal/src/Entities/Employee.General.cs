@@ -1,0 +1,7 @@
+namespace SharedKernel.Global.Entities
+{
+    public partial class Employee
+    {
+        public string PositionCode { get; set; }
+    }
+}
