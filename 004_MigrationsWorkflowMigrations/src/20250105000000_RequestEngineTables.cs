@@ -150,8 +150,7 @@ namespace Migrations.Workflow.Migrations
                     JobOfferRequestId = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
                     MasterRequestCode = table.Column<int>(nullable: false),
                     JobOfferCode = table.Column<int>(nullable: false),
-                    SectionCode = table.Column<string>(maxLength: 50, nullable: true),
-                    DepartmentApproval = table.Column<bool>(nullable: false, defaultValue: false)
+                    SectionCode = table.Column<string>(maxLength: 50, nullable: true)
                 },
                 constraints: table =>
                 {
