@@ -2,6 +2,7 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.General;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
@@ -113,6 +114,28 @@ namespace Workflow.Tests
             Assert.True(repo.SaveFingerAreaLogInProjects(log));
             Assert.Empty(repo.GetEmployeeFingerprintsOutsideProject(40, day));
             Assert.Equal(new[] { 11, 12 }, repo.GetById(outside).FingerAreaLogTasks.Select(t => t.PositionTasksCode));
+        }
+
+        [Fact]
+        public void CheckInOutPunchesAreReadBySectionAndDateAndCorrected()
+        {
+            using var scope = _factory.MigratedScope();
+            var context = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            context.Set<Employee>().AddRange(new Employee { EmployeeCode = 50, SectionCode = "S5" }, new Employee { EmployeeCode = 51, SectionCode = "S6" });
+            var day = new DateTime(2026, 2, 1, 8, 0, 0);
+            context.TimeCheckPures.AddRange(new TimeCheckPure { EmployeeCode = 50, CheckDateTime = day }, new TimeCheckPure { EmployeeCode = 50, CheckDateTime = day.AddDays(1) },
+                new TimeCheckPure { EmployeeCode = 51, CheckDateTime = day });
+            context.SaveChanges();
+            var service = scope.ServiceProvider.GetRequiredService<IChangeInOutAttendanceAppService>();
+
+            var punches = service.GetTimeCheckInOutPureData(7, null, "S5", day.Date, day.Date);
+            var punch = punches.Single();
+            punch.CheckDateTime = day.AddHours(9);
+            punch.CheckType = 1;
+            Assert.True(service.UpdateTimeCheckInOutPureData(punches, 7));
+
+            var corrected = service.GetTimeCheckInOutPureData(7, 50, null, null, null).First();
+            Assert.Equal((day.AddHours(9), 1, (int?)7), (corrected.CheckDateTime, corrected.CheckType, corrected.ModifiedBy));
         }
     }
 }

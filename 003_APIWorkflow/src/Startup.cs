@@ -353,7 +353,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
             // joins later services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();
-            // joins later services.AddScoped<IChangeInOutAttendanceAppService, ChangeInOutAttendanceAppService>();
+            services.AddScoped<IChangeInOutAttendanceAppService, ChangeInOutAttendanceAppService>();
         }
     }
 }

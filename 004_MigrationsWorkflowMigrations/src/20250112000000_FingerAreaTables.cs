@@ -6,7 +6,8 @@ using System;
 namespace Migrations.Workflow.Migrations
 {
     /// <summary>
-    /// Finger areas with their polygons, the punches in them and the log of each check-in.
+    /// Finger areas with their polygons, the punches in them and the log of each check-in, and
+    /// the punches of the attendance devices.
     /// </summary>
     [DbContext(typeof(WorkflowContext))]
     [Migration("20250112000000_FingerAreaTables")]
@@ -68,6 +69,19 @@ namespace Migrations.Workflow.Migrations
                     LoginId = t.Column<int>(nullable: false)
                 },
                 constraints: t => t.PrimaryKey("PK_FingerAreaLogs", x => x.FingerAreaLogId));
+
+            migrationBuilder.CreateTable(
+                name: "TimeCheckPures",
+                columns: t => new
+                {
+                    TimeCheckId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmployeeCode = t.Column<int>(nullable: false),
+                    CheckDateTime = t.Column<DateTime>(nullable: false),
+                    CheckType = t.Column<int>(nullable: false),
+                    ModifiedBy = t.Column<int>(nullable: true),
+                    ModificationDate = t.Column<DateTime>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_TimeCheckPures", x => x.TimeCheckId));
         }
     }
 }

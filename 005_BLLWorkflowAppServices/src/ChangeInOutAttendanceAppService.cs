@@ -2,6 +2,7 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.Models;
+using SharedKernel.Global.Log;
 using System;
 using System.Collections.Generic;
 

@@ -13,6 +13,7 @@ namespace DAL.Workflow
         IRepository<EmployeeRuleFilterDetail> EmployeeRuleFilterDetailRepo { get; }
         IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo { get; }
         IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo { get; }
+        IChangeInOutAttendanceRepo ChangeInOutAttendanceRepo { get; }
     }
 
     public partial class UnitOfWork
@@ -22,11 +23,13 @@ namespace DAL.Workflow
         private IRepository<EmployeeRuleFilterDetail> _employeeRuleFilterDetailRepo;
         private IFingerPrintInOutProjectRepo _fingerPrintInOutProjectRepo;
         private IFingerprintsOutsideProjectRepo _fingerprintsOutsideProjectRepo;
+        private IChangeInOutAttendanceRepo _changeInOutAttendanceRepo;
 
         public IRepository<CircularsDecisionType> CircularsDecisionTypeRepo => _circularsDecisionTypeRepo ??= new Repository<CircularsDecisionType>(_context);
         public IRepository<EmployeeRuleFilter> EmployeeRuleFilterRepo => _employeeRuleFilterRepo ??= new Repository<EmployeeRuleFilter>(_context);
         public IRepository<EmployeeRuleFilterDetail> EmployeeRuleFilterDetailRepo => _employeeRuleFilterDetailRepo ??= new Repository<EmployeeRuleFilterDetail>(_context);
         public IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo => _fingerPrintInOutProjectRepo ??= new FingerPrintInOutProjectRepo(_context);
         public IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo => _fingerprintsOutsideProjectRepo ??= new FingerprintsOutsideProjectRepo(_context);
+        public IChangeInOutAttendanceRepo ChangeInOutAttendanceRepo => _changeInOutAttendanceRepo ??= new ChangeInOutAttendanceRepo(_context);
     }
 }

@@ -1,3 +1,4 @@
+using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.Entities.General;
 using Microsoft.EntityFrameworkCore;
 
@@ -14,5 +15,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<FingerAreaUnit> FingerAreaUnits { get; set; }
         public DbSet<FingerAreaCheckPointLog> FingerAreaCheckPointLogs { get; set; }
         public DbSet<FingerAreaLog> FingerAreaLogs { get; set; }
+        public DbSet<TimeCheckPure> TimeCheckPures { get; set; }
     }
 }
