@@ -50,6 +50,13 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // Recruit
+            CreateMap<NewEmployeesRequest, NewEmployeesRequestDto>().ReverseMap().ForMember(d => d.NewEmployeesRequestSignatures, o => o.Ignore());
+            CreateMap<NewEmployeesRequestSignature, NewEmployeesRequestSignatureDto>().ForMember(d => d.UserName, o => o.MapFrom(s => s.UserCodeNavigation.Name));
+            CreateMap<NewHireRequest, NewHireRequestDto>().ForMember(d => d.NewHireRequestDocuments, o => o.Ignore())
+                .ForMember(d => d.NewHireRequestConditions, o => o.Ignore()).ForMember(d => d.NewHireRequestKeepings, o => o.Ignore());
+            CreateMap<NewHireRequestSignature, NewHireRequestSignatureDto>();
         }
     }
 }

@@ -91,7 +91,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, NewEmployeesRequestDto value)
         {
-            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties));
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
             try
             {
                 _appService.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, (int)Models.Global.Program.MarcoPOSizV5, WinUserName, IsAuditingDataEnabled);
@@ -187,7 +187,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         {
             try
             {
-                var result = _appService.FindUsersByGroup(locationCode, userCode, null);
+                var result = _appService.FindUsersByGroup(locationCode, userCode, groupCode);
                 return GetOk(result);
             }
             catch (Exception ex)

@@ -90,7 +90,7 @@ namespace API.Workflow.Controllers.RecruitRequests
         [HttpPut("{id}")]
         public async Task<IActionResult> Put(int id, NewHireRequestDto value)
         {
-            value.SetAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.CreationProperties), false);
+            value.SetEditAuditProperties(CreateModifyDto.CreateFactory(ActionBy, ActionDate, FillOptions.ModificationProperties));
 
             try
             {
