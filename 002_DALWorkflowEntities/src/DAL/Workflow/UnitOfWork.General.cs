@@ -14,6 +14,7 @@ namespace DAL.Workflow
         IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo { get; }
         IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo { get; }
         IChangeInOutAttendanceRepo ChangeInOutAttendanceRepo { get; }
+        IFingerAreaProjectRepo FingerAreaProjectRepo { get; }
     }
 
     public partial class UnitOfWork
@@ -24,6 +25,7 @@ namespace DAL.Workflow
         private IFingerPrintInOutProjectRepo _fingerPrintInOutProjectRepo;
         private IFingerprintsOutsideProjectRepo _fingerprintsOutsideProjectRepo;
         private IChangeInOutAttendanceRepo _changeInOutAttendanceRepo;
+        private IFingerAreaProjectRepo _fingerAreaProjectRepo;
 
         public IRepository<CircularsDecisionType> CircularsDecisionTypeRepo => _circularsDecisionTypeRepo ??= new Repository<CircularsDecisionType>(_context);
         public IRepository<EmployeeRuleFilter> EmployeeRuleFilterRepo => _employeeRuleFilterRepo ??= new Repository<EmployeeRuleFilter>(_context);
@@ -31,5 +33,6 @@ namespace DAL.Workflow
         public IFingerPrintInOutProjectRepo FingerPrintInOutProjectRepo => _fingerPrintInOutProjectRepo ??= new FingerPrintInOutProjectRepo(_context);
         public IFingerprintsOutsideProjectRepo FingerprintsOutsideProjectRepo => _fingerprintsOutsideProjectRepo ??= new FingerprintsOutsideProjectRepo(_context);
         public IChangeInOutAttendanceRepo ChangeInOutAttendanceRepo => _changeInOutAttendanceRepo ??= new ChangeInOutAttendanceRepo(_context);
+        public IFingerAreaProjectRepo FingerAreaProjectRepo => _fingerAreaProjectRepo ??= new FingerAreaProjectRepo(_context);
     }
 }

@@ -101,4 +101,15 @@ namespace DAL.Workflow.Models
     {
         public List<FingerAreaPointModel> FingerAreaRegionPoints { get; set; }
     }
+
+    /// <summary>
+    /// Search of finger-area projects: by area, activity and, when IsQuickSearch is set, name or code.
+    /// </summary>
+    public class FingerAreaProjectsSerchModel
+    {
+        public int? FingerAreaCode { get; set; }
+        public bool? IsActive { get; set; }
+        public bool IsQuickSearch { get; set; }
+        public string SrchQuickSearch { get; set; }
+    }
 }
