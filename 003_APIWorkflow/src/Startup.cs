@@ -21,14 +21,14 @@ using Microsoft.OpenApi.Models;
 using System;
 using System.Linq;
 using BLL.Workflow._IAppServices;
-// joins later using BLL.Workflow._IAppServices.AdministrativeRequests;
+using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow._IAppServices.Academic;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using BLL.Workflow._IAppServices.BasicData;
 using BLL.Workflow._IAppServices.General;
 using BLL.Workflow._IAppServices.RecruitRequests;
 using BLL.Workflow.AppServices;
-// joins later using BLL.Workflow.AppServices.AdministrativeRequests;
+using BLL.Workflow.AppServices.AdministrativeRequests;
 using BLL.Workflow.AppServices.Academic;
 using BLL.Workflow.AppServices.AttendanceRequests;
 using BLL.Workflow.AppServices.BasicData;
@@ -41,8 +41,8 @@ using Microsoft.AspNetCore.Localization;
 using Swashbuckle.AspNetCore.Swagger;
 using FluentValidation.Results;
 using Models.Workflow;
-// joins later using Models.Workflow.AdministrativeRequests.Dto;
-// joins later using Models.Workflow.RecruitRequests.Dto;
+using Models.Workflow.AdministrativeRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
 // joins later using Models.Workflow.FinancialRequests.Dto;
 // joins later using Models.Workflow.AdministrativeRequests;
 // joins later using Models.Workflow.RecruitRequests;
@@ -302,7 +302,7 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfManpowerBudgetRequestSaveDto>, WfManpowerBudgetRequestSaveValidator>();
-            // joins later services.AddTransient<IValidator<WfChangeSectionDepartRequestSaveDto>, WfChangeSectionDepartRequestSaveValidator>();
+            services.AddTransient<IValidator<WfChangeSectionDepartRequestSaveDto>, WfChangeSectionDepartRequestSaveValidator>();
             services.AddTransient<IValidator<CircularsDecisionTypeDto>, CircularsDecisionTypeValidator>();
             services.AddTransient<IValidator<EmployeeRuleFilterDto>, EmployeeRuleFilterValidator>();
         }
@@ -314,7 +314,7 @@ namespace API.Workflow
             services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
             // joins later services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
-            // joins later services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
+            services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
             // joins later services.AddScoped<IScholarshipRequestAppService, ScholarshipRequestAppService>();
 
             // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();

@@ -33,8 +33,8 @@ namespace SharedKernel.Global.Dto
         #region Static Methods And Virtuals
 
         /// <summary>
-        /// Stores actionDate as given with no branch conversion, unlike FillProperties. Any other
-        /// option, including AllProperties, gives the constructor defaults only.
+        /// Stores actionDate as given with no branch conversion, unlike FillProperties.
+        /// AllProperties fills both the creation and the modification stamp.
         /// </summary>
         public static CreateModifyDto CreateFactory(int actionBy, DateTime actionDate, FillOptions fillOption)
         {
@@ -49,6 +49,14 @@ namespace SharedKernel.Global.Dto
                 case FillOptions.ModificationProperties:
                     return new CreateModifyDto()
                     {
+                        ModifiedBy = actionBy,
+                        ModificationDate = actionDate
+                    };
+                case FillOptions.AllProperties:
+                    return new CreateModifyDto()
+                    {
+                        CreatedBy = actionBy,
+                        CreationDate = actionDate,
                         ModifiedBy = actionBy,
                         ModificationDate = actionDate
                     };

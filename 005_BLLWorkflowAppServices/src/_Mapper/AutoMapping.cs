@@ -13,6 +13,9 @@ using Models.Workflow;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Entities;
 
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Models.Workflow.AdministrativeRequests.Dto;
+
 namespace BLL.Workflow._Mapper
 {
     /// <summary>
@@ -50,6 +53,29 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // Requests
+            CreateMap<ChangeSectionDepartRequest, ChangeSectionDepartRequestDto>().ReverseMap();
+            CreateMap<EmployeeDelegationRequest, EmployeeDelegationRequestDto>().ReverseMap();
+            CreateMap<IntroductionletterRequest, IntroductionletterRequestDto>().ReverseMap();
+            CreateMap<WfManpowerBudgetRequest, WfManpowerBudgetRequestDto>().ReverseMap();
+            CreateMap<HireCandidateRequest, HireCandidateRequestDto>().ReverseMap();
+            CreateMap<ReimbursementRequest, ReimbursementRequestDto>().ReverseMap();
+            CreateMap<ScholarshipRequest, ScholarshipRequestDto>().ReverseMap();
+            CreateMap<ResidenceRequest, ResidenceRequestDto>().ReverseMap();
+            CreateMap<LetterAuthentication, LetterAuthenticationDto>();
+            CreateMap<ResidenceType, ResidenceTypeDto>();
+            CreateMap<TypeResidencyFee, TypeResidencyFeeDto>();
+            CreateMap<ResidencyFeesNationality, ResidencyFeesNationalityDto>();
+            CreateMap<WfMasterRequest, WfReimbursementRequestSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfHireCandidateRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfResidenceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
+                .ForMember(d => d.ResidenceTypeName, o => o.MapFrom(s => s.ResidenceRequestNavigations.ResidenceTypeCodeNavigation.Name))
+                .ForMember(d => d.TypeResidencyFeeName, o => o.MapFrom(s => s.ResidenceRequestNavigations.TypeResidencyFeeCodeNavigation.Name));
+            CreateMap<WfMasterRequest, ManpowerBudgetRequestOutPutGridDto>().IncludeMembers(s => s.WF_ManpowerBudgetRequestNavigations);
+            CreateMap<WfManpowerBudgetRequest, ManpowerBudgetRequestOutPutGridDto>(MemberList.None);
+            CreateMap<WfMasterRequest, HireCandidateRequestOutPutGridDto>().IncludeMembers(s => s.HireCandidateRequestNavigations);
+            CreateMap<HireCandidateRequest, HireCandidateRequestOutPutGridDto>(MemberList.None);
         }
     }
 }

@@ -6,7 +6,7 @@ namespace DAL.Workflow
     /// <summary>
     /// Builds the log and mail data that controllers hand to the services from the request's data.
     /// </summary>
-    public static class HeaderData
+    public static partial class HeaderData
     {
         /// <summary>User name written in the log for actions that come from the mobile app.</summary>
         public static string MobileUserName => "Mobile";

@@ -1,0 +1,12 @@
+namespace DALTATO.ApiCoreBase
+{
+    public static class DALTATOConstants
+    {
+        /// <summary>Form (menu) codes the controllers write in the log.</summary>
+        public enum FormsNames
+        {
+            ReimbursementReq = 1095,
+            ScholarshipReq = 1096
+        }
+    }
+}

@@ -1,0 +1,114 @@
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using SharedKernel.Global.Entities;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+using SecurityUser = DAL.Workflow.Entities.SecurityUser;
+
+namespace Workflow.Tests
+{
+    /// <summary>
+    /// The request types on the master-request engine through the running program: user 1
+    /// (employee 100 of section S1) asks, the manager of S1 (user 2) signs.
+    /// </summary>
+    public class RequestsTests : IDisposable
+    {
+        readonly WorkflowApiFactory _factory = new WorkflowApiFactory();
+        readonly HttpClient _client;
+
+        public RequestsTests()
+        {
+            _client = _factory.CreateClient();
+            _client.GetAsync("/api/none").Wait();
+            _client.DefaultRequestHeaders.Add("actionBy", "1");
+            Seed(db =>
+            {
+                foreach (var (code, section, type) in new[] { (1, "S1", 5), (2, "S1", 1), (3, "S2", 1) })
+                {
+                    db.Employees.Add(new Employee { EmployeeCode = code * 100, Name = "E" + code, SectionCode = section });
+                    db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, SecurityGroupCode = code, Name = "U" + code, Email = $"u{code}@example.com", IsActive = true, EmployeeCode = code * 100, UserTypeCode = type });
+                }
+            });
+        }
+
+        public void Dispose() => _factory.Dispose();
+
+        void Seed(Action<WorkflowContext> seed)
+        {
+            using var scope = _factory.Services.CreateScope();
+            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            seed(db);
+            db.SaveChanges();
+        }
+
+        T Query<T>(Func<WorkflowContext, T> query)
+        {
+            using var scope = _factory.Services.CreateScope();
+            return query(scope.ServiceProvider.GetRequiredService<WorkflowContext>());
+        }
+
+        /// <summary>A one-step track (the section manager signs) of the request type, the track of employee 100.</summary>
+        void Track(int requestTypeId, int? otherTypeCode = null) => Seed(db =>
+        {
+            var track = new WfTrack { RequestTypeId = requestTypeId };
+            track.WfTrackDetails.Add(new WfTrackDetail { StepNumber = 1, UserTypeId = 1 });
+            db.WfTracks.Add(track);
+            db.WfEmployeeTracks.Add(new WfEmployeeTrack { EmployeeCode = 100, RequestTypeId = requestTypeId, OtherTypeCode = otherTypeCode, Track = track });
+        });
+
+        static JObject Request(int requestTypeCode, string navigation, JObject detail) => new JObject
+        {
+            ["RequestTypeCode"] = requestTypeCode, ["MainType"] = 1, ["RequestDate"] = DateTime.Today, [navigation] = detail
+        };
+
+        Task<HttpResponseMessage> Send(HttpMethod method, string url, JObject body = null) => _client.SendAsync(new HttpRequestMessage(method, url)
+        {
+            Content = body == null ? null : new StringContent(body.ToString(), Encoding.UTF8, "application/json")
+        });
+
+        async Task<JToken> Json(HttpMethod method, string url, JObject body = null)
+        {
+            var response = await Send(method, url, body);
+            var text = await response.Content.ReadAsStringAsync();
+            Assert.True(response.IsSuccessStatusCode, text);
+            return JToken.Parse(text);
+        }
+
+        void Sign(int masterRequestCode) => Seed(db => db.WfMasterRequestsSignatures.First(p => p.MasterRequestCode == masterRequestCode).Approved = 1);
+
+        [Fact]
+        public async Task ChangeSectionRequestIsSavedSearchedEditedAndRemovedUnderTheEngineRules()
+        {
+            const string api = "/api/ChangeSectionDepartRequest";
+            Track(80);
+            var body = Request(80, "ChangeSectionDepartRequestNavigations", new JObject { ["CurrentSectionCode"] = "S1", ["NewSectionCode"] = "S2" });
+            var code = (int)(await Json(HttpMethod.Post, api, body))["masterRequestCode"];
+            Assert.Equal(2, Query(db => db.WfMasterRequestsSignatures.Single(p => p.MasterRequestCode == code).UserCode));
+
+            var page = await Json(HttpMethod.Post, api + "/SearchChangeSectionDepartRequest", new JObject { ["SrchUserId"] = 1, ["PagingRequest"] = new JObject { ["PageSize"] = 5 } });
+            Assert.Equal(code, (int)page["items"].Single()["masterRequestCode"]);
+            Assert.Single((await Json(HttpMethod.Get, $"{api}/GetDetails/{code}"))["wfMasterRequestsSignatures"]);
+            Assert.Null((await Json(HttpMethod.Get, $"{api}/GetWithOutSigById/{code}"))["wfMasterRequestsSignatures"]?.FirstOrDefault());
+
+            var saved = (JObject)await Json(HttpMethod.Get, $"{api}/{code}");
+            saved["ChangeSectionDepartRequestNavigations"] = new JObject { ["MasterRequestCode"] = code, ["NewSectionCode"] = "S3" };
+            await Json(HttpMethod.Put, $"{api}/{code}", saved);
+            Assert.Equal("S3", Query(db => db.ChangeSectionDepartRequests.Single().NewSectionCode));
+
+            body.Remove("ChangeSectionDepartRequestNavigations");
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Post, api, body)).StatusCode);
+            Sign(code);
+            Assert.Equal(HttpStatusCode.Conflict, (await Send(HttpMethod.Delete, $"{api}/{code}")).StatusCode);
+            Seed(db => db.WfMasterRequestsSignatures.Single().Approved = 0);
+            await Json(HttpMethod.Delete, $"{api}/{code}");
+            Assert.Equal(0, Query(db => db.WfMasterRequests.Count() + db.ChangeSectionDepartRequests.Count()));
+        }
+    }
+}
