@@ -110,5 +110,42 @@ namespace Workflow.Tests
             await Json(HttpMethod.Delete, $"{api}/{code}");
             Assert.Equal(0, Query(db => db.WfMasterRequests.Count() + db.ChangeSectionDepartRequests.Count()));
         }
+        [Fact]
+        public async Task ScholarshipRequestIsSavedAndEdited()
+        {
+            const string api = "/api/ScholarshipRequest";
+            Track(81);
+            await Json(HttpMethod.Post, api, Request(81, "ScholarshipRequestNavigations", new JObject { ["ProgramTitleTypeCode"] = 3 }));
+            var code = (int)(await Json(HttpMethod.Post, api + "/SearchScholarshipRequest", new JObject()))["items"].Single()["masterRequestCode"];
+            var saved = (JObject)await Json(HttpMethod.Get, $"{api}/{code}");
+            saved["scholarshipRequestNavigations"]["schoolTitleTypeCode"] = 4;
+            await Json(HttpMethod.Put, $"{api}/{code}", saved);
+            Assert.Equal((3, 4), Query(db => db.ScholarshipRequests.AsEnumerable().Select(p => (p.ProgramTitleTypeCode, p.SchoolTitleTypeCode)).Single()));
+        }
+
+        [Fact]
+        public async Task ReimbursementRequestIsSavedAndReadForItsEditForm()
+        {
+            const string api = "/api/ReimbursementRequest";
+            Track(82);
+            var body = Request(82, "ReimbursementRequestNavigations", new JObject { ["Amount"] = 0 });
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Post, api, body)).StatusCode);
+            body["ReimbursementRequestNavigations"]["Amount"] = 12.5;
+            await Json(HttpMethod.Post, api, body);
+            var code = Query(db => db.ReimbursementRequests.Single().MasterRequestCode);
+            Assert.Equal(12.5m, (decimal)(await Json(HttpMethod.Get, $"{api}/GetDetailCustomForSave?requestId={code}"))["reimbursementRequestNavigations"]["amount"]);
+        }
+
+        [Fact]
+        public async Task DelegationRequestIsFoundAndRemovedByItsDelegation()
+        {
+            const string api = "/api/EmployeeDelegationRequest";
+            Track(83);
+            await Json(HttpMethod.Post, api, Request(83, "EmployeeDelegationRequestNavigations", new JObject { ["EmpDelegationId"] = 7 }));
+            var code = (int)(await Json(HttpMethod.Get, api + "/GetMasterRequestByDelegationId/7"))["masterRequestCode"];
+            Assert.Equal(2, (int)(await Json(HttpMethod.Get, api + "/GetMasterRequestsSigsByDelegationId?delegationId=7")).Single()["userCode"]);
+            await Json(HttpMethod.Delete, api + "/DeleteRequestByDelegationId/7");
+            Assert.False(Query(db => db.WfMasterRequests.Any(p => p.MasterRequestCode == code)));
+        }
     }
 }

@@ -299,7 +299,7 @@ namespace API.Workflow
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
             // joins later services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
             // joins later services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
-            // joins later services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
+            services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfManpowerBudgetRequestSaveDto>, WfManpowerBudgetRequestSaveValidator>();
             services.AddTransient<IValidator<WfChangeSectionDepartRequestSaveDto>, WfChangeSectionDepartRequestSaveValidator>();
@@ -312,18 +312,18 @@ namespace API.Workflow
             services.AddScoped<IAcademicAgencyTypeAppService, AcademicAgencyTypeAppService>();
             services.AddScoped<IAcademicActivityTypeAppService, AcademicActivityTypeAppService>();
             services.AddScoped<IMasterRequestsAppService, MasterRequestsAppService>();
-            // joins later services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
+            services.AddScoped<IMasterRequestsSignatureAppService, MasterRequestsSignatureAppService>();
             services.AddScoped<IAcademicAuthorOrderAppService, AcademicAuthorOrderAppService>();
             services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
-            // joins later services.AddScoped<IScholarshipRequestAppService, ScholarshipRequestAppService>();
+            services.AddScoped<IScholarshipRequestAppService, ScholarshipRequestAppService>();
 
             // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
-            // joins later services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
+            services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
             services.AddScoped<IKeepingTypeService, KeepingTypeService>();
             services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
             // joins later services.AddScoped<INewEmployeesRequestService, NewEmployeesRequestService>();
             // joins later services.AddScoped<INewEmployeesRequestSignatureService, NewEmployeesRequestSignatureService>();
-            // joins later services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
+            services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
             services.AddScoped<ILetterTypeAppService, LetterTypeAppService>();
             services.AddScoped<ILetterAuthorityAppService, LetterAuthorityAppService>();
             // joins later services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
