@@ -1,9 +1,12 @@
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.RecruitRequests;
 using Microsoft.Extensions.DependencyInjection;
 using Newtonsoft.Json.Linq;
 using SharedKernel.Global.Entities;
 using System;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -68,12 +71,12 @@ namespace Workflow.Tests
             ["RequestTypeCode"] = requestTypeCode, ["MainType"] = 1, ["RequestDate"] = DateTime.Today, [navigation] = detail
         };
 
-        Task<HttpResponseMessage> Send(HttpMethod method, string url, JObject body = null) => _client.SendAsync(new HttpRequestMessage(method, url)
+        Task<HttpResponseMessage> Send(HttpMethod method, string url, JToken body = null) => _client.SendAsync(new HttpRequestMessage(method, url)
         {
             Content = body == null ? null : new StringContent(body.ToString(), Encoding.UTF8, "application/json")
         });
 
-        async Task<JToken> Json(HttpMethod method, string url, JObject body = null)
+        async Task<JToken> Json(HttpMethod method, string url, JToken body = null)
         {
             var response = await Send(method, url, body);
             var text = await response.Content.ReadAsStringAsync();
@@ -146,6 +149,94 @@ namespace Workflow.Tests
             Assert.Equal(2, (int)(await Json(HttpMethod.Get, api + "/GetMasterRequestsSigsByDelegationId?delegationId=7")).Single()["userCode"]);
             await Json(HttpMethod.Delete, api + "/DeleteRequestByDelegationId/7");
             Assert.False(Query(db => db.WfMasterRequests.Any(p => p.MasterRequestCode == code)));
+        }
+        [Fact]
+        public async Task IntroductionLetterApprovalIsMailedOnlyOnceEverySignerApproved()
+        {
+            const string api = "/api/IntroductionLetterRequest";
+            Track(84);
+            Seed(db =>
+            {
+                db.LetterTypes.Add(new DAL.Workflow.Entities.BasicData.LetterType { Name = "Salary" });
+                db.LetterAuthorities.Add(new DAL.Workflow.Entities.BasicData.LetterAuthority { Name = "Embassy" });
+                db.LetterAuthentications.Add(new LetterAuthentication { Name = "Stamp" });
+            });
+            Assert.Equal("Salary", (string)(await Json(HttpMethod.Get, api + "/GetletterTypes")).Single()["name"]);
+            Assert.Equal("Embassy", (string)(await Json(HttpMethod.Get, api + "/GetLetterAuthorities")).Single()["name"]);
+            Assert.Equal("Stamp", (string)(await Json(HttpMethod.Get, api + "/GetLetterAuthentications")).Single()["name"]);
+            await Json(HttpMethod.Post, api, Request(84, "IntroductionletterRequestNavigations", new JObject { ["LetterTypeCode"] = 1, ["LetterAuthorityCode"] = 1 }));
+            var code = (int)(await Json(HttpMethod.Post, api + "/SearchIntroductionletterRequest", new JObject()))["items"].Single()["masterRequestCode"];
+
+            _client.DefaultRequestHeaders.Add("isSendMail", "true");
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Get, $"{api}/SendEmailAfterApprovingRequest?id={code}")).StatusCode);
+            Sign(code);
+            var mailFolder = Path.Combine(AppContext.BaseDirectory, "Mail");
+            var mailsBefore = Directory.GetFiles(mailFolder).Length;
+            await Json(HttpMethod.Get, $"{api}/SendEmailAfterApprovingRequest?id={code}");
+            var mail = Directory.GetFiles(mailFolder).Select(File.ReadAllText).Where(p => p.Contains("To: u1@example.com") && p.Contains($"Subject: Introduction letter request No. 1 is approved"));
+            Assert.Equal(mailsBefore + 1, Directory.GetFiles(mailFolder).Length);
+            Assert.NotEmpty(mail);
+        }
+
+        [Fact]
+        public async Task ManpowerBudgetRequestIsSignedFirstByItsSectionManagerAndCountsAgainstTheBudget()
+        {
+            const string api = "/api/ManpowerBudgetRequest";
+            Track(65);
+            Seed(db => db.PositionBudgets.AddRange(new PositionBudget { SectionCode = "S2", PositionCode = "P1", BudgetCount = 5 }, new PositionBudget { SectionCode = "S2", PositionCode = "P2", BudgetCount = 2 }));
+            await Json(HttpMethod.Post, api, Request(65, "WF_ManpowerBudgetRequestNavigations", new JObject { ["SectionCode"] = "S2", ["PositionCode"] = "P1", ["RequestedCount"] = 3, ["ApproveSectionManager"] = true }));
+            var code = (int)(await Json(HttpMethod.Post, api + "/GetManpowerBudgetRequestSearch", new JObject()))["items"].Single(p => (string)p["positionCode"] == "P1")["masterRequestCode"];
+            Assert.Equal("3,2", string.Join(",", Query(db => db.WfMasterRequestsSignatures.OrderBy(p => p.StepNumber).Select(p => p.UserCode).ToList())));
+
+            string Remaining(JToken budgets) => string.Join(",", budgets.Select(p => $"{p["positionCode"]}:{p["requestedCount"]}:{p["remainingCount"]}"));
+            Assert.Equal("P1:3:2,P2:0:2", Remaining(await Json(HttpMethod.Get, api + "/GetPositionBudgetBySection?sectionCode=S2")));
+            Assert.Equal("P1:0:5,P2:0:2", Remaining(await Json(HttpMethod.Get, $"{api}/GetPositionBudgetBySection?sectionCode=S2&masterRequestCode={code}")));
+        }
+
+        [Fact]
+        public async Task HireCandidateRequestAnswersItsSectionAndApprovedForeignCandidates()
+        {
+            const string api = "/api/HireCandidateRequest";
+            Track(85);
+            Seed(db => db.NewEmployeesRequests.Add(new NewEmployeesRequest { NewEmployeesRequestCode = 9, SectionCode = "S2" }));
+            await Json(HttpMethod.Post, api, Request(85, "HireCandidateRequestNavigations", new JObject { ["NewEmployeesRequestCode"] = 9, ["RecruitJobPositionCode"] = "J1", ["CandidateUserCode"] = 3, ["IsForeigner"] = true }));
+            var code = (int)(await Json(HttpMethod.Post, api + "/SearchHireCandidateRequest", new JObject()))["items"].Single()["masterRequestCode"];
+            Assert.Equal("S2", (string)(await Json(HttpMethod.Get, $"{api}/GetDetails/{code}"))["sectionCode"]);
+            Assert.Equal("S2", await _client.GetStringAsync(api + "/GetSectionCodeByNewEmployeesRequestCode/9"));
+
+            // The list binds from the body (the base controller is an [ApiController]).
+            Task<JToken> Foreigners() => Json(HttpMethod.Get, api + "/GetForeignerUsersCodeHaveApprovalReq", new JArray("J1", "J2"));
+            Assert.Empty(await Foreigners());
+            Sign(code);
+            Assert.Equal(3, (int)(await Foreigners()).Single());
+        }
+
+        [Fact]
+        public async Task ResidenceRequestFindsItsTrackByResidenceTypeAndAnswersItsLookupsAndPrint()
+        {
+            const string api = "/api/ResidenceRequest";
+            Track(62, otherTypeCode: 1);
+            Seed(db =>
+            {
+                db.ResidenceTypes.Add(new ResidenceType { Name = "Work" });
+                db.TypeResidencyFees.Add(new TypeResidencyFee { Name = "Yearly", Fee = 100 });
+                db.ResidencyFeesNationalities.Add(new ResidencyFeesNationality { CountryCode = 5, Fee = 50 });
+            });
+            await Json(HttpMethod.Post, api, Request(62, "ResidenceRequestNavigations", new JObject { ["ResidenceTypeCode"] = 1, ["TypeResidencyFeeCode"] = 1 }));
+            var code = (int)(await Json(HttpMethod.Post, api + "/SearchResidenceRequest", new JObject()))["items"].Single()["masterRequestCode"];
+            var details = await Json(HttpMethod.Get, $"{api}/GetDetails/{code}");
+            Assert.Equal(("Work", "Yearly"), ((string)details["residenceTypeName"], (string)details["typeResidencyFeeName"]));
+
+            Assert.True((bool)await Json(HttpMethod.Get, $"{api}/ChangeResidenceRequestPaymentNo?requestId={code}&paymentNo=P-1"));
+            var print = await Json(HttpMethod.Get, $"{api}/GetResidenceTypeAndRequestPrints?requestId={code}");
+            Assert.Equal("E1,Work,100,P-1", $"{print["employeeName"]},{print["residenceTypeName"]},{(int)print["fee"]},{print["paymentNo"]}");
+
+            var employees = await Json(HttpMethod.Post, api + "/GetEmployeeByDivisionAndResidenceType", new JObject { ["DivisionCode"] = "S1", ["ResidenceTypeCode"] = 1 });
+            Assert.Equal(100, (int)employees.Single()["employeeCode"]);
+            Assert.Equal(Query(db => db.WfTracks.Single().TrackId), (int)await Json(HttpMethod.Get, api + "/GetTrackResidenceType?employeeCode=100&residenceTypeCode=1"));
+            Assert.Equal(100, (int)(await Json(HttpMethod.Get, api + "/GetTypeResidencyFees")).Single()["fee"]);
+            Assert.Equal("Work", (string)(await Json(HttpMethod.Get, api + "/GetResidenceType")).Single()["name"]);
+            Assert.Equal(5, (int)(await Json(HttpMethod.Get, api + "/ResidencyFeesNationalitiesEstablishment")).Single()["countryCode"]);
         }
     }
 }

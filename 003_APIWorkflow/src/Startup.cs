@@ -298,10 +298,10 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
             // joins later services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
-            // joins later services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
+            services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
             services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
-            // joins later services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
-            // joins later services.AddTransient<IValidator<WfManpowerBudgetRequestSaveDto>, WfManpowerBudgetRequestSaveValidator>();
+            services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
+            services.AddTransient<IValidator<WfManpowerBudgetRequestSaveDto>, WfManpowerBudgetRequestSaveValidator>();
             services.AddTransient<IValidator<WfChangeSectionDepartRequestSaveDto>, WfChangeSectionDepartRequestSaveValidator>();
             services.AddTransient<IValidator<CircularsDecisionTypeDto>, CircularsDecisionTypeValidator>();
             services.AddTransient<IValidator<EmployeeRuleFilterDto>, EmployeeRuleFilterValidator>();
@@ -317,7 +317,7 @@ namespace API.Workflow
             services.AddScoped<IChangeSectionDepartRequestAppService, ChangeSectionDepartRequestAppService>();
             services.AddScoped<IScholarshipRequestAppService, ScholarshipRequestAppService>();
 
-            // joins later services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
+            services.AddScoped<IIntroductionletterRequestAppService, IntroductionletterRequestAppService>();
             services.AddScoped<IReimbursementRequestAppService, ReimbursementRequestAppService>();
             services.AddScoped<IKeepingTypeService, KeepingTypeService>();
             services.AddScoped<IJobOfferRequestAppService, jobOfferRequestAppService>();
@@ -326,9 +326,9 @@ namespace API.Workflow
             services.AddScoped<IEmployeeDelegationRequestAppService, EmployeeDelegationRequestAppService>();
             services.AddScoped<ILetterTypeAppService, LetterTypeAppService>();
             services.AddScoped<ILetterAuthorityAppService, LetterAuthorityAppService>();
-            // joins later services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
+            services.AddScoped<IResidenceRequestAppService, ResidenceRequestAppService>();
             services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
-            // joins later services.AddScoped<IHireCandidateRequestAppService, HireCandidateRequestAppService>();
+            services.AddScoped<IHireCandidateRequestAppService, HireCandidateRequestAppService>();
             // joins later services.AddScoped<INewHireRequestAppService, NewHireRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestSignaturesAppService, OverTimeSymphonyRequestSignaturesAppService>();
@@ -352,7 +352,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
-            // joins later services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();
+            services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();
             // joins later services.AddScoped<IChangeInOutAttendanceAppService, ChangeInOutAttendanceAppService>();
         }
     }

@@ -189,7 +189,7 @@ namespace BLL.Workflow.AppServices
         }
 
         /// <summary>Hands the mail to the SMTP pickup folder of the settings (beside the program when relative), where the mail service collects it.</summary>
-        private static void SendMail(string to, string subject, string body)
+        protected static void SendMail(string to, string subject, string body)
         {
             var folder = Path.GetFullPath(AppConfiguration.MailPickupDirectory, AppContext.BaseDirectory);
             Directory.CreateDirectory(folder);

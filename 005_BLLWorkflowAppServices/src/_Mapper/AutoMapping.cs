@@ -69,9 +69,7 @@ namespace BLL.Workflow._Mapper
             CreateMap<ResidencyFeesNationality, ResidencyFeesNationalityDto>();
             CreateMap<WfMasterRequest, WfReimbursementRequestSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
             CreateMap<WfMasterRequest, WfHireCandidateRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
-            CreateMap<WfMasterRequest, WfResidenceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>()
-                .ForMember(d => d.ResidenceTypeName, o => o.MapFrom(s => s.ResidenceRequestNavigations.ResidenceTypeCodeNavigation.Name))
-                .ForMember(d => d.TypeResidencyFeeName, o => o.MapFrom(s => s.ResidenceRequestNavigations.TypeResidencyFeeCodeNavigation.Name));
+            CreateMap<WfMasterRequest, WfResidenceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
             CreateMap<WfMasterRequest, ManpowerBudgetRequestOutPutGridDto>().IncludeMembers(s => s.WF_ManpowerBudgetRequestNavigations);
             CreateMap<WfManpowerBudgetRequest, ManpowerBudgetRequestOutPutGridDto>(MemberList.None);
             CreateMap<WfMasterRequest, HireCandidateRequestOutPutGridDto>().IncludeMembers(s => s.HireCandidateRequestNavigations);
