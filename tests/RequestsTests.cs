@@ -98,10 +98,10 @@ namespace Workflow.Tests
             var page = await Json(HttpMethod.Post, api + "/SearchChangeSectionDepartRequest", new JObject { ["SrchUserId"] = 1, ["PagingRequest"] = new JObject { ["PageSize"] = 5 } });
             Assert.Equal(code, (int)page["items"].Single()["masterRequestCode"]);
             Assert.Single((await Json(HttpMethod.Get, $"{api}/GetDetails/{code}"))["wfMasterRequestsSignatures"]);
-            Assert.Null((await Json(HttpMethod.Get, $"{api}/GetWithOutSigById/{code}"))["wfMasterRequestsSignatures"]?.FirstOrDefault());
+            Assert.Empty((await Json(HttpMethod.Get, $"{api}/GetWithOutSigById/{code}"))["wfMasterRequestsSignatures"]);
 
             var saved = (JObject)await Json(HttpMethod.Get, $"{api}/{code}");
-            saved["ChangeSectionDepartRequestNavigations"] = new JObject { ["MasterRequestCode"] = code, ["NewSectionCode"] = "S3" };
+            saved["changeSectionDepartRequestNavigations"]["newSectionCode"] = "S3";
             await Json(HttpMethod.Put, $"{api}/{code}", saved);
             Assert.Equal("S3", Query(db => db.ChangeSectionDepartRequests.Single().NewSectionCode));
 
@@ -113,6 +113,7 @@ namespace Workflow.Tests
             await Json(HttpMethod.Delete, $"{api}/{code}");
             Assert.Equal(0, Query(db => db.WfMasterRequests.Count() + db.ChangeSectionDepartRequests.Count()));
         }
+
         [Fact]
         public async Task ScholarshipRequestIsSavedAndEdited()
         {
@@ -150,6 +151,7 @@ namespace Workflow.Tests
             await Json(HttpMethod.Delete, api + "/DeleteRequestByDelegationId/7");
             Assert.False(Query(db => db.WfMasterRequests.Any(p => p.MasterRequestCode == code)));
         }
+
         [Fact]
         public async Task IntroductionLetterApprovalIsMailedOnlyOnceEverySignerApproved()
         {
@@ -164,10 +166,10 @@ namespace Workflow.Tests
             Assert.Equal("Salary", (string)(await Json(HttpMethod.Get, api + "/GetletterTypes")).Single()["name"]);
             Assert.Equal("Embassy", (string)(await Json(HttpMethod.Get, api + "/GetLetterAuthorities")).Single()["name"]);
             Assert.Equal("Stamp", (string)(await Json(HttpMethod.Get, api + "/GetLetterAuthentications")).Single()["name"]);
+            _client.DefaultRequestHeaders.Add("isSendMail", "true");
             await Json(HttpMethod.Post, api, Request(84, "IntroductionletterRequestNavigations", new JObject { ["LetterTypeCode"] = 1, ["LetterAuthorityCode"] = 1 }));
             var code = (int)(await Json(HttpMethod.Post, api + "/SearchIntroductionletterRequest", new JObject()))["items"].Single()["masterRequestCode"];
 
-            _client.DefaultRequestHeaders.Add("isSendMail", "true");
             Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Get, $"{api}/SendEmailAfterApprovingRequest?id={code}")).StatusCode);
             Sign(code);
             var mailFolder = Path.Combine(AppContext.BaseDirectory, "Mail");
