@@ -14,6 +14,9 @@ using Models.Workflow;
 using SharedKernel.Global.Dto;
 using SharedKernel.Global.Entities;
 
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Models.Workflow.AdministrativeRequests.Dto;
+
 namespace BLL.Workflow._Mapper
 {
     /// <summary>
@@ -61,6 +64,26 @@ namespace BLL.Workflow._Mapper
             CreateMap<NewHireRequest, NewHireRequestDto>().ForMember(d => d.NewHireRequestDocuments, o => o.Ignore())
                 .ForMember(d => d.NewHireRequestConditions, o => o.Ignore()).ForMember(d => d.NewHireRequestKeepings, o => o.Ignore());
             CreateMap<NewHireRequestSignature, NewHireRequestSignatureDto>();
+            // Requests
+            CreateMap<ChangeSectionDepartRequest, ChangeSectionDepartRequestDto>().ReverseMap();
+            CreateMap<EmployeeDelegationRequest, EmployeeDelegationRequestDto>().ReverseMap();
+            CreateMap<IntroductionletterRequest, IntroductionletterRequestDto>().ReverseMap();
+            CreateMap<WfManpowerBudgetRequest, WfManpowerBudgetRequestDto>().ReverseMap();
+            CreateMap<HireCandidateRequest, HireCandidateRequestDto>().ReverseMap();
+            CreateMap<ReimbursementRequest, ReimbursementRequestDto>().ReverseMap();
+            CreateMap<ScholarshipRequest, ScholarshipRequestDto>().ReverseMap();
+            CreateMap<ResidenceRequest, ResidenceRequestDto>().ReverseMap();
+            CreateMap<LetterAuthentication, LetterAuthenticationDto>();
+            CreateMap<ResidenceType, ResidenceTypeDto>();
+            CreateMap<TypeResidencyFee, TypeResidencyFeeDto>();
+            CreateMap<ResidencyFeesNationality, ResidencyFeesNationalityDto>();
+            CreateMap<WfMasterRequest, WfReimbursementRequestSaveDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfHireCandidateRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, WfResidenceRequestOutPutDto>().IncludeBase<WfMasterRequest, WfMasterRequestDto>();
+            CreateMap<WfMasterRequest, ManpowerBudgetRequestOutPutGridDto>().IncludeMembers(s => s.WF_ManpowerBudgetRequestNavigations);
+            CreateMap<WfManpowerBudgetRequest, ManpowerBudgetRequestOutPutGridDto>(MemberList.None);
+            CreateMap<WfMasterRequest, HireCandidateRequestOutPutGridDto>().IncludeMembers(s => s.HireCandidateRequestNavigations);
+            CreateMap<HireCandidateRequest, HireCandidateRequestOutPutGridDto>(MemberList.None);
         }
     }
 }

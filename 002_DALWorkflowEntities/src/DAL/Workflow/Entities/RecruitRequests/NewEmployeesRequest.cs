@@ -7,7 +7,7 @@ namespace DAL.Workflow.Entities.RecruitRequests
     /// A section's request for new employees in a position, signed along its track.
     /// MainType: 1 pending, 2 approved, 3 rejected, 4 cancelled.
     /// </summary>
-    public class NewEmployeesRequest
+    public partial class NewEmployeesRequest
     {
         public int NewEmployeesRequestCode { get; set; }
         public int NewEmployeesRequestNo { get; set; }
