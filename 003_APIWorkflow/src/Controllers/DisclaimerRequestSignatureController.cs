@@ -101,8 +101,8 @@ namespace API.Workflow.Controllers
             {
                 _appServiceSignatures.LogData = HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Enum.Menus.SaveDisclaimerSignature, HeaderData.MobileUserName, IsAuditingDataEnabled);
                 _appServiceSignatures.SendMailData = HeaderData.SendMailData(IsSendMail, IsGeneralPassword);
-                await _appServiceSignatures.GetVacDataForDisclaimer(requestId, id);
-                return GetOk(System.Net.HttpStatusCode.OK);
+                var result = await _appServiceSignatures.GetVacDataForDisclaimer(requestId, id);
+                return GetOk(result);
             }
             catch (Exception ex)
             {

@@ -5,6 +5,9 @@ using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Models;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
@@ -50,6 +53,13 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // Resign
+            CreateMap<ResignationRequest, ResignationRequestDto>();
+            CreateMap<ResignationRequest, ResignationRequestDetailsDto>();
+            CreateMap<ResignationRequestSignature, ResignationRequestSignatureDto>();
+            CreateMap<DisclaimerRequestSignature, DisclaimerSignatureDto>();
+            CreateMap<RequestSearchDto, RequestSearchModel>();
         }
     }
 }

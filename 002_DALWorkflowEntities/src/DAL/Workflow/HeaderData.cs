@@ -23,6 +23,10 @@ namespace DAL.Workflow
             };
         }
 
+        /// <summary>The same, for a menu named by an enum member.</summary>
+        public static LogData CreateLogData(string ipAddress, int actionBy, System.Enum menu, string winUserName, bool isAuditingDataEnabled)
+            => CreateLogData(ipAddress, actionBy, System.Convert.ToInt32(menu), winUserName, isAuditingDataEnabled);
+
         public static SendMailData SendMailData(bool isSendMail, bool isGeneralPassword)
         {
             return new SendMailData { IsSendMail = isSendMail, IsGeneralPassword = isGeneralPassword };

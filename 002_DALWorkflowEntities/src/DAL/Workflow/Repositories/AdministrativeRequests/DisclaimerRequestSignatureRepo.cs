@@ -5,7 +5,8 @@ using DAL.Workflow.Entities.AttendanceRequests;
 using DAL.Workflow.IRepositories.AdministrativeRequests;
 using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods.Paging;
+using SharedKernel.Global;
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -13,7 +14,7 @@ using System.Linq;
 
 namespace DAL.Workflow.Repositories.AdministrativeRequests
 {
-    public class DisclaimerRequestSignatureRepo : IDisclaimerRequestSignatureRepo
+    public partial class DisclaimerRequestSignatureRepo : IDisclaimerRequestSignatureRepo
     {
         protected WorkflowContext _context;
         public DisclaimerRequestSignatureRepo(WorkflowContext context)
@@ -224,8 +225,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
 
         private void HandleLastStepRequestEffect(DisclaimerRequestSignature entity)
         {
-            // Resignation and vacation requests get different status values here. All vacation
-            // rows sharing the UnitNumber are updated.
+            // A refusal refuses the resignation, or every vacation row sharing the UnitNumber.
             if (entity.RequestTypeId == RequestType.ResignationRequest.Value())
             {
                 ResignationRequest resignationRequest = _context.ResignationRequests.FirstOrDefault(p => p.ResignationRequestCode == entity.RequestCode);
@@ -236,7 +236,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
             {
                 foreach (VacationRequest vacationRequest in _context.VacationRequests.Where(p => p.UnitNumber == entity.RequestCode).ToList())
                 {
-                    vacationRequest.DisclaimerDepartmentApproval = (byte)RequestStatus.Approved;
+                    vacationRequest.DisclaimerDepartmentApproval = (byte)RequestStatus.Refused;
                     _context.Entry(vacationRequest).State = EntityState.Modified;
                 }
             }
@@ -272,10 +272,10 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
 
             // When one user may not sign a request several times, all of this user's matching
             // records get the same decision and are marked Turn 1. The request is then closed if
-            // no record is left with a Turn other than 1.
+            // no record is left with a Turn other than 1, counting the tracked (unsaved) changes.
             if (!allowDoMultiSignatureForSameRequest)
             {
-                foreach (DisclaimerRequestSignature item in _context.DisclaimerRequestSignatures.Where(p => p.DisclaimerRequestSignatureCode == entity.DisclaimerRequestSignatureCode && p.RequestCode == entity.RequestCode && p.UserCode == entity.UserCode).ToList())
+                foreach (DisclaimerRequestSignature item in _context.DisclaimerRequestSignatures.Where(p => p.RequestCode == entity.RequestCode && p.UserCode == entity.UserCode).ToList())
                 {
                     item.SignatureComment = requestSignature.SignatureComment;
                     item.Approved = requestSignature.Approved;
@@ -287,7 +287,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 }
 
                 _context.ChangeTracker.DetectChanges();
-                if (_context.DisclaimerRequestSignatures.Count(b => b.RequestCode == entity.RequestCode && b.Turn != 1) == 0)
+                if (_context.DisclaimerRequestSignatures.Where(b => b.RequestCode == entity.RequestCode).ToList().Count(b => b.Turn != 1) == 0)
                 {
                     if (entity.RequestTypeId == ((int)RequestType.ResignationRequest))
                     {
@@ -362,7 +362,8 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
             // If the same user signs the next step and signing one request several times is
             // disallowed, the next step takes this decision and the method recurses through
             // SaveDisclaimerSignatures. The step chain is processed that way until the signer
-            // changes.
+            // changes; the recursion's next user goes with its next signature id.
+            int userCode = nextUserCode;
             if (nextUserCode == requestSignature.UserCode && !allowDoMultiSignatureForSameRequest)
             {
                 _context.ChangeTracker.DetectChanges();
@@ -377,11 +378,9 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                 // Adding the current code to the list makes the recursive count skip this record,
                 // so it is not counted as a remaining step again.
                 disclaimerRequestSignatureCodes.Add(requestSignature.DisclaimerRequestSignatureCode);
-                SaveDisclaimerSignatures(nextSignature, out nextSignId, disclaimerRequestSignatureCodes);
+                nextUserCode = SaveDisclaimerSignatures(nextSignature, out nextSignId, disclaimerRequestSignatureCodes);
             }
-
-            int userCode = nextUserCode;
-            if (track.AutoApproveSigSequence && userCode > 0)
+            else if (track.AutoApproveSigSequence && userCode > 0)
             {
                 // With AutoApproveSigSequence, a signer who already approved another step of this
                 // request has the next step approved with their earlier comment. This also
@@ -401,7 +400,7 @@ namespace DAL.Workflow.Repositories.AdministrativeRequests
                     // The next signature's own code is recorded before recursing, so the nested
                     // count ignores it.
                     disclaimerRequestSignatureCodes.Add(nextSignature.DisclaimerRequestSignatureCode);
-                    SaveDisclaimerSignatures(nextSignature, out nextSignId, disclaimerRequestSignatureCodes);
+                    nextUserCode = SaveDisclaimerSignatures(nextSignature, out nextSignId, disclaimerRequestSignatureCodes);
                 }
             }
         }
@@ -622,11 +621,11 @@ ConfigParametersKeys.WFAllowDoMultiSignatureForSameRequest)));
             {
                 model.Turn = 0;
                 model.Approved = 0;
-                // Vacation requests are found here by VacationRequestId. A missing request is
-                // skipped without error.
+                // Vacation requests are found here by UnitNumber. A missing request is skipped
+                // without error.
                 if (model.RequestTypeId == 11)
                 {
-                    VacationRequest vacationRequest = _context.VacationRequests.SingleOrDefault(p => p.VacationRequestId == model.RequestCode);
+                    VacationRequest vacationRequest = _context.VacationRequests.SingleOrDefault(p => p.UnitNumber == model.RequestCode);
                     if (vacationRequest != null)
                     {
                         vacationRequest.DisclaimerDepartmentApproval = (byte)RequestStatus.Refused;
@@ -656,7 +655,7 @@ ConfigParametersKeys.WFAllowDoMultiSignatureForSameRequest)));
             // The request is marked refused, but the signature record itself is left unchanged.
             if (model.RequestTypeId == 11)
             {
-                VacationRequest vacationRequest = _context.VacationRequests.SingleOrDefault(p => p.VacationRequestId == model.RequestCode);
+                VacationRequest vacationRequest = _context.VacationRequests.SingleOrDefault(p => p.UnitNumber == model.RequestCode);
                 if (vacationRequest != null)
                 {
                     vacationRequest.DisclaimerDepartmentApproval = (byte)RequestStatus.Refused;
