@@ -55,7 +55,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         public Task<ResignationRequestDto> GetById(int id) => Task.FromResult(_mapper.Map<ResignationRequestDto>(Get(id)));
 
         /// <summary>
-        /// Adds (id 0) or edits the request of the employee (the caller's own when not given), for
+        /// Adds (id 0) or edits the request of the employee (on add, the caller's own when not given), for
         /// whom the caller may add requests. Its track is the employee's resignation track, or his
         /// track for the reason when the reason has a different track. A new request, or an edit
         /// that changes the track, gets the track's signatures and mails who has the turn. Only
@@ -66,7 +66,8 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             _unitOfWork.LogData = LogData;
             bool isAdd = id == 0;
             int actionBy = (isAdd ? dto.Audit.CreatedBy : dto.Audit.ModifiedBy).GetValueOrDefault();
-            int employeeCode = dto.EmployeeCode ?? _unitOfWork.WfCommenRepo.GetEmployeeCodeByUserCode(actionBy);
+            ResignationRequest entity = isAdd ? null : Get(id);
+            int employeeCode = entity?.EmployeeCode ?? dto.EmployeeCode ?? _unitOfWork.WfCommenRepo.GetEmployeeCodeByUserCode(actionBy);
             if (!_unitOfWork.WfCommenRepo.CheckEmployeePrivilageRequest(actionBy, new List<int> { employeeCode }, ConnectionManager.CountryCode, 1))
                 throw new CustomException(WorkflowCommonRes.MsgCantAddRequestForThisEmployee);
             var reason = _unitOfWork.ResignationReasonRepo.GetById(dto.ResignationReasonCode);
@@ -77,7 +78,6 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             if (trackCode == 0)
                 throw new CustomException(WorkflowCommonRes.TrackCodeRequired);
 
-            ResignationRequest entity;
             if (isAdd)
             {
                 if (_unitOfWork.ResignationRequestRepo.GetAll().Any(p => p.EmployeeCode == employeeCode && p.MainType == (byte)RequestMainType.Request
@@ -88,7 +88,6 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             }
             else
             {
-                entity = Get(id);
                 if (entity.CreatedBy != actionBy || entity.MainType != (byte)RequestMainType.Request || entity.ResignationRequestSignatures.Any(p => p.Approved != (byte)RequestStatus.Pending))
                     throw new CustomException(WorkflowCommonRes.MsgCantEditRequestHaveAction);
                 entity.ModifiedBy = actionBy;
