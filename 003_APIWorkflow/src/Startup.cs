@@ -293,7 +293,7 @@ namespace API.Workflow
             services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
             // joins later services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
 
-            // joins later services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
+            services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
             // joins later services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
             // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
@@ -344,9 +344,9 @@ namespace API.Workflow
             // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
             services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
             // joins later services.AddScoped<IWfCommonAppService, WfCommonAppService>();
-            // joins later services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
-            // joins later services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
-            // joins later services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
+            services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
+            services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
+            services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
             // joins later services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
             // joins later services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
             // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();

@@ -6,6 +6,8 @@ using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Models;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
@@ -84,6 +86,12 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfManpowerBudgetRequest, ManpowerBudgetRequestOutPutGridDto>(MemberList.None);
             CreateMap<WfMasterRequest, HireCandidateRequestOutPutGridDto>().IncludeMembers(s => s.HireCandidateRequestNavigations);
             CreateMap<HireCandidateRequest, HireCandidateRequestOutPutGridDto>(MemberList.None);
+            // Resign
+            CreateMap<ResignationRequest, ResignationRequestDto>();
+            CreateMap<ResignationRequest, ResignationRequestDetailsDto>();
+            CreateMap<ResignationRequestSignature, ResignationRequestSignatureDto>();
+            CreateMap<DisclaimerRequestSignature, DisclaimerSignatureDto>();
+            CreateMap<RequestSearchDto, RequestSearchModel>();
         }
     }
 }

@@ -4,6 +4,7 @@ namespace Models.Workflow.Enum
     public enum Menus
     {
         WfChangeSectionDepartRequest3 = 1093,
-        WfIntroductionletterRequest = 1094
+        WfIntroductionletterRequest = 1094,
+        SaveDisclaimerSignature = 3291
     }
 }
