@@ -297,7 +297,7 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
             // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
-            // joins later services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
+            services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
             // joins later services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
             // joins later services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
@@ -347,8 +347,8 @@ namespace API.Workflow
             // joins later services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             // joins later services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
             // joins later services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
-            // joins later services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
-            // joins later services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
+            services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
+            services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
             // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();

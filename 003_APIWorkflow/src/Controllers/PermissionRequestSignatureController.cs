@@ -1,5 +1,6 @@
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using Hangfire;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Configuration;
@@ -7,7 +8,6 @@ using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using SharedKernel.Global.Exceptions;
 using SharedKernel.Global.Filters;
-using SharedKernel.Global.Framework;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Integration;
 using System;
@@ -75,7 +75,7 @@ namespace API.Workflow.Controllers
         {
             try
             {
-                if (ApplicationContext.AppConfiguration.SyncHRApproval)
+                if (AppConfiguration.SyncHRApproval)
                 {
                     RecurringJob.AddOrUpdate(
                         "permission-send-email-after-hr-approval",

@@ -50,6 +50,15 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // Attendance
+            CreateMap<PermissionRequest, PermissionRequestDto>().ReverseMap().ForMember(d => d.PermissionRequestSignatures, o => o.Ignore());
+            CreateMap<PermissionRequest, PermissionRequestDetailsDto>().ForMember(d => d.PermissionTypeName, o => o.MapFrom(s => s.PermissionType.Name))
+                .ForMember(d => d.PermissionTypeArabicName, o => o.MapFrom(s => s.PermissionType.Arabic_Name)).IncludeAllDerived();
+            CreateMap<PermissionRequest, PermissionCustomDetailDto>();
+            CreateMap<PermissionRequest, PermissionReqDetailEmpInfoDto>();
+            CreateMap<PermissionRequestSignature, PermissionRequestSignatureDto>();
+            CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
         }
     }
 }

@@ -3,6 +3,8 @@ namespace DAL.Workflow
     /// <summary>Request type codes (WF_RequestType.RequestTypeId), as delegations name them.</summary>
     public enum RequestType
     {
+        CombinedVacation = 1,
+        Permission = 2
     }
 
     /// <summary>Keys of the ConfigParameters rows.</summary>
