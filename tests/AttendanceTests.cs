@@ -49,6 +49,15 @@ namespace Workflow.Tests
                 }
                 db.TimePermissionsTypes.Add(new TimePermissionsType { PermissionTypeId = 1, Name = "Personal", MaxMinutesPerMonth = 180, EffectInAppraisal = true });
                 db.MissionPlaces.Add(new MissionPlace { MissionPlaceCode = 1, Name = "Branch" });
+                db.Employees.Find(100).DayOffs = "5,6";
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 4, Name = "U2 branch 2", IsActive = true, ClientUserCode = 7 });
+                db.SecurityUsers.Find(2).ClientUserCode = 7;
+                db.VacationTypes.AddRange(new VacationType { VacationTypeId = 1, Name = "Annual", CollectCode = 1, CantAddRequestForEmpHaveFingerPrint = true },
+                    new VacationType { VacationTypeId = 2, Name = "Sick", ReplacementEmployeeRequired = true }, new VacationType { VacationTypeId = 3, Name = "Mission", IsMissionPlace = true });
+                db.VacationBalances.Add(new VacationBalance { EmployeeId = 100, VacationTypeId = 1, Year = 2025, Balance = 30 });
+                db.AttendancePunches.Add(new AttendancePunch { EmployeeId = 100, PunchTime = Day.AddDays(-7) });
+                foreach (var kind in new[] { 1, 2 })
+                    db.EmailTemplates.Add(new EmailTemplate { EmailTemplateTypeCode = kind, Subject = "Vacation request", Body = "@Model.EmployeeName asks for @Model.VacationTypeName from @Model.FromDate", SubjectAppendCode = 4 });
             });
         }
 
@@ -116,6 +125,60 @@ namespace Workflow.Tests
             Assert.Equal(1, (int)(await Json(HttpMethod.Get, Api + "/1"))["mainType"]);
             await Json(HttpMethod.Delete, Api + "/2");
             Assert.Equal(1, (int)(await Json(HttpMethod.Post, Api + "/SearchPermissionRequest", new { }))["count"]);
+        }
+    
+        static object Vacation(params (int Type, int FromDay, int ToDay)[] lines)
+            => new { EmployeeId = 100, ReplacementEmployeeCode = (int?)null, CombinedVacationsRequestDetails = lines.Select(l => new { VacationTypeId = l.Type, FromDate = Day.Date.AddDays(l.FromDay), ToDate = Day.Date.AddDays(l.ToDay) }) };
+
+        [Fact]
+        public async Task CombinedVacationIsSavedSignedByTheClientUserCancelledAndDeleted()
+        {
+            const string Api = "/api/CombinedVacationsRequest", Sig = "/api/ClientVacationsRequestSignature";
+            var mailFolder = Path.Combine(AppContext.BaseDirectory, "Mail");
+            var mailsBefore = Directory.Exists(mailFolder) ? Directory.GetFiles(mailFolder).Length : 0;
+            Assert.Equal(100, (int)(await Json(HttpMethod.Get, Api + "/PrepareVacationRequest"))["vacationRequest"]["employeeId"]);
+            await Json(HttpMethod.Post, Api, Vacation((1, 0, 3), (1, 6, 7)));
+            var overlap = await Send(HttpMethod.Post, Api, Vacation((1, 2, 2)));
+            Assert.Contains("another vacation request in this period", await overlap.Content.ReadAsStringAsync());
+            Assert.Equal(mailsBefore + 1, Directory.GetFiles(mailFolder).Length);
+            Assert.Contains(Directory.GetFiles(mailFolder).Select(File.ReadAllText), m => m.Contains("To: u2@example.com") && m.Contains("Subject: Vacation request Annual"));
+
+            var list = await Json(HttpMethod.Post, Api + "/SearchCombinedVacationRequest", new { });
+            Assert.Equal("1:4,1:2", string.Join(",", list["items"][0]["combinedVacationsRequestDetails"].Select(l => $"{l["vacationTypeId"]}:{l["daysCount"]}")));
+            var consumption = await Json(HttpMethod.Get, Api + "/GetVacationConsumption?employeeId=100&year=2025");
+            Assert.Equal(24, (double)consumption["types"][0]["remaining"]);
+            Assert.Equal("4", (await Json(HttpMethod.Get, Api + "/GetVacationDayOffAndHoliday?employeeId=100&fromDate=2025-03-14&toDate=2025-03-22")).ToString());
+
+            var waiting = await Json(HttpMethod.Post, Sig + "/GetRequestSignatureByClientUser", new { SrchUserId = 4 }, 4);
+            Assert.Equal(1, (int)waiting.Single()["unitNumber"]);
+            var signatures = await Json(HttpMethod.Get, Sig + "/GetCombinedVacationsRequestSignature?unitNumber=1&branchId=1", null, 4);
+            await Json(HttpMethod.Post, Sig + "/SaveSignature", new { SignatureId = (long)signatures[0]["signatureId"], Approved = 1 }, 4);
+            await Json(HttpMethod.Post, Sig + "/SaveSignature", new { SignatureId = (long)signatures[1]["signatureId"], Approved = 1 }, 3);
+            var details = await Json(HttpMethod.Get, Api + "/GetDetails/1");
+            Assert.Equal((1, 1, false), ((int)details["departmentApproval"], (int)details["hrApproval"], (bool)details["canEdit"]));
+
+            await Json(HttpMethod.Post, Api + "/CancelRequest?id=1");
+            Assert.Equal(1, (int)(await Json(HttpMethod.Get, Api + "/1"))["mainType"]);
+            await Json(HttpMethod.Post, "/api/MissionRequest", new { RequestTypeId = 11, EmployeeId = 100, TypeId = 3, MissionPlaceCode = 1, FromDate = Day.Date.AddDays(14), ToDate = Day.Date.AddDays(14) });
+            await Json(HttpMethod.Post, "/api/MissionRequest", new { RequestTypeId = 2, EmployeeId = 100, TypeId = 1, MissionPlaceCode = 1, FromDate = Day.AddDays(15), ToDate = Day.AddDays(15).AddHours(1) });
+            var missions = await Json(HttpMethod.Post, "/api/MissionRequest/SearchMissionRequest", new { });
+            Assert.Equal("2:Branch,11:Branch", string.Join(",", missions["items"].Select(m => $"{m["requestTypeId"]}:{m["missionPlaceName"]}")));
+            await Json(HttpMethod.Delete, Api + "/2");
+            Assert.Equal(1, (int)(await Json(HttpMethod.Post, Api + "/SearchCombinedVacationRequest", new { }))["count"]);
+        }
+
+        [Fact]
+        public async Task VacationLinesAreSplitByMonthAndCheckedByTheirOwnTypes()
+        {
+            const string Api = "/api/CombinedVacationsRequest";
+            var sick = await Send(HttpMethod.Post, Api, Vacation((3, 0, 0), (2, 1, 2)));
+            Assert.Contains("replacement employee is required", await sick.Content.ReadAsStringAsync());
+            var punched = await Send(HttpMethod.Post, Api, Vacation((1, -8, -6)));
+            Assert.Contains("the employee has fingerprints", await punched.Content.ReadAsStringAsync());
+
+            await Json(HttpMethod.Post, Api, Vacation((1, 19, 23)));
+            var lines = (await Json(HttpMethod.Get, Api + "/1"))["combinedVacationsRequestDetails"];
+            Assert.Equal("3/2025:2,4/2025:2", string.Join(",", lines.Select(l => $"{l["period"]}/{l["pYear"]}:{l["daysCount"]}")));
         }
     }
 }

@@ -275,7 +275,7 @@ namespace API.Workflow
 
             app.UseMiddleware<JWTMiddleware>();
             app.UseHangfireDashboard("/dashborad");
-            app.UseEndpoints(endpoints => { endpoints.MapControllers(); });
+            app.UseEndpoints(endpoints => { endpoints.MapControllers(); Stubs.ReportServerStandIn.MapReportServerStandIn(endpoints, "/report"); });
         }
 
         private static void AddValidator(IServiceCollection services)
@@ -332,9 +332,9 @@ namespace API.Workflow
             // joins later services.AddScoped<INewHireRequestAppService, NewHireRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestSignaturesAppService, OverTimeSymphonyRequestSignaturesAppService>();
-            // joins later services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
-            // joins later services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
-            // joins later services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
+            services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
+            services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
+            services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
             // joins later services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
             services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
             services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();

@@ -1,12 +1,18 @@
 using BLL.Workflow.Helper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using DALTATO.Exceptions;
 using Models.Workflow;
 using Models.Workflow.Resource;
 using SharedKernel.Global.Dto;
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
+using System.Net.Http;
+using System.Net.Http.Json;
+using System.Net.Mail;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
@@ -46,5 +52,42 @@ namespace BLL.Workflow.AppServices
                 new List<EmployeeDto> { signer }, actionBy);
 
         protected static void SendMailTo(string to, string subject, string body) => SendMail(to, subject, body);
+
+        /// <summary>The page where a signer opens the request.</summary>
+        protected string GetSignatureLink(WfRequestTypeDto requestType, long requestId)
+            => $"{AppConfiguration.ErpPublishURL?.TrimEnd('/')}/Workflow/Signature?requestTypeId={requestType?.RequestTypeId}&requestId={requestId}";
+
+        /// <summary>When the caller asked for mail, mails the rendered template, with its attachments, to each address (to the pickup folder).</summary>
+        protected void SendRequestMail(SendCommonMailDto mail)
+        {
+            if (SendMailData?.IsSendMail != true)
+                return;
+            var folder = Path.GetFullPath(AppConfiguration.MailPickupDirectory, AppContext.BaseDirectory);
+            Directory.CreateDirectory(folder);
+            using var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder };
+            foreach (var employee in mail.lstMailAddresses.Where(p => !string.IsNullOrEmpty(p.EMail)))
+            {
+                var message = new MailMessage(AppConfiguration.MailFrom, employee.EMail, mail.EmailTemplateDto.Subject, mail.EmailTemplateDto.Body) { IsBodyHtml = true };
+                foreach (var attachment in mail.Attachments ?? new List<Attachment>())
+                {
+                    attachment.ContentStream.Position = 0;
+                    message.Attachments.Add(attachment);
+                }
+                client.Send(message);
+            }
+        }
+
+        /// <summary>A report request of the user about the employee, in the current language, as PDF.</summary>
+        protected CrystalReportRequest GetCrystalReportRequest(int actionBy, int employeeCode)
+            => new CrystalReportRequest { UserCode = actionBy, EmployeeCode = employeeCode, Language = AppConfiguration.CurrentLanguage, ExportFormat = "PDF" };
+
+        /// <summary>Posts the request to the report server (CrystalReportUrl) and returns the document it renders.</summary>
+        protected async Task<byte[]> GenerateCrystalReportAsync(CrystalReportRequest request)
+        {
+            using var http = new HttpClient();
+            var response = await http.PostAsJsonAsync(AppConfiguration.CrystalReportUrl, request);
+            response.EnsureSuccessStatusCode();
+            return await response.Content.ReadAsByteArrayAsync();
+        }
     }
 }

@@ -9,8 +9,12 @@ using Logging;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.AttendanceRequests.Resource;
-using Newtonsoft.Json;
-using SST.Exceptions;
+using DALTATO.Exceptions;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global.Helper;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.SendEmailSetting;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -320,7 +324,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             int userCode,
             int? beforTrackEmailTemplateCode = null)
         {
-            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(vacationRequest.EmployeeId, ApplicationContext.AppConfiguration.CurrentLanguage, 0);
+            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(vacationRequest.EmployeeId, AppConfiguration.CurrentLanguage, 0);
             var model = _unitOfWork.SecurityUserRepo.GetById(userCode);
             var empData = _unitOfWork.EmployeeRepo.GetById(model.EmployeeCode.GetValueOrDefault());
             var mailTemplateModel = _unitOfWork.WfCommenRepo
@@ -417,9 +421,8 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 }
             }
 
-            // The top-level VacationTypeId is cast to int, so this lookup depends on that field
-            // being set before validation.
-            var replacementRequired = _unitOfWork.VacationTypeRepo.GetReplacementEmployeeRequired((int)vacationRequest.VacationTypeId);
+            // A replacement is required when the type of any line requires one.
+            var replacementRequired = vacationRequest.CombinedVacationsRequestDetails.Any(p => _unitOfWork.VacationTypeRepo.GetReplacementEmployeeRequired(p.VacationTypeId));
             if (!confighideReplacementEmployee && replacementRequired)
             {
                 if (vacationRequest.ReplacementEmployeeCode == null)
@@ -459,7 +462,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                             day, startPeriodTransaction, out string FristTime, out string LastTime);
                         if (!string.IsNullOrEmpty(FristTime) || !string.IsNullOrEmpty(LastTime))
                         {
-                            throw new CustomException(PermissionRequestRes.CantAddRequestForEmpNotHaveFingerPrint);
+                            throw new CustomException(CombinedVacationRequestRes.CantAddRequestForEmpHaveFingerPrint);
                         }
                     }
                 }

@@ -59,6 +59,12 @@ namespace BLL.Workflow._Mapper
             CreateMap<PermissionRequest, PermissionReqDetailEmpInfoDto>();
             CreateMap<PermissionRequestSignature, PermissionRequestSignatureDto>();
             CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
+            CreateMap<VacationRequest, CombinedVacationRequestDto>().ReverseMap()
+                .ForMember(d => d.VacationRequestSignatures, o => o.Ignore()).ForMember(d => d.VacationType, o => o.Ignore());
+            CreateMap<VacationRequest, CombinedVacationsRequestDetailDto>().ForMember(d => d.PYear, o => o.MapFrom(s => s.Pyear))
+                .ForMember(d => d.VacationTypeName, o => o.MapFrom(s => s.VacationType.Name));
+            CreateMap<VacationRequestSignature, CombinedVacationRequestSignatureDto>();
+            CreateMap<EmailTemplate, EmailTemplateDto>();
         }
     }
 }

@@ -45,7 +45,7 @@ namespace Models.Workflow.AttendanceRequests.Dto
     {
         public MissionRequestValidator()
         {
-            RuleFor(p => p.MissionPlaceCode).NotNull().NotEqual(0).WithMessage(PermissionRequestRes.MissionPlaceRequired);
+            RuleFor(p => p.MissionPlaceCode).Must(p => p.GetValueOrDefault() != 0).WithMessage(PermissionRequestRes.MissionPlaceRequired);
             RuleFor(p => p.ToDate).GreaterThanOrEqualTo(p => p.FromDate).WithMessage(PermissionRequestRes.MsgToTimeBeforeFromTime);
         }
     }

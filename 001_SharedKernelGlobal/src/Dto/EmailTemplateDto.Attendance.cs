@@ -1,0 +1,16 @@
+namespace SharedKernel.Global.Dto
+{
+    public partial class EmailTemplateDto
+    {
+        /// <summary>A plain-text variant of the body (for short messages).</summary>
+        public string MessageTemplate { get; set; }
+    }
+
+    public partial class SendCommonMailDto
+    {
+        public long RequestId { get; set; }
+        public int TrackCode { get; set; }
+        public byte RequestTypeId { get; set; }
+        public System.Collections.Generic.List<System.Net.Mail.Attachment> Attachments { get; set; }
+    }
+}

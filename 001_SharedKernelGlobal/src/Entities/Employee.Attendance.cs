@@ -1,0 +1,14 @@
+using System;
+
+namespace SharedKernel.Global.Entities
+{
+    public partial class Employee
+    {
+        public DateTime? HireDate { get; set; }
+        public byte? LevelCode { get; set; }
+        /// <summary>The employee's weekly days off, as DayOfWeek numbers separated by commas (e.g. "5,6").</summary>
+        public string DayOffs { get; set; }
+        /// <summary>The employee's vacation lines are not split by month.</summary>
+        public bool OutAutoWeekendDay { get; set; }
+    }
+}
