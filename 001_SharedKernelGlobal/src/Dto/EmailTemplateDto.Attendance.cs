@@ -5,12 +5,4 @@ namespace SharedKernel.Global.Dto
         /// <summary>A plain-text variant of the body (for short messages).</summary>
         public string MessageTemplate { get; set; }
     }
-
-    public partial class SendCommonMailDto
-    {
-        public long RequestId { get; set; }
-        public int TrackCode { get; set; }
-        public byte RequestTypeId { get; set; }
-        public System.Collections.Generic.List<System.Net.Mail.Attachment> Attachments { get; set; }
-    }
 }

@@ -1,5 +1,6 @@
 using DAL.Workflow.Entities.AttendanceRequests;
 using System;
+using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.IRepositories
@@ -18,13 +19,6 @@ namespace DAL.Workflow.IRepositories
         IQueryable<PermissionRequestSignature> GetByUser(int userId);
         int GetCountByUser(int userId);
     }
-}
-
-namespace DAL.Workflow.IRepositories
-{
-    using DAL.Workflow.Entities;
-    using DAL.Workflow.Models;
-    using System.Collections.Generic;
 
     public interface ICombinedVacationRequestRepo : IRepository<VacationRequest>
     {
@@ -48,31 +42,5 @@ namespace DAL.Workflow.IRepositories
     public interface ICombinedVacationsRequestSignatureRepo : IRepository<VacationRequestSignature>
     {
         int GetCountByUser(int userId);
-    }
-
-    public partial interface IWfEmployeeTrackRepo
-    {
-        WfEmployeeTrack GetEmployeeTrackReturnTrack(int employeeCode, short requestTypeId);
-    }
-
-    public partial interface IEmployeeRepo
-    {
-        EmployeeInfo GetEmployeeInfo(int employeeCode, string language, int branchId);
-        int GetEmployeeWorkMinutes(int employeeCode, DateTime day, int startPeriodTransaction, out string firstTime, out string lastTime);
-    }
-
-    public partial interface IWfCommenRepo
-    {
-        bool CheckIsValidTrack(int employeeCode, short requestTypeId, int trackCode);
-        WfEmployeeTrack GetEmployeeTrack(int employeeCode, int requestTypeId);
-        int GetVacationEmployeeTrackCode(int employeeCode, short requestTypeId, int vacationTypeId);
-        bool GetOutAutoWeekendDay(int employeeCode);
-        byte GetVacationCollectCode(int vacationTypeId);
-        VacationType GetVacationTypeById(int vacationTypeId);
-        WfRequestType GetRequestType(short requestTypeId);
-        EmailTemplate GetEmailTemplate(int emailTemplateTypeCode, int levelCode, byte? generalTypeCode, int jobTypeCode, int mainType);
-        EmailTemplate GetEmailTemplateByCode(int emailTemplateCode);
-        List<int> GetUserEmployees(int userCode, int privilegeType);
-        List<int> GetClientUserCodes(int userCode);
     }
 }
