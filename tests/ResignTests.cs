@@ -168,8 +168,9 @@ namespace Workflow.Tests
         {
             Seed(db =>
             {
-                db.VacationRequests.AddRange(new VacationRequest { UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 },
-                    new VacationRequest { UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 });
+                db.Set<VacationType>().Add(new VacationType { VacationTypeId = 1 });
+                db.VacationRequests.AddRange(new VacationRequest { VacationTypeId = 1, UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 },
+                    new VacationRequest { VacationTypeId = 1, UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 });
                 db.DisclaimerRequestSignatures.Add(new DisclaimerRequestSignature { DisclaimerRequestSignatureCode = 5, RequestCode = 900, RequestTypeId = 11, StepNumber = 1, UserCode = 3 });
             });
             Assert.Equal("E1", (string)(await Send(3, HttpMethod.Get, "/api/DisclaimerRequestSignature/GetVacDataForDisclaimer?requestId=900&id=5"))["employeeName"]);
@@ -204,8 +205,9 @@ namespace Workflow.Tests
         {
             Seed(db =>
             {
-                db.VacationRequests.AddRange(new VacationRequest { VacationRequestId = 1, UnitNumber = 900, DisclaimerDepartmentApproval = 0 }, new VacationRequest { VacationRequestId = 900, UnitNumber = 901, DisclaimerDepartmentApproval = 0 },
-                    new VacationRequest { VacationRequestId = 2, UnitNumber = 902, DisclaimerDepartmentApproval = 0 });
+                db.Set<VacationType>().Add(new VacationType { VacationTypeId = 1 });
+                db.VacationRequests.AddRange(new VacationRequest { VacationTypeId = 1, VacationRequestId = 1, UnitNumber = 900, DisclaimerDepartmentApproval = 0 }, new VacationRequest { VacationTypeId = 1, VacationRequestId = 900, UnitNumber = 901, DisclaimerDepartmentApproval = 0 },
+                    new VacationRequest { VacationTypeId = 1, VacationRequestId = 2, UnitNumber = 902, DisclaimerDepartmentApproval = 0 });
                 db.DisclaimerRequestSignatures.Add(new DisclaimerRequestSignature { DisclaimerRequestSignatureCode = 1, RequestCode = 900, RequestTypeId = 11, UserCode = 3, Turn = 1, Approved = 1 });
             });
             using var scope = _factory.Services.CreateScope();

@@ -275,7 +275,7 @@ namespace API.Workflow
 
             app.UseMiddleware<JWTMiddleware>();
             app.UseHangfireDashboard("/dashborad");
-            app.UseEndpoints(endpoints => { endpoints.MapControllers(); });
+            app.UseEndpoints(endpoints => { endpoints.MapControllers(); Stubs.ReportServerStandIn.MapReportServerStandIn(endpoints, "/report"); });
         }
 
         private static void AddValidator(IServiceCollection services)
@@ -297,7 +297,7 @@ namespace API.Workflow
             // joins later services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
             // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
-            // joins later services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
+            services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
             services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();
             services.AddTransient<IValidator<WfReimbursementRequestSaveDto>, WfReimbursementRequestSaveValidator>();
             services.AddTransient<IValidator<WfIntroductionletterRequestSaveDto>, WfIntroductionletterRequestSaveValidator>();
@@ -332,9 +332,9 @@ namespace API.Workflow
             services.AddScoped<INewHireRequestAppService, NewHireRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
             // joins later services.AddScoped<IOverTimeSymphonyRequestSignaturesAppService, OverTimeSymphonyRequestSignaturesAppService>();
-            // joins later services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
-            // joins later services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
-            // joins later services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
+            services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
+            services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
+            services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
             // joins later services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
             services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
             services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
@@ -347,8 +347,8 @@ namespace API.Workflow
             services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
             services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
-            // joins later services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
-            // joins later services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
+            services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
+            services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
             // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();

@@ -97,24 +97,7 @@ namespace Migrations.Workflow.Migrations
                 },
                 constraints: table => table.PrimaryKey("PK_DisclaimerRequestSignatures", x => x.DisclaimerRequestSignatureCode));
 
-            // also created by attendance
-            migrationBuilder.CreateTable(
-                name: "VacationRequests",
-                columns: table => new
-                {
-                    VacationRequestId = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
-                    UnitNumber = table.Column<int>(nullable: false),
-                    EmployeeId = table.Column<int>(nullable: false),
-                    AddDate = table.Column<DateTime>(nullable: false),
-                    AddBy = table.Column<int>(nullable: false),
-                    MainType = table.Column<byte>(nullable: false),
-                    DepartmentApproval = table.Column<byte>(nullable: false),
-                    Hrapproval = table.Column<byte>(nullable: false),
-                    DisclaimerDepartmentApproval = table.Column<byte>(nullable: true),
-                    DisclaimerTrackCode = table.Column<int>(nullable: true),
-                    DisclaimerSignatureDate = table.Column<DateTime>(nullable: true)
-                },
-                constraints: table => table.PrimaryKey("PK_VacationRequests", x => x.VacationRequestId));
+            migrationBuilder.AddColumn<DateTime>(name: "DisclaimerSignatureDate", table: "WF_VacationRequest", nullable: true);
 
             // also created by the other signature areas
             migrationBuilder.CreateTable(

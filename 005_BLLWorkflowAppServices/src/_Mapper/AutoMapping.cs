@@ -92,6 +92,20 @@ namespace BLL.Workflow._Mapper
             CreateMap<ResignationRequestSignature, ResignationRequestSignatureDto>();
             CreateMap<DisclaimerRequestSignature, DisclaimerSignatureDto>();
             CreateMap<RequestSearchDto, RequestSearchModel>();
+            // Attendance
+            CreateMap<PermissionRequest, PermissionRequestDto>().ReverseMap().ForMember(d => d.PermissionRequestSignatures, o => o.Ignore());
+            CreateMap<PermissionRequest, PermissionRequestDetailsDto>().ForMember(d => d.PermissionTypeName, o => o.MapFrom(s => s.PermissionType.Name))
+                .ForMember(d => d.PermissionTypeArabicName, o => o.MapFrom(s => s.PermissionType.Arabic_Name)).IncludeAllDerived();
+            CreateMap<PermissionRequest, PermissionCustomDetailDto>();
+            CreateMap<PermissionRequest, PermissionReqDetailEmpInfoDto>();
+            CreateMap<PermissionRequestSignature, PermissionRequestSignatureDto>();
+            CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
+            CreateMap<VacationRequest, CombinedVacationRequestDto>().ReverseMap()
+                .ForMember(d => d.VacationRequestSignatures, o => o.Ignore()).ForMember(d => d.VacationType, o => o.Ignore());
+            CreateMap<VacationRequest, CombinedVacationsRequestDetailDto>().ForMember(d => d.PYear, o => o.MapFrom(s => s.Pyear))
+                .ForMember(d => d.VacationTypeName, o => o.MapFrom(s => s.VacationType.Name));
+            CreateMap<VacationRequestSignature, CombinedVacationRequestSignatureDto>();
+            CreateMap<EmailTemplate, EmailTemplateDto>();
         }
     }
 }

@@ -4,7 +4,9 @@ namespace DAL.Workflow
     public enum RequestType
     {
         ResignationRequest = 7,
-        DisclaimerRequest = 17
+        DisclaimerRequest = 17,
+        CombinedVacation = 1,
+        Permission = 2
     }
 
     /// <summary>Keys of the ConfigParameters rows.</summary>

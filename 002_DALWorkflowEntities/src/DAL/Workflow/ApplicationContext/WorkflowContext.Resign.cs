@@ -13,7 +13,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<ResignationRequestSignature> ResignationRequestSignatures { get; set; }
         public DbSet<ResignationReason> ResignationReasons { get; set; }
         public DbSet<DisclaimerRequestSignature> DisclaimerRequestSignatures { get; set; }
-        public DbSet<VacationRequest> VacationRequests { get; set; }
         public DbSet<WfRequestStatus> WfRequestStatuses { get; set; }
         public DbSet<RequestSignaturesFile> RequestSignaturesFiles { get; set; }
 
