@@ -22,7 +22,7 @@ namespace BLL.Workflow.AppServices
     /// What the request services share: building a request's signature chain from its track,
     /// finding the users of the track steps and their delegates, and mailing the next signer.
     /// </summary>
-    public class WFCommonRequestFunctions : ILogData, ISendMailData
+    public partial class WFCommonRequestFunctions : ILogData, ISendMailData
     {
         private readonly IUnitOfWork _unitOfWork;
 

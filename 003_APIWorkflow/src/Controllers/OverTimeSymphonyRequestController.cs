@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using API.Workflow._API;
 using Microsoft.AspNetCore.Mvc;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using SharedKernel.Global.Filters;

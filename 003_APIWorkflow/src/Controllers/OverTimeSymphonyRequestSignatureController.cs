@@ -1,6 +1,5 @@
 using System;
 using System.Threading.Tasks;
-using API.Workflow._API;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using SharedKernel.Global.Filters;
 using SharedKernel.Global.Exceptions;
@@ -77,7 +76,7 @@ namespace API.Workflow.Controllers
             try
             {
                 //باراميرات استخدام نظام اللوج والأوديت
-                _appServiceSignatures.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Workflow.eLogTableType.OverTimeRequestSignatures, WinUserName, IsAuditingDataEnabled);
+                _appServiceSignatures.LogData = DAL.Workflow.HeaderData.CreateLogData(IPAddress, ActionBy, Models.Workflow.Workflow.eLogTableType.OverTimeSymphonyRequestSignatures, WinUserName, IsAuditingDataEnabled);
 
                 //باراميتر استخدام الرسائل الإلكترونية ومستقبلها
                 _appServiceSignatures.SendMailData = DAL.Workflow.HeaderData.SendMailData(IsSendMail, IsGeneralPassword);

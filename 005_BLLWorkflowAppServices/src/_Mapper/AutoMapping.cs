@@ -5,6 +5,8 @@ using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
@@ -50,6 +52,16 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // OverTime
+            CreateMap<OverTimeType, OverTimeTypeDto>();
+            CreateMap<Budget, BudgetDto>();
+            CreateMap<OverTimeRequestDto, OverTimeRequest>().ForMember(d => d.OverTimeRequestId, o => o.MapFrom(s => s.OverTimeRequestId ?? 0));
+            CreateMap<OverTimeRequestSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeSymphonyRequestSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeSymphonyRequestSignature, OverTimeSymphonyRequestSignatureDto>().ForMember(d => d.Request, o => o.Ignore());
+            CreateMap<OverTimeSymphonyRequest, OverTimeSymphonyRequestDto>().ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.Employee.Name))
+                .ReverseMap().ForMember(d => d.Audit, o => o.Ignore()).ForMember(d => d.Signatures, o => o.Ignore()).ForMember(d => d.Employee, o => o.Ignore());
         }
     }
 }

@@ -23,6 +23,8 @@ namespace DAL.Workflow
             };
         }
 
+        public static LogData CreateLogData(string ipAddress, int actionBy, System.Enum menu, string winUserName, bool isAuditingDataEnabled) => CreateLogData(ipAddress, actionBy, System.Convert.ToInt32(menu), winUserName, isAuditingDataEnabled);
+
         public static SendMailData SendMailData(bool isSendMail, bool isGeneralPassword)
         {
             return new SendMailData { IsSendMail = isSendMail, IsGeneralPassword = isGeneralPassword };

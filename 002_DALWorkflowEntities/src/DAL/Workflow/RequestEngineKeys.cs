@@ -3,6 +3,7 @@ namespace DAL.Workflow
     /// <summary>Request type codes (WF_RequestType.RequestTypeId), as delegations name them.</summary>
     public enum RequestType
     {
+        OvertimeRequest = 3
     }
 
     /// <summary>Keys of the ConfigParameters rows.</summary>

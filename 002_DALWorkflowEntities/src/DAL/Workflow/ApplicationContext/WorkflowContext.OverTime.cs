@@ -1,0 +1,36 @@
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Metadata.Builders;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    public partial class WorkflowContext
+    {
+        public DbSet<OverTimeRequest> OverTimeRequests { get; set; }
+        public DbSet<OverTimeRequestSignature> OverTimeRequestSignatures { get; set; }
+        public DbSet<OverTimeType> OverTimeTypes { get; set; }
+        public DbSet<OverTimeSymphonyRequest> OverTimeSymphonyRequests { get; set; }
+        public DbSet<OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }
+        public DbSet<EmployeeDayOff> EmployeeDayOffs { get; set; }
+        public DbSet<Holiday> Holidays { get; set; }
+        public DbSet<EmployeeSalaryDetail> EmployeeSalaryDetails { get; set; }
+        public DbSet<Budget> Budgets { get; set; }
+    }
+
+    public class OverTimeConfig : IEntityTypeConfiguration<OverTimeRequest>, IEntityTypeConfiguration<OverTimeType>, IEntityTypeConfiguration<OverTimeSymphonyRequest>,
+        IEntityTypeConfiguration<OverTimeSymphonyRequestSignature>, IEntityTypeConfiguration<Budget>
+    {
+        public void Configure(EntityTypeBuilder<OverTimeRequest> b) => b.ToTable("WF_OverTimeRequest").HasMany(p => p.OverTimeRequestSignatures).WithOne(p => p.OverTimeRequest).HasForeignKey(p => p.OverTimeRequestId);
+        public void Configure(EntityTypeBuilder<OverTimeType> b) => b.HasKey(p => p.OverTimeTypeCode);
+        public void Configure(EntityTypeBuilder<OverTimeSymphonyRequest> b)
+        {
+            b.ToTable("WF_OverTimeSymphonyRequest").HasKey(p => p.OverTimeRequestId);
+            b.HasOne(p => p.Employee).WithMany().HasForeignKey(p => p.EmployeeCode);
+            b.HasMany(p => p.Signatures).WithOne(p => p.OverTimeRequest).HasForeignKey(p => p.OverTimeRequestId);
+        }
+        public void Configure(EntityTypeBuilder<OverTimeSymphonyRequestSignature> b) => b.HasKey(p => p.OverTimeRequestSignatureId);
+        public void Configure(EntityTypeBuilder<Budget> b) { b.ToTable("Budget").HasKey(p => p.SerialAuto); b.Property(p => p.Budget1).HasColumnName("Budget"); }
+    }
+}

@@ -1,0 +1,31 @@
+using System;
+
+namespace DAL.Workflow.Entities
+{
+    /// <summary>A weekday (DayOfWeek number) the employee does not work.</summary>
+    public partial class EmployeeDayOff
+    {
+        public int EmployeeDayOffId { get; set; }
+        public int EmployeeCode { get; set; }
+        public int DayNumber { get; set; }
+    }
+
+    /// <summary>Public holidays, from and to a date.</summary>
+    public partial class Holiday
+    {
+        public int HolidayId { get; set; }
+        public string Name { get; set; }
+        public DateTime FromDate { get; set; }
+        public DateTime ToDate { get; set; }
+    }
+
+    /// <summary>A salary item of an employee; band code 1 is the basic salary.</summary>
+    public partial class EmployeeSalaryDetail
+    {
+        public int EmployeeSalaryDetailId { get; set; }
+        public int EmployeeCode { get; set; }
+        public int BandCode { get; set; }
+        public string BandName { get; set; }
+        public double? ItemValue { get; set; }
+    }
+}

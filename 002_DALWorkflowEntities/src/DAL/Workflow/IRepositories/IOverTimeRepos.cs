@@ -1,0 +1,42 @@
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
+using System;
+using System.Collections.Generic;
+
+namespace DAL.Workflow.IRepositories
+{
+    public interface IOverTimeRequestRepo : IRepository<OverTimeRequest> { }
+
+    public interface IOverTimeTypeRepo : IRepository<OverTimeType> { }
+
+    public interface IOverTimeRequestSignatureRepo : IRepository<OverTimeRequestSignature>
+    {
+        long GetSignatureIdForNotificationFirstSign(long overTimeRequestId);
+        int GetCountByUser(int userId);
+    }
+
+    public interface IOverTimeSymphonyRequestRepo : IRepository<OverTimeSymphonyRequest> { }
+
+    public interface IOverTimeSymphonyRequestSignatureRepo : IRepository<OverTimeSymphonyRequestSignature>
+    {
+        int GetCountByUser(int userId);
+    }
+
+    public partial interface IEmployeeRepo
+    {
+        int GetEmpDayOffCount(DateTime fromDate, DateTime toDate, int employeeCode);
+        int GetEmpHolidayCount(DateTime fromDate, DateTime toDate, int employeeCode);
+        string GetEmployeeSectionCode(int employeeCode);
+        string GetEmployeeCostCenter(int employeeCode);
+        List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, int language);
+    }
+
+    public partial interface IWfCommenRepo
+    {
+        WfTrack GetEmployeeTrack(int employeeCode, int requestType, bool isOverloadBudget);
+        int GetEmployeeTrackOverLoadBudget(int employeeCode, int requestType);
+        bool CheckExistCostCenter(string costCenter);
+        List<Budget> GetBudgetBySection(string sectionCode);
+    }
+}

@@ -1,0 +1,91 @@
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.IRepositories;
+using Microsoft.EntityFrameworkCore;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Workflow.Repositories
+{
+    public class OverTimeRequestRepo : Repository<OverTimeRequest>, IOverTimeRequestRepo
+    {
+        public OverTimeRequestRepo(WorkflowContext context) : base(context) { }
+    }
+
+    public class OverTimeTypeRepo : Repository<OverTimeType>, IOverTimeTypeRepo
+    {
+        public OverTimeTypeRepo(WorkflowContext context) : base(context) { }
+    }
+
+    public class OverTimeRequestSignatureRepo : Repository<OverTimeRequestSignature>, IOverTimeRequestSignatureRepo
+    {
+        public OverTimeRequestSignatureRepo(WorkflowContext context) : base(context) { }
+
+        /// <summary>The first signer's signature of the request, 0 when none.</summary>
+        public long GetSignatureIdForNotificationFirstSign(long overTimeRequestId)
+            => _context.OverTimeRequestSignatures.Where(p => p.OverTimeRequestId == overTimeRequestId && p.StepNumber == 1).Select(p => p.OverTimeRequestSignatureId).FirstOrDefault();
+
+        /// <summary>How many requests wait for the user's signature.</summary>
+        public int GetCountByUser(int userId) => _context.OverTimeRequestSignatures.Count(p => p.UserId == userId && p.Turn == 0);
+    }
+
+    public class OverTimeSymphonyRequestRepo : Repository<OverTimeSymphonyRequest>, IOverTimeSymphonyRequestRepo
+    {
+        public OverTimeSymphonyRequestRepo(WorkflowContext context) : base(context) { }
+
+        /// <summary>The request with its employee and signatures.</summary>
+        public override OverTimeSymphonyRequest GetById(object id)
+            => _context.OverTimeSymphonyRequests.Include(p => p.Employee).Include(p => p.Signatures).FirstOrDefault(p => p.OverTimeRequestId == Convert.ToInt64(id));
+    }
+
+    public class OverTimeSymphonyRequestSignatureRepo : Repository<OverTimeSymphonyRequestSignature>, IOverTimeSymphonyRequestSignatureRepo
+    {
+        public OverTimeSymphonyRequestSignatureRepo(WorkflowContext context) : base(context) { }
+
+        public int GetCountByUser(int userId) => _context.OverTimeSymphonyRequestSignatures.Count(p => p.UserId == userId && p.Turn == 0 && !p.OverTimeRequest.IsCancelled);
+    }
+
+    public partial class EmployeeRepo
+    {
+        /// <summary>How many days from fromDate to toDate fall on the employee's weekly days off.</summary>
+        public int GetEmpDayOffCount(DateTime fromDate, DateTime toDate, int employeeCode)
+        {
+            var daysOff = _context.EmployeeDayOffs.Where(p => p.EmployeeCode == employeeCode).Select(p => p.DayNumber).ToList();
+            int count = 0;
+            for (var day = fromDate.Date; day <= toDate.Date; day = day.AddDays(1))
+                if (daysOff.Contains((int)day.DayOfWeek))
+                    count++;
+            return count;
+        }
+
+        /// <summary>How many holidays overlap the days from fromDate to toDate.</summary>
+        public int GetEmpHolidayCount(DateTime fromDate, DateTime toDate, int employeeCode)
+            => _context.Holidays.Count(p => p.FromDate <= toDate.Date && p.ToDate >= fromDate.Date);
+
+        public string GetEmployeeSectionCode(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.SectionCode).FirstOrDefault();
+
+        public string GetEmployeeCostCenter(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenterCode).FirstOrDefault();
+
+        public List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, int language)
+            => _context.EmployeeSalaryDetails.Where(p => p.EmployeeCode == employeeCode).OrderBy(p => p.BandCode).ToList();
+    }
+
+    public partial class WfCommenRepo
+    {
+        /// <summary>The employee's track for the request type (an overload-budget track or not); an empty track (TrackId 0) when none.</summary>
+        public WfTrack GetEmployeeTrack(int employeeCode, int requestType, bool isOverloadBudget)
+            => _context.WfEmployeeTracks.Where(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestType && p.Track.IsOverloadBudget == isOverloadBudget)
+                .Select(p => p.Track).FirstOrDefault() ?? new WfTrack();
+
+        public int GetEmployeeTrackOverLoadBudget(int employeeCode, int requestType) => GetEmployeeTrackCode(employeeCode, requestType, true);
+
+        public bool CheckExistCostCenter(string costCenter) => _context.CostCenters.Any(p => p.CostCenterCode == costCenter);
+
+        /// <summary>The section's budget rows, newest period first.</summary>
+        public List<Budget> GetBudgetBySection(string sectionCode)
+            => _context.Budgets.Where(p => p.SectionCode == sectionCode).OrderByDescending(p => p.PYear).ThenByDescending(p => p.Period).ToList();
+    }
+}

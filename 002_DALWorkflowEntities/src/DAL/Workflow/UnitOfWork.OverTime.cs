@@ -1,0 +1,54 @@
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.Models;
+using DAL.Workflow.Repositories;
+using Microsoft.EntityFrameworkCore;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace DAL.Workflow
+{
+    public partial interface IUnitOfWork
+    {
+        IOverTimeRequestRepo OverTimeRequestRepo { get; }
+        IOverTimeTypeRepo OverTimeTypeRepo { get; }
+        IOverTimeRequestSignatureRepo OverTimeRequestSignatureRepo { get; }
+        IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo { get; }
+        IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo { get; }
+        List<AuditDataModel> CommitTransaction();
+    }
+
+    public partial class UnitOfWork
+    {
+        private OverTimeRequestRepo _overTimeRequestRepo;
+        private OverTimeTypeRepo _overTimeTypeRepo;
+        private OverTimeRequestSignatureRepo _overTimeRequestSignatureRepo;
+        private OverTimeSymphonyRequestRepo _overTimeSymphonyRequestRepo;
+        private OverTimeSymphonyRequestSignatureRepo _overTimeSymphonyRequestSignatureRepo;
+
+        public IOverTimeRequestRepo OverTimeRequestRepo => _overTimeRequestRepo ??= new OverTimeRequestRepo(_context);
+        public IOverTimeTypeRepo OverTimeTypeRepo => _overTimeTypeRepo ??= new OverTimeTypeRepo(_context);
+        public IOverTimeRequestSignatureRepo OverTimeRequestSignatureRepo => _overTimeRequestSignatureRepo ??= new OverTimeRequestSignatureRepo(_context);
+        public IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo => _overTimeSymphonyRequestRepo ??= new OverTimeSymphonyRequestRepo(_context);
+        public IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo => _overTimeSymphonyRequestSignatureRepo ??= new OverTimeSymphonyRequestSignatureRepo(_context);
+
+        /// <summary>Saves the changes in one transaction and returns the rows it added, changed or removed, stamped with LogData.</summary>
+        public List<AuditDataModel> CommitTransaction()
+        {
+            var entries = _context.ChangeTracker.Entries().Where(e => e.State == EntityState.Added || e.State == EntityState.Modified || e.State == EntityState.Deleted)
+                .Select(e => (Entry: e, State: e.State.ToString())).ToList();
+            using (var transaction = _context.Database.BeginTransaction())
+            {
+                _context.SaveChanges();
+                transaction.Commit();
+            }
+            return entries.Select(e => new AuditDataModel
+            {
+                TableName = e.Entry.Metadata.GetTableName(),
+                State = e.State,
+                Key = string.Join(",", e.Entry.Metadata.FindPrimaryKey()?.Properties.Select(p => e.Entry.Property(p.Name).CurrentValue) ?? Enumerable.Empty<object>()),
+                UserCode = LogData?.UserCode ?? 0,
+                MenuCode = LogData?.MenuCode ?? 0
+            }).ToList();
+        }
+    }
+}

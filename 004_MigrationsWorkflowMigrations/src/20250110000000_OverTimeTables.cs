@@ -1,0 +1,179 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using System;
+
+namespace Migrations.Workflow.Migrations
+{
+    /// <summary>
+    /// Overtime requests and types, overtime symphony requests, their signatures, and the
+    /// employee days off, holidays, salary items and section budgets they are checked against.
+    /// </summary>
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20250110000000_OverTimeTables")]
+    public partial class OverTimeTables : Migration
+    {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.AddColumn<string>(name: "CostCenterCode", table: "Employees", nullable: true);
+
+            migrationBuilder.CreateTable(
+                name: "OverTimeTypes",
+                columns: t => new
+                {
+                    OverTimeTypeCode = t.Column<int>(nullable: false),
+                    Name = t.Column<string>(nullable: true),
+                    Arabic_Name = t.Column<string>(nullable: true),
+                    Factor = t.Column<double>(nullable: false),
+                    DayKind = t.Column<byte>(nullable: false),
+                    CanEditCostCenter = t.Column<bool>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_OverTimeTypes", x => x.OverTimeTypeCode));
+
+            migrationBuilder.CreateTable(
+                name: "WF_OverTimeRequest",
+                columns: t => new
+                {
+                    OverTimeRequestId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmployeeId = t.Column<int>(nullable: false),
+                    RequestDate = t.Column<DateTime>(nullable: false),
+                    RequestDateTo = t.Column<DateTime>(nullable: true),
+                    RequestDateHijri = t.Column<string>(nullable: true),
+                    RequestDateToHijri = t.Column<string>(nullable: true),
+                    TimeFrom = t.Column<TimeSpan>(nullable: false),
+                    TimeTo = t.Column<TimeSpan>(nullable: false),
+                    IsNextDay = t.Column<bool>(nullable: false),
+                    MinutesCount = t.Column<double>(nullable: false),
+                    HoursCount = t.Column<double>(nullable: true),
+                    HoursCountAfterFactor = t.Column<double>(nullable: true),
+                    MinutesCountAfterFactor = t.Column<double>(nullable: true),
+                    Factor = t.Column<double>(nullable: false),
+                    Cost = t.Column<double>(nullable: true),
+                    PYear = t.Column<short>(nullable: false),
+                    Period = t.Column<byte>(nullable: false),
+                    VacationDate = t.Column<DateTime>(nullable: true),
+                    VacationCode = t.Column<byte>(nullable: true),
+                    OvertimeTypeCode = t.Column<int>(nullable: true),
+                    OvertimeEffectCode = t.Column<byte>(nullable: false),
+                    DependOn = t.Column<byte>(nullable: false),
+                    TrackCode = t.Column<int>(nullable: false),
+                    SectionCode = t.Column<string>(nullable: true),
+                    CostCenter = t.Column<string>(nullable: true),
+                    Notes = t.Column<string>(nullable: true),
+                    RecordAddBy = t.Column<int>(nullable: false),
+                    RecordAddDate = t.Column<DateTime>(nullable: false),
+                    AddDateHijri = t.Column<string>(nullable: true),
+                    Approved = t.Column<byte>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_WF_OverTimeRequest", x => x.OverTimeRequestId));
+
+            migrationBuilder.CreateTable(
+                name: "WF_OverTimeSymphonyRequest",
+                columns: t => new
+                {
+                    OverTimeRequestId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmployeeCode = t.Column<int>(nullable: false),
+                    OverTimeDate = t.Column<DateTime>(nullable: false),
+                    OvertimeTypeCode = t.Column<int>(nullable: false),
+                    HoursCount = t.Column<double>(nullable: false),
+                    Factor = t.Column<double>(nullable: false),
+                    BasicSalary = t.Column<double>(nullable: true),
+                    Cost = t.Column<double>(nullable: true),
+                    SectionCode = t.Column<string>(nullable: true),
+                    TrackCode = t.Column<int>(nullable: false),
+                    Notes = t.Column<string>(nullable: true),
+                    Approved = t.Column<byte>(nullable: false),
+                    IsCancelled = t.Column<bool>(nullable: false),
+                    CreatedBy = t.Column<int>(nullable: false),
+                    CreationDate = t.Column<DateTime>(nullable: false),
+                    ModifiedBy = t.Column<int>(nullable: true),
+                    ModificationDate = t.Column<DateTime>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_WF_OverTimeSymphonyRequest", x => x.OverTimeRequestId));
+
+            foreach (var (table, request) in new[] { ("OverTimeRequestSignatures", "WF_OverTimeRequest"), ("OverTimeSymphonyRequestSignatures", "WF_OverTimeSymphonyRequest") })
+                migrationBuilder.CreateTable(
+                    name: table,
+                    columns: t => new
+                    {
+                        OverTimeRequestSignatureId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                        OverTimeRequestId = t.Column<long>(nullable: false),
+                        UserId = t.Column<int>(nullable: false),
+                        UserTypeCode = t.Column<int>(nullable: false),
+                        StepNumber = t.Column<int>(nullable: false),
+                        Turn = t.Column<byte>(nullable: false),
+                        Approved = t.Column<byte>(nullable: false),
+                        SignatureDate = t.Column<DateTime>(nullable: true),
+                        SignatureComment = t.Column<string>(nullable: true)
+                    },
+                    constraints: t =>
+                    {
+                        t.PrimaryKey("PK_" + table, x => x.OverTimeRequestSignatureId);
+                        t.ForeignKey("FK_" + table + "_" + request, x => x.OverTimeRequestId, request, "OverTimeRequestId", onDelete: ReferentialAction.Cascade);
+                    });
+
+            migrationBuilder.CreateTable(
+                name: "EmployeeDayOffs",
+                columns: t => new
+                {
+                    EmployeeDayOffId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmployeeCode = t.Column<int>(nullable: false),
+                    DayNumber = t.Column<int>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_EmployeeDayOffs", x => x.EmployeeDayOffId));
+
+            migrationBuilder.CreateTable(
+                name: "Holidays",
+                columns: t => new
+                {
+                    HolidayId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    Name = t.Column<string>(nullable: true),
+                    FromDate = t.Column<DateTime>(nullable: false),
+                    ToDate = t.Column<DateTime>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_Holidays", x => x.HolidayId));
+
+            migrationBuilder.CreateTable(
+                name: "EmployeeSalaryDetails",
+                columns: t => new
+                {
+                    EmployeeSalaryDetailId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmployeeCode = t.Column<int>(nullable: false),
+                    BandCode = t.Column<int>(nullable: false),
+                    BandName = t.Column<string>(nullable: true),
+                    ItemValue = t.Column<double>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_EmployeeSalaryDetails", x => x.EmployeeSalaryDetailId));
+
+            // also created by BasicData
+            migrationBuilder.CreateTable(
+                name: "Budget",
+                columns: t => new
+                {
+                    SerialAuto = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    PYear = t.Column<int>(nullable: true),
+                    Period = t.Column<byte>(nullable: true),
+                    SectionCode = t.Column<string>(nullable: true),
+                    PositionCode = t.Column<string>(nullable: true),
+                    Budget = t.Column<int>(nullable: true),
+                    Acc = t.Column<string>(nullable: true),
+                    Center = t.Column<string>(nullable: true),
+                    ACCHours = t.Column<string>(nullable: true),
+                    Actual = t.Column<int>(nullable: true),
+                    Cagual_Actual = t.Column<int>(nullable: true),
+                    BudgetLocal = t.Column<double>(nullable: true),
+                    BudgetForeigner = t.Column<double>(nullable: true),
+                    ActualLocal = t.Column<double>(nullable: true),
+                    ActualForeigner = t.Column<double>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_Budget", x => x.SerialAuto));
+        }
+
+        protected override void Down(MigrationBuilder migrationBuilder)
+        {
+            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes" })
+                migrationBuilder.DropTable(table);
+            migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
+        }
+    }
+}

@@ -1,0 +1,147 @@
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.Extensions.DependencyInjection;
+using Newtonsoft.Json.Linq;
+using SharedKernel.Global.Entities;
+using System;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Text;
+using System.Threading.Tasks;
+using Xunit;
+using SecurityUser = DAL.Workflow.Entities.SecurityUser;
+
+namespace Workflow.Tests
+{
+    /// <summary>
+    /// Overtime requests of employee 100 (user 1, section S1, basic salary 6000, Friday off) on a
+    /// track of the section manager (user 2) then HR (user 3); 30 working days of 8 hours.
+    /// </summary>
+    public class OverTimeTests : IDisposable
+    {
+        readonly WorkflowApiFactory _factory = new WorkflowApiFactory();
+        readonly HttpClient _client;
+        static readonly DateTime Monday = DateTime.Today.AddDays(7 - (int)DateTime.Today.DayOfWeek + 1), Friday = Monday.AddDays(4);
+
+        public OverTimeTests()
+        {
+            _client = _factory.CreateClient();
+            _factory.MigratedScope().Dispose();
+            Seed(db =>
+            {
+                db.WfRequestTypes.Add(new WfRequestType { RequestTypeId = 3, RequestTypeName = "عمل إضافي", RequestTypeNameEn = "Overtime" });
+                foreach (var (code, type) in new[] { (1, 5), (2, 1), (3, 3) })
+                {
+                    db.Employees.Add(new Employee { EmployeeCode = code * 100, Name = "E" + code, SectionCode = "S1" });
+                    db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = code, SecurityGroupCode = code, Name = "U" + code, IsActive = true, EmployeeCode = code * 100, UserTypeCode = type });
+                }
+                var track = new WfTrack { TrackId = 1, RequestTypeId = 3 };
+                track.WfTrackDetails.Add(new WfTrackDetail { StepNumber = 1, UserTypeId = 1 });
+                track.WfTrackDetails.Add(new WfTrackDetail { StepNumber = 2, UserTypeId = 3, UserId = 3 });
+                db.WfTracks.Add(track);
+                db.WfEmployeeTracks.Add(new WfEmployeeTrack { EmployeeCode = 100, RequestTypeId = 3, TrackId = 1 });
+                db.OverTimeTypes.AddRange(new OverTimeType { OverTimeTypeCode = 1, Name = "Work day", Factor = 1.5, DayKind = 1 }, new OverTimeType { OverTimeTypeCode = 2, Name = "Day off", Factor = 2, DayKind = 2 });
+                db.EmployeeSalaryDetails.Add(new EmployeeSalaryDetail { EmployeeCode = 100, BandCode = 1, ItemValue = 6000 });
+                db.EmployeeDayOffs.Add(new EmployeeDayOff { EmployeeCode = 100, DayNumber = (int)DayOfWeek.Friday });
+                db.Budgets.Add(new Budget { SectionCode = "S1", PYear = 2025, Period = 1, Budget1 = 4 });
+                foreach (var (key, value) in new[] { ("WFMonthelyWorkingDays", "30"), ("WFDailyWorkingHours", "8"), ("NotAcceptOverTimeInDayOff", "true"), ("WFDeleteSignatureAndAddInRequestModified", "true") })
+                    db.ConfigParameters.Add(new ConfigParameter { ConfigKey = key, ConfigValue = value });
+            });
+        }
+
+        public void Dispose() => _factory.Dispose();
+
+        void Seed(Action<WorkflowContext> seed)
+        {
+            using var scope = _factory.Services.CreateScope();
+            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            seed(db);
+            db.SaveChanges();
+        }
+
+        Task<HttpResponseMessage> Send(HttpMethod method, string url, int user, JToken body = null)
+        {
+            var message = new HttpRequestMessage(method, url);
+            message.Headers.Add("actionBy", user.ToString());
+            if (body != null)
+                message.Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json");
+            return _client.SendAsync(message);
+        }
+
+        async Task<JToken> Json(HttpMethod method, string url, int user, JToken body = null)
+        {
+            var response = await Send(method, url, user, body);
+            Assert.Equal(HttpStatusCode.OK, response.StatusCode);
+            return JToken.Parse(await response.Content.ReadAsStringAsync());
+        }
+
+        static JObject Sign(long signatureId, int approved) => new JObject { ["OverTimeRequestSignatureId"] = signatureId, ["Approved"] = approved };
+
+        [Fact]
+        public async Task SymphonyRequestIsPreparedSavedSignedCancelledAndDeleted()
+        {
+            const string Api = "/api/OverTimeSymphonyRequest";
+            var form = await Json(HttpMethod.Get, Api + "/GetForAdd", 1);
+            Assert.Equal((100, 1, 6000d, 2), ((int)form["request"]["employeeCode"], (int)form["request"]["trackCode"], (double)form["request"]["basicSalary"], form["overTimeTypes"].Count()));
+            var request = (JObject)form["request"];
+            request["OverTimeDate"] = Monday; request["OvertimeTypeCode"] = 1; request["HoursCount"] = 2;
+            await Json(HttpMethod.Post, Api, 1, request);
+
+            var found = await Json(HttpMethod.Post, Api + "/SearchOverTimeSymphonyRequest", 1, new JObject());
+            long id = (long)found["items"][0]["overTimeRequestId"];
+            var details = await Json(HttpMethod.Get, $"{Api}/GetDetails/{id}", 1);
+            Assert.Equal((1, 75d, "E1", "2,3"), ((int)found["count"], (double)details["cost"], (string)details["employeeName"], string.Join(",", details["signatures"].Select(p => (int)p["userId"]))));
+            Assert.Equal(2, (int)(await Json(HttpMethod.Get, $"{Api}/GetOvertimeTypebyEmpCodeAndOverTimeDate?employeeCode=100&overtimeDate={Friday:yyyy-MM-dd}", 1))["overTimeTypeCode"]);
+            Assert.Equal(4, (int)(await Json(HttpMethod.Get, $"{Api}/GetBudgetDetailsBysectionCode?sectionCode=S1", 1))[0]["budget1"]);
+
+            request["OverTimeDate"] = Friday;
+            var dayOff = await Send(HttpMethod.Post, Api, 1, request);
+            Assert.Equal(HttpStatusCode.BadRequest, dayOff.StatusCode);
+            Assert.Contains("day off", await dayOff.Content.ReadAsStringAsync());
+
+            const string Sig = "/api/OverTimeSymphonyRequestSignature";
+            var waiting = await Json(HttpMethod.Post, Sig + "/GetRequestSignaturesByUser", 2, new JObject { ["SrchUserId"] = 2 });
+            long signatureId = (long)waiting["items"][0]["overTimeRequestSignatureId"];
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Post, Sig + "/SaveSignature", 3, Sign(signatureId, 1))).StatusCode);
+            await Json(HttpMethod.Post, Sig + "/SaveSignature", 2, Sign(signatureId, 1));
+            var next = await Json(HttpMethod.Get, $"{Sig}/GetForSaveSignature?requestId={id}", 3);
+            Assert.Equal((3, 75d), ((int)next["userId"], (double)next["request"]["cost"]));
+            Assert.Equal(HttpStatusCode.Conflict, (await Send(HttpMethod.Delete, $"{Api}/{id}", 1)).StatusCode);
+            await Json(HttpMethod.Post, Sig + "/SaveSignature", 3, Sign((long)next["overTimeRequestSignatureId"], 1));
+            Assert.Equal(1, (int)(await Json(HttpMethod.Get, $"{Api}/{id}", 1))["approved"]);
+
+            request["OverTimeDate"] = Monday.AddDays(1);
+            await Json(HttpMethod.Post, Api, 1, request);
+            long second = (long)(await Json(HttpMethod.Post, Api + "/SearchOverTimeSymphonyRequest", 1, new JObject()))["items"][0]["overTimeRequestId"];
+            await Json(HttpMethod.Post, $"{Api}/CancelRequest?id={second}", 1);
+            Assert.Equal(0, (int)(await Json(HttpMethod.Post, Sig + "/GetRequestSignaturesByUser", 2, new JObject { ["SrchUserId"] = 2 }))["count"]);
+            await Json(HttpMethod.Delete, $"{Api}/{second}", 1);
+            Assert.Equal(HttpStatusCode.NotFound, (await Send(HttpMethod.Get, $"{Api}/{second}", 1)).StatusCode);
+        }
+
+        [Fact]
+        public async Task OverTimeRequestSignaturesAreListedSignedInTurnAndShownInHistory()
+        {
+            Seed(db =>
+            {
+                var request = new OverTimeRequest { EmployeeId = 100, RequestDate = Monday, HoursCount = 2, Cost = 75, TrackCode = 1 };
+                request.OverTimeRequestSignatures.Add(new OverTimeRequestSignature { UserId = 2, StepNumber = 1, Turn = 0 });
+                request.OverTimeRequestSignatures.Add(new OverTimeRequestSignature { UserId = 3, StepNumber = 2, Turn = 2 });
+                db.OverTimeRequests.Add(request);
+            });
+            const string Api = "/api/OverTimeRequestSignature";
+            Assert.Equal("U2,U3", string.Join(",", (await Json(HttpMethod.Get, Api + "/GetOverTimeRequestsSignatures/1", 1)).Select(p => (string)p["userName"])));
+            var waiting = await Json(HttpMethod.Post, Api + "/GetRequestSignaturesByUser", 2, new JObject { ["SrchUserId"] = 2 });
+            Assert.Equal((1, 75d), ((int)waiting["count"], (double)waiting["items"][0]["cost"]));
+            Assert.Equal(HttpStatusCode.BadRequest, (await Send(HttpMethod.Post, Api + "/SaveSignature", 3, Sign(2, 1))).StatusCode);
+            await Json(HttpMethod.Post, Api + "/SaveSignature", 2, Sign(1, 1));
+            Assert.Equal(0, (int)(await Json(HttpMethod.Get, Api + "/GetSignatureById/2", 3))["turn"]);
+            await Json(HttpMethod.Post, Api + "/SaveSignature", 3, Sign(2, 2));
+            var history = await Json(HttpMethod.Post, Api + "/GetRequestHistory", 1, new JObject { ["SrchUserId"] = 1 });
+            Assert.Equal((1, 2), ((int)history["count"], (int)history["items"][0]["approved"]));
+        }
+    }
+}
