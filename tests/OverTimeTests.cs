@@ -1,11 +1,16 @@
+using BLL.Workflow._IAppServices.AdministrativeRequests;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using Microsoft.Extensions.DependencyInjection;
+using Models.Workflow.AdministrativeRequests.Dto;
 using Newtonsoft.Json.Linq;
 using SharedKernel.Global.Entities;
 using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
 using System.Linq;
 using System.Net;
 using System.Net.Http;
@@ -142,6 +147,39 @@ namespace Workflow.Tests
             await Json(HttpMethod.Post, Api + "/SaveSignature", 3, Sign(2, 2));
             var history = await Json(HttpMethod.Post, Api + "/GetRequestHistory", 1, new JObject { ["SrchUserId"] = 1 });
             Assert.Equal((1, 2), ((int)history["count"], (int)history["items"][0]["approved"]));
+        }
+
+        /// <summary>SaveRequest (private; nothing in the program calls it) through the service the container gives.</summary>
+        List<long> SaveOverTime(OverTimeRequestDto request, bool displayToDate = false)
+        {
+            using var scope = _factory.MigratedScope();
+            var service = scope.ServiceProvider.GetRequiredService<IOverTimeRequestAppService>();
+            var config = new OverTimeRequestConfigParameter { WFMinOverTimeHoursCount = 1, WFMaxOverTimeHoursCount = 8, NotAcceptOverTimeInDayOff = true, WFDisplayOverTimeRequestToDate = displayToDate };
+            var ids = new List<long>();
+            try { service.GetType().GetMethod("SaveRequest", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(service, new object[] { request, new List<SharedKernel.Global.Dto.EmployeeDto>(), new List<DAL.Workflow.Models.AuditDataModel>(), config, ids }); }
+            catch (TargetInvocationException e) { throw e.InnerException; }
+            return ids;
+        }
+
+        [Fact]
+        public void OverTimeRequestIsSavedCostedInItsPeriodSignedAndPushed()
+        {
+            Seed(db => db.ConfigParameters.Add(new ConfigParameter { ConfigKey = "WFStartPeriodTransaction", ConfigValue = "1" }));
+            var push = Path.Combine(AppContext.BaseDirectory, "Push");
+            var pushed = Directory.Exists(push) ? Directory.GetFiles(push) : new string[0];
+            var monday = new DateTime(2030, 12, 16);
+            OverTimeRequestDto Request(DateTime date, DateTime? to = null) => new OverTimeRequestDto { EmployeeId = 100, RequestDate = date, RequestDateTo = to, TimeFrom = TimeSpan.FromHours(17), TimeTo = TimeSpan.FromHours(19), Factor = 1.5, OvertimeTypeCode = 1, TrackCode = 1, SectionCode = "S1", RecordAddDate = DateTime.Today, IsFromMobile = true };
+            long id = SaveOverTime(Request(monday)).Single();
+
+            using (var scope = _factory.MigratedScope())
+            {
+                var saved = scope.ServiceProvider.GetRequiredService<WorkflowContext>().OverTimeRequests.Where(p => p.OverTimeRequestId == id).Select(p => new { p.Cost, p.PYear, p.Period, Signers = p.OverTimeRequestSignatures.OrderBy(s => s.StepNumber).Select(s => s.UserId + ":" + s.Turn).ToList() }).Single();
+                Assert.Equal((75d, (short)2030, (byte)12, "2:0,3:2"), (saved.Cost.Value, saved.PYear, saved.Period, string.Join(",", saved.Signers)));
+            }
+            Assert.Contains(Directory.GetFiles(push).Except(pushed).Select(File.ReadAllText), p => p.Contains("\"userId\":2") && p.Contains("\"RequestId\":\"" + id));
+
+            Assert.Contains("day off", Assert.Throws<DALTATO.Exceptions.CustomException>(() => SaveOverTime(Request(monday.AddDays(4)))).Message);
+            Assert.Single(SaveOverTime(Request(monday.AddDays(3), monday.AddDays(4)), displayToDate: true));
         }
     }
 }

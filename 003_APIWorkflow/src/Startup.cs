@@ -349,7 +349,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
             // joins later services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
             // joins later services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
-            // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
+            services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
             services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
             // joins later services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();

@@ -7,7 +7,7 @@ namespace Migrations.Workflow.Migrations
 {
     /// <summary>
     /// Overtime requests and types, overtime symphony requests, their signatures, and the
-    /// employee days off, holidays, salary items and section budgets they are checked against.
+    /// employee days off, holidays, salary items, mail templates and section budgets they are checked against.
     /// </summary>
     [DbContext(typeof(WorkflowContext))]
     [Migration("20250110000000_OverTimeTables")]
@@ -16,6 +16,21 @@ namespace Migrations.Workflow.Migrations
         protected override void Up(MigrationBuilder migrationBuilder)
         {
             migrationBuilder.AddColumn<string>(name: "CostCenterCode", table: "Employees", nullable: true);
+            migrationBuilder.AddColumn<byte>(name: "LevelCode", table: "Employees", nullable: true);
+
+            migrationBuilder.CreateTable(
+                name: "EmailTemplates",
+                columns: t => new
+                {
+                    EmailTemplateCode = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    EmailTemplateTypeCode = t.Column<int>(nullable: false),
+                    LevelCode = t.Column<int>(nullable: true),
+                    Subject = t.Column<string>(nullable: true),
+                    Body = t.Column<string>(nullable: true),
+                    MessageTemplate = t.Column<string>(nullable: true),
+                    SubjectAppendCode = t.Column<int>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_EmailTemplates", x => x.EmailTemplateCode));
 
             migrationBuilder.CreateTable(
                 name: "OverTimeTypes",
@@ -171,9 +186,10 @@ namespace Migrations.Workflow.Migrations
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes" })
+            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates" })
                 migrationBuilder.DropTable(table);
             migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
+            migrationBuilder.DropColumn(name: "LevelCode", table: "Employees");
         }
     }
 }

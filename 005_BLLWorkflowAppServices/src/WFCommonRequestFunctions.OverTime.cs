@@ -1,5 +1,7 @@
 using BLL.Workflow.Helper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Models;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DALTATO.Exceptions;
 using DALTATO.Firebase;
@@ -104,5 +106,41 @@ namespace BLL.Workflow.AppServices
             foreach (var userId in notification.UserIdz)
                 FirebasePush.Send(userId, IsArabic ? requestType?.RequestTypeName : requestType?.RequestTypeNameEn, data);
         }
+
+        /// <summary>The values a request mail template can show.</summary>
+        protected RequestTemplateFields GetTemplateFields(string signatureLink, object request, List<EmployeeDto> lstMailAddresses, EmployeeInfo employeeInfo, DAL.Workflow.Entities.SecurityUser userInfo, SharedKernel.Global.Entities.Employee userEmployee)
+            => new RequestTemplateFields
+            {
+                SignatureLink = signatureLink,
+                Request = request,
+                EmployeeName = IsArabic ? employeeInfo?.Arabic_Name : employeeInfo?.English_Name,
+                UserName = IsArabic ? userInfo?.Arabic_Name : userInfo?.Name,
+                UserEmployeeName = IsArabic ? userEmployee?.ArabicName : userEmployee?.Name,
+                ApproverNames = string.Join(", ", lstMailAddresses.Select(p => IsArabic ? p.Arabic_Name : p.Name))
+            };
+
+        /// <summary>The signature page of a request of the type, on the published site.</summary>
+        protected string GetSignatureLink(WfRequestTypeDto requestType, long requestId)
+            => $"{AppConfiguration.ErpPublishURL?.TrimEnd('/')}/Workflow/Signature?requestType={requestType?.RequestTypeId}&requestId={requestId}";
+
+        /// <summary>When the caller asked for mail, mails the template to each address.</summary>
+        protected void SendRequestMail(SendCommonMailDto mail)
+        {
+            if (SendMailData?.IsSendMail != true || mail.EmailTemplateDto == null)
+                return;
+            foreach (var employee in mail.lstMailAddresses.Where(p => !string.IsNullOrEmpty(p.EMail)))
+                SendMail(employee.EMail, mail.EmailTemplateDto.Subject, mail.EmailTemplateDto.Body);
+        }
+    }
+
+    /// <summary>The values of a request mail (@Model.X in its template).</summary>
+    public class RequestTemplateFields
+    {
+        public string SignatureLink { get; set; }
+        public object Request { get; set; }
+        public string EmployeeName { get; set; }
+        public string UserName { get; set; }
+        public string UserEmployeeName { get; set; }
+        public string ApproverNames { get; set; }
     }
 }

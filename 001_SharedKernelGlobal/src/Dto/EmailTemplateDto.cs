@@ -6,7 +6,7 @@ namespace SharedKernel.Global.Dto
     /// Mail template; Subject and Body are the text to render, and the optional codes narrow which
     /// general type, job type or request type it applies to.
     /// </summary>
-    public class EmailTemplateDto
+    public partial class EmailTemplateDto
     {
         /// <summary>
         /// Nullable so a template not yet saved can carry no code.

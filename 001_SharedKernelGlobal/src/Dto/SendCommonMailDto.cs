@@ -5,7 +5,7 @@ namespace SharedKernel.Global.Dto
     /// Request to send one template to many employees; recipient addresses come from each
     /// EmployeeDto.EMail.
     /// </summary>
-    public class SendCommonMailDto
+    public partial class SendCommonMailDto
     {
          public EmailTemplateDto EmailTemplateDto { get; set; }
          public List<EmployeeDto> lstMailAddresses { get; set; }

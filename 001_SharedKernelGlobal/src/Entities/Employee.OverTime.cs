@@ -4,5 +4,6 @@ namespace SharedKernel.Global.Entities
     {
         /// <summary>The cost centre the employee's overtime is charged to.</summary>
         public string CostCenterCode { get; set; }
+        public byte? LevelCode { get; set; }
     }
 }

@@ -1,10 +1,12 @@
 using System;
 using System.Collections.Generic;
-using BLL.Workflow._Helper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using BLL.Workflow.Helper;
 using Models.Workflow.AdministrativeRequests.Dto;
+using SharedKernel.Global.Helper;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.SendEmailSetting;
 
 namespace BLL.Workflow.AppServices.AdministrativeRequests
 {

@@ -7,12 +7,14 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Models;
-using Logging;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Resource;
 using Models.Workflow.Resource;
 using DALTATO.Exceptions;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.SendEmailSetting;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -43,14 +45,15 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             });
             try
             {
-                // A request dated after this day of the month is charged to the next payroll
-                // period. For example, with a value of 20, a request on 25 December goes to period
-                // 1 of the following year, while one on 20 December stays in period 12.
+                // A period other than the calendar month (value 1) starts on this day of the
+                // previous month, as in the attendance periods. For example, with a value of 20, a
+                // request on 20 or 25 December goes to period 1 of the following year, while one on
+                // 19 December stays in period 12.
                 int WFStartPeriodTransaction = Convert.ToInt32(_unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFStartPeriodTransaction)));
                 var RequestDate = overTimeRequest.RequestDate;
                 overTimeRequest.PYear = (short)RequestDate.Year;
                 overTimeRequest.Period = (byte)RequestDate.Month;
-                if (RequestDate.Day > WFStartPeriodTransaction)
+                if (WFStartPeriodTransaction != 1 && RequestDate.Day >= WFStartPeriodTransaction)
                 {
                     // AddMonths handles the year rollover, so December moves to January of the
                     // next year.
@@ -109,7 +112,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
                     // The salary item with band code 1 serves as the basic salary. If the employee
                     // has no such item, the salary counts as 0 and so does the cost.
-                    double? basicSalary = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(overTimeRequest.EmployeeId, ApplicationContext.AppConfiguration.CurrentLanguage).Where(p => p.BandCode == 1).Select(p => p.ItemValue).FirstOrDefault();
+                    double? basicSalary = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(overTimeRequest.EmployeeId, AppConfiguration.CurrentLanguage).Where(p => p.BandCode == 1).Select(p => p.ItemValue).FirstOrDefault();
 
                     // This is the hourly rate: salary divided by working days, then by daily
                     // hours. For example, 6000 / 30 / 8 = 25. If either config value is 0 the
@@ -173,29 +176,21 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                     }
 
 
-                    // This count covers the range from RequestDate to RequestDateTo. When the
-                    // to-date is null, GetValueOrDefault passes DateTime.MinValue as the end of
-                    // the range.
+                    // This count covers the range from RequestDate to RequestDateTo, or the
+                    // request date alone when there is no to-date. Only a single-date request
+                    // (the to-date not displayed) is refused for a day off or holiday in it.
                     if (overTimeRequestConfigParameter.NotAcceptOverTimeInDayOff)
                     {
-                        var intersect = _unitOfWork.EmployeeRepo.GetEmpDayOffCount(overTimeRequest.RequestDate, overTimeRequest.RequestDateTo.GetValueOrDefault(), overTimeRequest.EmployeeId);
+                        var intersect = _unitOfWork.EmployeeRepo.GetEmpDayOffCount(overTimeRequest.RequestDate, overTimeRequest.RequestDateTo ?? overTimeRequest.RequestDate, overTimeRequest.EmployeeId);
                         if (!overTimeRequestConfigParameter.WFDisplayOverTimeRequestToDate && intersect > 0)
-                        {
-                            throw new DALTATO.Exceptions.CustomException(string.Format(OverTimeRequestRes.RequestDateInDayOff, employeeCode));
-                        }
-                        if (intersect > 0)
                         {
                             throw new DALTATO.Exceptions.CustomException(string.Format(OverTimeRequestRes.RequestDateInDayOff, employeeCode));
                         }
                     }
                     if (overTimeRequestConfigParameter.NotAcceptOverTimeInHoliday)
                     {
-                        var intersectHoliday = _unitOfWork.EmployeeRepo.GetEmpHolidayCount(overTimeRequest.RequestDate, overTimeRequest.RequestDateTo.GetValueOrDefault(), overTimeRequest.EmployeeId);
+                        var intersectHoliday = _unitOfWork.EmployeeRepo.GetEmpHolidayCount(overTimeRequest.RequestDate, overTimeRequest.RequestDateTo ?? overTimeRequest.RequestDate, overTimeRequest.EmployeeId);
                         if (!overTimeRequestConfigParameter.WFDisplayOverTimeRequestToDate && intersectHoliday > 0)
-                        {
-                            throw new DALTATO.Exceptions.CustomException(string.Format(OverTimeRequestRes.RequestDateInHoliday, employeeCode));
-                        }
-                        if (intersectHoliday > 0)
                         {
                             throw new DALTATO.Exceptions.CustomException(string.Format(OverTimeRequestRes.RequestDateInHoliday, employeeCode));
                         }
@@ -410,7 +405,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         }
         private EmailTemplateDto GetEmailTemplateForRequest(OverTimeRequestDto overTimeRequest, EmailTemplateCodes emailTemplateCodes, List<EmployeeDto> lstMailAddresses, int userCode)
         {
-            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(overTimeRequest.EmployeeId, ApplicationContext.AppConfiguration.CurrentLanguage);
+            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(overTimeRequest.EmployeeId, AppConfiguration.CurrentLanguage);
             var userInfo = _unitOfWork.SecurityUserRepo.GetById(userCode);
             var _employee = _unitOfWork.EmployeeRepo.GetById(userInfo.EmployeeCode.GetValueOrDefault());
 

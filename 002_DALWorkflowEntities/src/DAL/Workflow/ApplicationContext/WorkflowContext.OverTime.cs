@@ -17,10 +17,11 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<Holiday> Holidays { get; set; }
         public DbSet<EmployeeSalaryDetail> EmployeeSalaryDetails { get; set; }
         public DbSet<Budget> Budgets { get; set; }
+        public DbSet<EmailTemplate> EmailTemplates { get; set; }
     }
 
     public class OverTimeConfig : IEntityTypeConfiguration<OverTimeRequest>, IEntityTypeConfiguration<OverTimeType>, IEntityTypeConfiguration<OverTimeSymphonyRequest>,
-        IEntityTypeConfiguration<OverTimeSymphonyRequestSignature>, IEntityTypeConfiguration<Budget>
+        IEntityTypeConfiguration<OverTimeSymphonyRequestSignature>, IEntityTypeConfiguration<Budget>, IEntityTypeConfiguration<EmailTemplate>
     {
         public void Configure(EntityTypeBuilder<OverTimeRequest> b) => b.ToTable("WF_OverTimeRequest").HasMany(p => p.OverTimeRequestSignatures).WithOne(p => p.OverTimeRequest).HasForeignKey(p => p.OverTimeRequestId);
         public void Configure(EntityTypeBuilder<OverTimeType> b) => b.HasKey(p => p.OverTimeTypeCode);
@@ -31,6 +32,7 @@ namespace DAL.Workflow.ApplicationContext
             b.HasMany(p => p.Signatures).WithOne(p => p.OverTimeRequest).HasForeignKey(p => p.OverTimeRequestId);
         }
         public void Configure(EntityTypeBuilder<OverTimeSymphonyRequestSignature> b) => b.HasKey(p => p.OverTimeRequestSignatureId);
+        public void Configure(EntityTypeBuilder<EmailTemplate> b) => b.HasKey(p => p.EmailTemplateCode);
         public void Configure(EntityTypeBuilder<Budget> b) { b.ToTable("Budget").HasKey(p => p.SerialAuto); b.Property(p => p.Budget1).HasColumnName("Budget"); }
     }
 }

@@ -28,4 +28,16 @@ namespace DAL.Workflow.Entities
         public string BandName { get; set; }
         public double? ItemValue { get; set; }
     }
+
+    /// <summary>A mail template of a type, for employees of a level (any level when LevelCode is null).</summary>
+    public partial class EmailTemplate
+    {
+        public int EmailTemplateCode { get; set; }
+        public int EmailTemplateTypeCode { get; set; }
+        public int? LevelCode { get; set; }
+        public string Subject { get; set; }
+        public string Body { get; set; }
+        public string MessageTemplate { get; set; }
+        public int? SubjectAppendCode { get; set; }
+    }
 }

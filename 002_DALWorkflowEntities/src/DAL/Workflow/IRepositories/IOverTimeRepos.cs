@@ -1,6 +1,8 @@
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.Models;
+using SharedKernel.Global;
 using System;
 using System.Collections.Generic;
 
@@ -29,7 +31,8 @@ namespace DAL.Workflow.IRepositories
         int GetEmpHolidayCount(DateTime fromDate, DateTime toDate, int employeeCode);
         string GetEmployeeSectionCode(int employeeCode);
         string GetEmployeeCostCenter(int employeeCode);
-        List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, int language);
+        List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, Languages language);
+        EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language);
     }
 
     public partial interface IWfCommenRepo
@@ -38,5 +41,7 @@ namespace DAL.Workflow.IRepositories
         int GetEmployeeTrackOverLoadBudget(int employeeCode, int requestType);
         bool CheckExistCostCenter(string costCenter);
         List<Budget> GetBudgetBySection(string sectionCode);
+        EmailTemplate GetEmailTemplate(int emailTemplateTypeCode, int levelCode);
+        WfRequestType GetRequestType(byte requestTypeId);
     }
 }

@@ -10,3 +10,16 @@ namespace DAL.Workflow.Models
         public int MenuCode { get; set; }
     }
 }
+
+namespace DAL.Workflow.Models
+{
+    /// <summary>An employee's names, section and level, as mail templates show them.</summary>
+    public class EmployeeInfo
+    {
+        public int EmployeeCode { get; set; }
+        public string Arabic_Name { get; set; }
+        public string English_Name { get; set; }
+        public string SectionCode { get; set; }
+        public byte? LevelCode { get; set; }
+    }
+}

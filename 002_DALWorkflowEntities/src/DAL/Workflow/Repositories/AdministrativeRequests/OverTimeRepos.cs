@@ -3,7 +3,9 @@ using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.IRepositories;
+using DAL.Workflow.Models;
 using Microsoft.EntityFrameworkCore;
+using SharedKernel.Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -69,8 +71,12 @@ namespace DAL.Workflow.Repositories
 
         public string GetEmployeeCostCenter(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenterCode).FirstOrDefault();
 
-        public List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, int language)
+        public List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, Languages language)
             => _context.EmployeeSalaryDetails.Where(p => p.EmployeeCode == employeeCode).OrderBy(p => p.BandCode).ToList();
+
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language)
+            => _context.Employees.Where(p => p.EmployeeCode == employeeCode)
+                .Select(p => new EmployeeInfo { EmployeeCode = p.EmployeeCode, English_Name = p.Name, Arabic_Name = p.ArabicName, SectionCode = p.SectionCode, LevelCode = p.LevelCode }).FirstOrDefault();
     }
 
     public partial class WfCommenRepo
@@ -87,5 +93,12 @@ namespace DAL.Workflow.Repositories
         /// <summary>The section's budget rows, newest period first.</summary>
         public List<Budget> GetBudgetBySection(string sectionCode)
             => _context.Budgets.Where(p => p.SectionCode == sectionCode).OrderByDescending(p => p.PYear).ThenByDescending(p => p.Period).ToList();
+
+        /// <summary>The template of the type for the employee level, else the type's template for any level.</summary>
+        public EmailTemplate GetEmailTemplate(int emailTemplateTypeCode, int levelCode)
+            => _context.EmailTemplates.Where(p => p.EmailTemplateTypeCode == emailTemplateTypeCode && (p.LevelCode == levelCode || p.LevelCode == null))
+                .OrderBy(p => p.LevelCode == null).FirstOrDefault();
+
+        public WfRequestType GetRequestType(byte requestTypeId) => _context.WfRequestTypes.Find((int)requestTypeId);
     }
 }
