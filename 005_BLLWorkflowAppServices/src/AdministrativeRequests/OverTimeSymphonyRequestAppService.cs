@@ -5,6 +5,7 @@ using DAL.Workflow;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DALTATO.Exceptions;
 using DALTATO.ExtensionMethods.Paging;
+using Microsoft.EntityFrameworkCore;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Resource;
@@ -33,11 +34,13 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// <summary>The requests the user made, or those of the searched employee, newest first.</summary>
         public async Task<PagingResult<OverTimeSymphonyRequestDto>> GetAllSearch(RequestSearchDto search)
         {
-            var requests = _unitOfWork.OverTimeSymphonyRequestRepo.GetAll()
+            var requests = _unitOfWork.OverTimeSymphonyRequestRepo.GetAll().Include(p => p.Employee)
                 .Where(p => search.SrchEmployeeId.HasValue ? p.EmployeeCode == search.SrchEmployeeId : p.Audit.CreatedBy == search.SrchUserId)
                 .OrderByDescending(p => p.OverTimeRequestId);
             var page = requests.ToPagingResult(search.PagingRequest);
-            return new PagingResult<OverTimeSymphonyRequestDto> { Count = page.Count, Items = _mapper.Map<List<OverTimeSymphonyRequestDto>>(page.Items) };
+            var items = _mapper.Map<List<OverTimeSymphonyRequestDto>>(page.Items);
+            items.ForEach(p => p.Signatures = null);
+            return new PagingResult<OverTimeSymphonyRequestDto> { Count = page.Count, Items = items };
         }
 
         public async Task<OverTimeSymphonyRequestDto> GetById(long id)
