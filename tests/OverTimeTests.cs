@@ -3,6 +3,7 @@ using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Newtonsoft.Json.Linq;
@@ -180,6 +181,28 @@ namespace Workflow.Tests
 
             Assert.Contains("day off", Assert.Throws<DALTATO.Exceptions.CustomException>(() => SaveOverTime(Request(monday.AddDays(4)))).Message);
             Assert.Single(SaveOverTime(Request(monday.AddDays(3), monday.AddDays(4)), displayToDate: true));
+        }
+    
+        [Fact]
+        public async Task OverTimeGridIsFoundByScopeStatusDetainingReasonDateAndActionType()
+        {
+            Seed(db => db.Database.ExecuteSqlRaw(@"INSERT INTO TWF_A_OrganizationDepartments VALUES (1, 'Finance'); INSERT INTO TWF_A_EmployeeUserInfo VALUES (1, 10), (2, 20);
+                INSERT INTO TWF_A_UsersDetails (UserID, FirstName, SecondName, ThirdName, LastName, Gender, IdentityNumber) VALUES (10, 'Sara', 'Ali', 'Omar', 'Hassan', 'F', '123'), (20, 'Adel', NULL, NULL, NULL, 'M', '456');
+                INSERT INTO TWF_A_OverTimeRequests (UserID, RequestNumber, RequestStatusCode, CreatedDate, DayDate, DetainingReasonId, EmployeeUserInfoID, DepartmentID) VALUES
+                  (1, 'R1', 1, '2030-01-05 00:00:00', '2030-01-05 00:00:00', 2, 1, 1), (1, 'R2', 2, '2030-02-05 00:00:00', '2030-02-05 00:00:00', 1, 2, NULL), (2, 'R3', 1, '2030-03-05 00:00:00', NULL, NULL, 2, NULL);
+                INSERT INTO TWF_A_OverTimeRequestActionTypes VALUES (7, 1, 'Paid');
+                INSERT INTO TWF_A_RecomendationDetails (ReqGridId, Recomendation, IsDeleted, CreatedDate) VALUES (1, 'old', 0, '2030-01-06 00:00:00'), (1, 'new', 0, '2030-01-07 00:00:00'), (1, 'gone', 1, '2030-01-08 00:00:00');
+                INSERT INTO ScannerFiles (TableName, RowId, FileName, IsDeleted) VALUES ('TWF_A_OverTimeRequests', 1, 'scan1.pdf', 0);"));
+            using var scope = _factory.MigratedScope();
+            var service = scope.ServiceProvider.GetRequiredService<IOverTimeRequestAppService>();
+            async Task<string> Found(Models.Workflow.RequestSearchDto search) => string.Join(",", (await service.GetPagedAsync(search)).Items.Select(p => p.RequestNumber));
+
+            Assert.Equal("R2,R1", await Found(new Models.Workflow.RequestSearchDto { UserID = 1, RequestStatusCode = 1 }));
+            Assert.Equal("R2", await Found(new Models.Workflow.RequestSearchDto { All = 1, FirstDate = "2030-02-05", LastDate = "2030-02-05" }));
+            Assert.Equal("R1", await Found(new Models.Workflow.RequestSearchDto { All = 1, SearchActionTypes = "7" }));
+            var row = (await service.GetPagedAsync(new Models.Workflow.RequestSearchDto { All = 1, DetainingReason = "2" }, displayUserName: true)).Items.Single();
+            Assert.Equal(("R1", "Sara Ali Hassan Omar", "Finance", true, "new", "scan1.pdf"), (row.RequestNumber, row.EmployeeFullName, row.DepartmentName, row.if_Female, row.RecomendDetailsDto.Recomendation, row.ScannerFiles.Single()));
+            Assert.Equal(1, scope.ServiceProvider.GetRequiredService<WorkflowContext>().DisplayLogs.Count(p => p.RowId == 1));
         }
     }
 }

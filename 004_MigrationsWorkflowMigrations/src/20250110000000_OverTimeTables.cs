@@ -160,6 +160,42 @@ namespace Migrations.Workflow.Migrations
                 },
                 constraints: t => t.PrimaryKey("PK_EmployeeSalaryDetails", x => x.EmployeeSalaryDetailId));
 
+            migrationBuilder.CreateTable(
+                name: "DisplayLogs",
+                columns: t => new
+                {
+                    DisplayLogId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    UserCode = t.Column<int>(nullable: false),
+                    Screen = t.Column<int>(nullable: false),
+                    FunType = t.Column<int>(nullable: false),
+                    TableName = t.Column<string>(nullable: true),
+                    RowId = t.Column<long>(nullable: false),
+                    LogDate = t.Column<DateTime>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_DisplayLogs", x => x.DisplayLogId));
+
+            migrationBuilder.CreateTable(
+                name: "ScannerFiles",
+                columns: t => new
+                {
+                    ScannerFileId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    TableName = t.Column<string>(nullable: true),
+                    RowId = t.Column<long>(nullable: false),
+                    FileName = t.Column<string>(nullable: true),
+                    IsDeleted = t.Column<bool>(nullable: false)
+                },
+                constraints: t => t.PrimaryKey("PK_ScannerFiles", x => x.ScannerFileId));
+
+            // The administrative overtime grid: requests, their organisation units, users and action types, and recommendations.
+            migrationBuilder.Sql(@"CREATE TABLE TWF_A_OverTimeRequests (Id INTEGER PRIMARY KEY AUTOINCREMENT, UserName TEXT, UserID INTEGER, RequestNumber TEXT, RequestStatusCode INTEGER NOT NULL,
+                ChangeRequestStatusCode INTEGER, CreatedDate TEXT NOT NULL, DayDate TEXT, DetainingReasonId INTEGER, EmployeeUserInfoID INTEGER, DepartmentID INTEGER, DivisionID INTEGER, SystemName TEXT);
+                CREATE TABLE TWF_A_OrganizationDepartments (Id INTEGER PRIMARY KEY, Name TEXT);
+                CREATE TABLE TWF_A_OrganizationDivisions (Id INTEGER PRIMARY KEY, Name TEXT);
+                CREATE TABLE TWF_A_EmployeeUserInfo (Id INTEGER PRIMARY KEY, UserID INTEGER NOT NULL);
+                CREATE TABLE TWF_A_UsersDetails (Id INTEGER PRIMARY KEY AUTOINCREMENT, UserID INTEGER NOT NULL, FirstName TEXT, SecondName TEXT, ThirdName TEXT, LastName TEXT, Gender TEXT, IdentityNumber TEXT);
+                CREATE TABLE TWF_A_OverTimeRequestActionTypes (Id INTEGER NOT NULL, OverTimeRequestId INTEGER NOT NULL, Name TEXT, PRIMARY KEY (Id, OverTimeRequestId));
+                CREATE TABLE TWF_A_RecomendationDetails (Id INTEGER PRIMARY KEY AUTOINCREMENT, ReqGridId INTEGER NOT NULL, Recomendation TEXT, IsDeleted INTEGER NOT NULL, CreatedDate TEXT NOT NULL);");
+
             // also created by BasicData
             migrationBuilder.CreateTable(
                 name: "Budget",
@@ -186,7 +222,7 @@ namespace Migrations.Workflow.Migrations
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates" })
+            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails" })
                 migrationBuilder.DropTable(table);
             migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
             migrationBuilder.DropColumn(name: "LevelCode", table: "Employees");

@@ -7,10 +7,12 @@ using DALTATO.Exceptions;
 using DALTATO.Firebase;
 using Models.Workflow;
 using Models.Workflow.Resource;
+using SharedKernel.Global.Consts;
 using SharedKernel.Global.Dto;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using System.Threading.Tasks;
 
 namespace BLL.Workflow.AppServices
 {
@@ -105,6 +107,22 @@ namespace BLL.Workflow.AppServices
             };
             foreach (var userId in notification.UserIdz)
                 FirebasePush.Send(userId, IsArabic ? requestType?.RequestTypeName : requestType?.RequestTypeNameEn, data);
+        }
+
+        /// <summary>Logs that the user was shown the rows (their Id) of the screen.</summary>
+        protected async Task GetBy_DisplayUserNameAsync<T>(GLogDisplays display, GLogFunTypes funType, IEnumerable<T> rows)
+        {
+            foreach (var row in rows)
+                _unitOfWork.DisplayLogRepo.Add(new DAL.Workflow.Entities.DisplayLog { UserCode = LogData?.UserCode ?? 0, Screen = (int)display, FunType = (int)funType, TableName = typeof(T).Name, RowId = Convert.ToInt64(typeof(T).GetProperty("Id").GetValue(row)), LogDate = DateTime.Now });
+            _unitOfWork.Commit();
+        }
+
+        /// <summary>Gives each row (its Id) the names of the files scanned for it in the table (ScannerFiles), deleted ones too when asked.</summary>
+        protected async Task AddScannerData<T>(IEnumerable<T> rows, Type table, bool withDeleted)
+        {
+            var files = _unitOfWork.ScannerFileRepo.GetAll().Where(p => p.TableName == table.Name && (withDeleted || !p.IsDeleted)).ToList().ToLookup(p => p.RowId, p => p.FileName);
+            foreach (var row in rows)
+                typeof(T).GetProperty("ScannerFiles").SetValue(row, files[Convert.ToInt64(typeof(T).GetProperty("Id").GetValue(row))].ToList());
         }
 
         /// <summary>The values a request mail template can show.</summary>

@@ -3,7 +3,7 @@ using DALTATO.ExtensionMethods.Paging;
 namespace Models.Workflow
 {
     /// <summary>A search of requests: whose, of which main type and approval state, and which page.</summary>
-    public class RequestSearchDto
+    public partial class RequestSearchDto
     {
         public int SrchUserId { get; set; }
         public int? SrchEmployeeId { get; set; }

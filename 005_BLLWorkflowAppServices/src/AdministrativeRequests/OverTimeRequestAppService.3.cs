@@ -1,19 +1,17 @@
 using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
-using BLL.Workflow._IAppServices.SCCore;
 using Dapper;
-using DAL.BasicData;
 using DAL.Workflow;
 using DAL.Workflow.AdministrativeRequests;
-using DAL.Workflow.SCCore;
 using Microsoft.EntityFrameworkCore;
 using Models.Workflow.AdministrativeRequests.Dto;
-using Models.Workflow.ReportSettings;
 using Newtonsoft.Json;
 using SharedKernel.Global.Consts;
-using SST.ExtensionMethods;
-using SST.ExtensionMethods.Paging;
+using DALTATO.ExtensionMethods;
+using DALTATO.ExtensionMethods.Paging;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.SendEmailSetting;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -26,7 +24,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
     public partial class OverTimeRequestAppService : WFCommonRequestFunctions, IOverTimeRequestAppService, ILogData, ISendMailData
     {
         #region override methods
-        public override async Task<PagingResult<OverTimeRequestGridDto>> GetPagedAsync(RequestSearchDto search, bool displayUserName = false)
+        public async Task<PagingResult<OverTimeRequestGridDto>> GetPagedAsync(RequestSearchDto search, bool displayUserName = false)
         {
             var query = GetGridDataQry(search.All, search.DepartmentID, search.DivisionID, search.UserID, search.FirstDate, search.LastDate,
                 search.DetainingReason, search.FirstTime, search.LastTime, search.DetainingTypeId, search.RequestStatusCode, search.ChangeRequestStatusCode, search.Skip, search.Take,
@@ -163,6 +161,9 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 ChangeRequestStatusCode = x.Request.ChangeRequestStatusCode,
                 ChangeRequestStatusName = x.Request.ChangeRequestStatusCode.GetDescription(),
                 CreatedDate = x.Request.CreatedDate,
+                DayDate = x.Request.DayDate,
+                DetainingReasonId = x.Request.DetainingReasonId,
+                ActionTypes = x.Request.ActionTypes.Select(a => new OverTimeActionTypeDto { Id = a.Id, Name = a.Name }).ToList(),
                 EmployeeUserInfoID = x.Request.EmployeeUserInfoID,
                 OverTimeRequestID = x.Request.Id,
                 EmployeeFullName = x.EmployeeInfo.Name_Ar,
@@ -179,9 +180,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
             #region Search filters
 
             if (not_null(OverTimeRequestID)) selectQry = selectQry.Where(x => x.Id == OverTimeRequestID);
-            // Here the same DetainingReason value is compared against RequestStatusCode, on top of
-            // the DetainingReasonId filter in GetPagedAsync.
-            if (not_null(DetainingReason)) selectQry = selectQry.Where(x => x.RequestStatusCode == (RequestStatusCodesEnum)long.Parse(DetainingReason));
+            if (not_null(DetainingReason)) selectQry = selectQry.Where(x => x.DetainingReasonId == (DetainingReasonEm)long.Parse(DetainingReason));
             if (not_null(DetainingTypeId)) selectQry = selectQry.Where(x => x.ChangeRequestStatusCode == (ChangeRequestStatusCodesEnum)long.Parse(DetainingTypeId));
             // Search dates
             if (not_null(FirstDate) && not_null(LastDate))

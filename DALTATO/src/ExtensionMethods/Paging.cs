@@ -15,7 +15,7 @@ namespace DALTATO.ExtensionMethods.Paging
     /// <summary>
     /// One page of rows and the count of all rows that matched.
     /// </summary>
-    public class PagingResult<T>
+    public partial class PagingResult<T>
     {
         public List<T> Items { get; set; }
         public int Count { get; set; }

@@ -1,3 +1,5 @@
+using DAL.Workflow.AdministrativeRequests;
+using DAL.Workflow.Entities;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Models;
 using DAL.Workflow.Repositories;
@@ -15,6 +17,10 @@ namespace DAL.Workflow
         IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo { get; }
         IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo { get; }
         List<AuditDataModel> CommitTransaction();
+        WF_A_OverTimeRequestsDA WF_A_OverTimeRequestsDA { get; }
+        WF_A_RecomendationDetailsDA WF_A_RecomendationDetailsDA { get; }
+        IRepository<DisplayLog> DisplayLogRepo { get; }
+        IRepository<ScannerFile> ScannerFileRepo { get; }
     }
 
     public partial class UnitOfWork
@@ -30,6 +36,11 @@ namespace DAL.Workflow
         public IOverTimeRequestSignatureRepo OverTimeRequestSignatureRepo => _overTimeRequestSignatureRepo ??= new OverTimeRequestSignatureRepo(_context);
         public IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo => _overTimeSymphonyRequestRepo ??= new OverTimeSymphonyRequestRepo(_context);
         public IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo => _overTimeSymphonyRequestSignatureRepo ??= new OverTimeSymphonyRequestSignatureRepo(_context);
+
+        public WF_A_OverTimeRequestsDA WF_A_OverTimeRequestsDA => new WF_A_OverTimeRequestsDA(_context.Database.GetDbConnection());
+        public WF_A_RecomendationDetailsDA WF_A_RecomendationDetailsDA => new WF_A_RecomendationDetailsDA(_context);
+        public IRepository<DisplayLog> DisplayLogRepo => new Repository<DisplayLog>(_context);
+        public IRepository<ScannerFile> ScannerFileRepo => new Repository<ScannerFile>(_context);
 
         /// <summary>Saves the changes in one transaction and returns the rows it added, changed or removed, stamped with LogData.</summary>
         public List<AuditDataModel> CommitTransaction()

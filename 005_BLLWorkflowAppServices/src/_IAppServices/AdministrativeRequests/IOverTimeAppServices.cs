@@ -10,7 +10,10 @@ using System.Threading.Tasks;
 
 namespace BLL.Workflow._IAppServices.AdministrativeRequests
 {
-    public partial interface IOverTimeRequestAppService : ILogData, ISendMailData { }
+    public partial interface IOverTimeRequestAppService : ILogData, ISendMailData
+    {
+        Task<PagingResult<OverTimeRequestGridDto>> GetPagedAsync(RequestSearchDto search, bool displayUserName = false);
+    }
 
     public interface IOverTimeRequestSignaturesAppService : ILogData, ISendMailData
     {

@@ -18,6 +18,9 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<EmployeeSalaryDetail> EmployeeSalaryDetails { get; set; }
         public DbSet<Budget> Budgets { get; set; }
         public DbSet<EmailTemplate> EmailTemplates { get; set; }
+        public DbSet<DisplayLog> DisplayLogs { get; set; }
+        public DbSet<ScannerFile> ScannerFiles { get; set; }
+        public DbSet<DAL.Workflow.AdministrativeRequests.TWF_A_RecomendationDetails> TWF_A_RecomendationDetails { get; set; }
     }
 
     public class OverTimeConfig : IEntityTypeConfiguration<OverTimeRequest>, IEntityTypeConfiguration<OverTimeType>, IEntityTypeConfiguration<OverTimeSymphonyRequest>,

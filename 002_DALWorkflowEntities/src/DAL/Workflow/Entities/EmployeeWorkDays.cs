@@ -41,3 +41,28 @@ namespace DAL.Workflow.Entities
         public int? SubjectAppendCode { get; set; }
     }
 }
+
+namespace DAL.Workflow.Entities
+{
+    /// <summary>A user was shown a row's personal data (who, where, what, which row, when).</summary>
+    public partial class DisplayLog
+    {
+        public long DisplayLogId { get; set; }
+        public int UserCode { get; set; }
+        public int Screen { get; set; }
+        public int FunType { get; set; }
+        public string TableName { get; set; }
+        public long RowId { get; set; }
+        public DateTime LogDate { get; set; }
+    }
+
+    /// <summary>A scanned document kept for a row of a table.</summary>
+    public partial class ScannerFile
+    {
+        public long ScannerFileId { get; set; }
+        public string TableName { get; set; }
+        public long RowId { get; set; }
+        public string FileName { get; set; }
+        public bool IsDeleted { get; set; }
+    }
+}
