@@ -204,5 +204,30 @@ namespace Workflow.Tests
             Assert.Equal(("R1", "Sara Ali Hassan Omar", "Finance", true, "new", "scan1.pdf"), (row.RequestNumber, row.EmployeeFullName, row.DepartmentName, row.if_Female, row.RecomendDetailsDto.Recomendation, row.ScannerFiles.Single()));
             Assert.Equal(1, scope.ServiceProvider.GetRequiredService<WorkflowContext>().DisplayLogs.Count(p => p.RowId == 1));
         }
+    
+        [Fact]
+        public async Task AdministrativeOverTimeRequestsAreFilteredOrderedAndPaged()
+        {
+            Seed(db => db.Database.ExecuteSqlRaw(@"INSERT INTO WF_A_Times VALUES (1, 'مساء', 'Evening'); INSERT INTO WF_A_RequestTypes VALUES (4, 'Overtime');
+                INSERT INTO WF_A_Positions VALUES (1, 'محاسب'); INSERT INTO WF_A_Departments VALUES (1, 'المالية'); INSERT INTO WF_A_Nationalities VALUES (1, 'سعودي');
+                INSERT INTO WF_A_Employees VALUES ('E7', 'Sara', 1, 1, 1);
+                INSERT INTO OverTime_Administrative_Request_Master (FromHourId, RequestTypeId, FromDate, CreatedDate, EmployeeID, MasterCompany, DeptId) VALUES
+                  (1, 4, '2030-01-05 00:00:00', '2030-01-01 00:00:00', 'E7', 9, 1), (1, 4, '2030-01-06 00:00:00', '2030-01-01 00:00:00', 'E7', 9, 1),
+                  (NULL, NULL, '2030-01-07 00:00:00', '2030-01-01 00:00:00', 'E8', 9, 1), (1, 4, '2030-01-08 00:00:00', '2030-01-01 00:00:00', 'E7', 5, 1);"));
+            using var scope = _factory.MigratedScope();
+            var service = scope.ServiceProvider.GetRequiredService<IOverTimeRequestAppService>();
+            var input = new Models.Workflow.AdministrativeRequests.Mscmws.GetAllAdministrative_OverTimeRequest_Request
+            {
+                Filter = new Models.Workflow.AdministrativeRequests.Mscmws.OverTimeRequestFilter { DeptId = 1, FromRequestDate = new DateTime(2030, 1, 6) },
+                Sort = new Models.Workflow.AdministrativeRequests.Mscmws.SortInput { Field = "RequestId", Order = "desc" },
+                MaxResultCount = 1
+            };
+            var page = await service.GetAllAdministrative_OverTimeRequest_Async(input, 9);
+            var row = page.Items.Single();
+            Assert.Equal((2, 3L, (string)null), (page.Count, row.RequestId, row.EmployeeName));
+            input.SkipCount = 1;
+            row = (await service.GetAllAdministrative_OverTimeRequest_Async(input, 9)).Items.Single();
+            Assert.Equal((2L, "Evening", "Overtime", "Sara", "محاسب", "المالية", "سعودي"), (row.RequestId, row.FromtimeDescEn, row.FromtypeName, row.EmployeeName, row.Position, row.Department, row.Nationality));
+        }
     }
 }

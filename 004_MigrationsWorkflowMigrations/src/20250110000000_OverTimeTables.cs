@@ -196,6 +196,19 @@ namespace Migrations.Workflow.Migrations
                 CREATE TABLE TWF_A_OverTimeRequestActionTypes (Id INTEGER NOT NULL, OverTimeRequestId INTEGER NOT NULL, Name TEXT, PRIMARY KEY (Id, OverTimeRequestId));
                 CREATE TABLE TWF_A_RecomendationDetails (Id INTEGER PRIMARY KEY AUTOINCREMENT, ReqGridId INTEGER NOT NULL, Recomendation TEXT, IsDeleted INTEGER NOT NULL, CreatedDate TEXT NOT NULL);");
 
+            // The administrative overtime requests with their times, types and employees.
+            migrationBuilder.Sql(@"CREATE TABLE OverTime_Administrative_Request_Master (RequestId INTEGER PRIMARY KEY AUTOINCREMENT, FromHourId INTEGER, ToHourId INTEGER, RequestDateHijri TEXT,
+                FromDayTypeId INTEGER, RequestTypeId INTEGER, SubmitDate TEXT, TotalDuration REAL, FromTimeDate TEXT, ReasonId INTEGER, FromDate TEXT, ToDate TEXT, FromTime TEXT, ToTime TEXT,
+                OvertimeType INTEGER, FrequencyCode INTEGER, Notes TEXT, ForEmpEncryptedCode TEXT, ForEmpUnEncryptedCode TEXT, Attach_Id INTEGER, CreatedBy INTEGER, CreatedDate TEXT NOT NULL,
+                ModifiedBy INTEGER, ModifiedDate TEXT, Flag INTEGER, EmployeeID TEXT, MasterCompany INTEGER, DeptId INTEGER, SctId INTEGER, ManagerId TEXT, ApprovalStage INTEGER,
+                ForConsideration INTEGER, RequestStatus INTEGER, Status INTEGER);
+                CREATE TABLE WF_A_Times (TimeId INTEGER PRIMARY KEY, TimeDescAr TEXT, TimeDescEn TEXT);
+                CREATE TABLE WF_A_RequestTypes (TypeId INTEGER PRIMARY KEY, TypeName TEXT);
+                CREATE TABLE WF_A_Employees (EmployeeID TEXT PRIMARY KEY, EmployeeName TEXT, PositionId INTEGER, DepartmentId INTEGER, NationalityId INTEGER);
+                CREATE TABLE WF_A_Positions (Id INTEGER PRIMARY KEY, DescAr TEXT);
+                CREATE TABLE WF_A_Departments (Id INTEGER PRIMARY KEY, DescAr TEXT);
+                CREATE TABLE WF_A_Nationalities (Id INTEGER PRIMARY KEY, DescAr TEXT);");
+
             // also created by BasicData
             migrationBuilder.CreateTable(
                 name: "Budget",
@@ -222,7 +235,7 @@ namespace Migrations.Workflow.Migrations
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails" })
+            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails", "OverTime_Administrative_Request_Master", "WF_A_Times", "WF_A_RequestTypes", "WF_A_Employees", "WF_A_Positions", "WF_A_Departments", "WF_A_Nationalities" })
                 migrationBuilder.DropTable(table);
             migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
             migrationBuilder.DropColumn(name: "LevelCode", table: "Employees");

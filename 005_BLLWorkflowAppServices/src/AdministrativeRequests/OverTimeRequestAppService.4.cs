@@ -1,10 +1,7 @@
 using AutoMapper;
-using BLL.Workflow._Global.SharedServices.LocalizationServices;
-using BLL.Workflow.ExtensionMethods;
 using Models.BasicData;
 using Models.Workflow.AdministrativeRequests.Mscmws;
-using SharedKernel.Global.PELDEVEXExceptionServices;
-using SST.ArchitectureBase.DataLayer;
+using DALTATO.ArchitectureBase.DataLayer;
 using System;
 using System.Linq;
 using System.Linq.Expressions;
@@ -13,11 +10,12 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow._IAppServices.AdministrativeRequests;
 using Models.Workflow.AdministrativeRequests.Dto;
 using SharedKernel.Global;
-using SST.ArchitectureBase.InternationalizationServices;
-using SST.Dapper.Sql.Common.Param;
-using SST.Dapper.Sql.SqlCompare;
-using SST.Dapper.Sql.SqlOrder;
-using SST.ExtensionMethods.Paging;
+using DALTATO.Dapper.Sql.Common.Param;
+using DALTATO.Dapper.Sql.SqlCompare;
+using DALTATO.Dapper.Sql.SqlOrder;
+using DALTATO.ExtensionMethods.Paging;
+using SharedKernel.Global.Log;
+using SharedKernel.Global.SendEmailSetting;
 
 namespace BLL.Workflow.AppServices.AdministrativeRequests
 {

@@ -22,6 +22,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
 
         private WF_A_OverTimeRequestsDA WF_A_OverTimeRequestsDA => _unitOfWork.WF_A_OverTimeRequestsDA;
         private WF_A_RecomendationDetailsDA WF_A_RecomendationDetailsDA => _unitOfWork.WF_A_RecomendationDetailsDA;
+        private Administrative_OverTimeRequest_Repository Administrative_OverTimeRequest_Repository => _unitOfWork.Administrative_OverTimeRequest_Repository;
 
         /// <summary>The grid rows as the page shows them.</summary>
         private static readonly Expression<Func<OverTimeRequestGridDto, OverTimeRequestGridDto>> mapView = x => x;

@@ -20,6 +20,7 @@ namespace DAL.Workflow
         WF_A_OverTimeRequestsDA WF_A_OverTimeRequestsDA { get; }
         WF_A_RecomendationDetailsDA WF_A_RecomendationDetailsDA { get; }
         IRepository<DisplayLog> DisplayLogRepo { get; }
+        Administrative_OverTimeRequest_Repository Administrative_OverTimeRequest_Repository { get; }
         IRepository<ScannerFile> ScannerFileRepo { get; }
     }
 
@@ -39,6 +40,7 @@ namespace DAL.Workflow
 
         public WF_A_OverTimeRequestsDA WF_A_OverTimeRequestsDA => new WF_A_OverTimeRequestsDA(_context.Database.GetDbConnection());
         public WF_A_RecomendationDetailsDA WF_A_RecomendationDetailsDA => new WF_A_RecomendationDetailsDA(_context);
+        public Administrative_OverTimeRequest_Repository Administrative_OverTimeRequest_Repository => new Administrative_OverTimeRequest_Repository(_context.Database.GetDbConnection());
         public IRepository<DisplayLog> DisplayLogRepo => new Repository<DisplayLog>(_context);
         public IRepository<ScannerFile> ScannerFileRepo => new Repository<ScannerFile>(_context);
 

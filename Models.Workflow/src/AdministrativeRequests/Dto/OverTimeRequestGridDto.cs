@@ -30,6 +30,39 @@ namespace Models.Workflow.AdministrativeRequests.Dto
         public bool if_Female { get; set; }
         public List<OverTimeActionTypeDto> ActionTypes { get; set; }
         public RecomendationDetailsDto RecomendDetailsDto { get; set; }
+        public long RequestId { get; set; }
+        public int? FromHourId { get; set; }
+        public int? ToHourId { get; set; }
+        public string RequestDateHijri { get; set; }
+        public string FromtimeDescAr { get; set; }
+        public string FromtimeDescEn { get; set; }
+        public int? FromDatetype { get; set; }
+        public string FromtypeName { get; set; }
+        public int? FromtypeId { get; set; }
+        public DateTime? SubmitDate { get; set; }
+        public double? TotalDuration { get; set; }
+        public DateTime? FromTimeDate { get; set; }
+        public int? ReasonId { get; set; }
+        public DateTime? FromDate { get; set; }
+        public DateTime? ToDate { get; set; }
+        public string FromTime { get; set; }
+        public string ToTime { get; set; }
+        public int? OvertimeType { get; set; }
+        public int? FrequencyCode { get; set; }
+        public string Notes { get; set; }
+        public string ForEmpEncryptedCode { get; set; }
+        public string ForEmpUnEncryptedCode { get; set; }
+        public long? Attach_Id { get; set; }
+        public long? CreatedBy { get; set; }
+        public long? ModifiedBy { get; set; }
+        public DateTime? ModifiedDate { get; set; }
+        public int? Flag { get; set; }
+        public string EmployeeNo { get; set; }
+        public string EmployeeName { get; set; }
+        public long? MasterCompany { get; set; }
+        public string Position { get; set; }
+        public string Department { get; set; }
+        public string Nationality { get; set; }
         /// <summary>The scanned documents of the row (the whole-list view only).</summary>
         public List<string> ScannerFiles { get; set; }
     }
