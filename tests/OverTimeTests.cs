@@ -229,5 +229,20 @@ namespace Workflow.Tests
             row = (await service.GetAllAdministrative_OverTimeRequest_Async(input, 9)).Items.Single();
             Assert.Equal((2L, "Evening", "Overtime", "Sara", "محاسب", "المالية", "سعودي"), (row.RequestId, row.FromtimeDescEn, row.FromtypeName, row.EmployeeName, row.Position, row.Department, row.Nationality));
         }
+    
+        [Fact]
+        public void OverTimeRowsAreImportedFromExcelAndARefusedRowIsReturned()
+        {
+            Seed(db => db.ConfigParameters.AddRange(new ConfigParameter { ConfigKey = "WFStartPeriodTransaction", ConfigValue = "1" }, new ConfigParameter { ConfigKey = "WFMinOverTimeHoursCount", ConfigValue = "1" }, new ConfigParameter { ConfigKey = "WFMaxOverTimeHoursCount", ConfigValue = "8" }));
+            using var package = new OfficeOpenXml.ExcelPackage();
+            var sheet = package.Workbook.Worksheets.Add("OverTime");
+            foreach (var (row, day) in new[] { (2, 16), (3, 20) })
+                foreach (var (column, value) in new object[] { 100, $"2030-12-{day}", $"2030-12-{day}", 120, 1, "", "S1" }.Select((v, i) => (i + 1, v)))
+                    sheet.Cells[row, column].Value = value;
+            using var scope = _factory.MigratedScope();
+            var errors = scope.ServiceProvider.GetRequiredService<IOverTimeRequestAppService>().UploadOverTimeRequests(new SharedKernel.Global.Dto.PostedFileDataDto { FileContent = package.GetAsByteArray() }, 1, DateTime.Now);
+            Assert.Equal((new DateTime(2030, 12, 20), true), (errors.Single().RequestDate, errors.Single().Message.Contains("day off")));
+            Assert.Equal(75d, scope.ServiceProvider.GetRequiredService<WorkflowContext>().OverTimeRequests.Single().Cost);
+        }
     }
 }

@@ -13,6 +13,7 @@ namespace BLL.Workflow._IAppServices.AdministrativeRequests
     public partial interface IOverTimeRequestAppService : ILogData, ISendMailData
     {
         Task<PagingResult<OverTimeRequestGridDto>> GetPagedAsync(RequestSearchDto search, bool displayUserName = false);
+        List<OverTimeRequestEmployeeErrorDto> UploadOverTimeRequests(SharedKernel.Global.Dto.PostedFileDataDto file, int actionBy, DateTime clientDateTime);
         Task<PagingResult<OverTimeRequestGridDto>> GetAllAdministrative_OverTimeRequest_Async(Models.Workflow.AdministrativeRequests.Mscmws.GetAllAdministrative_OverTimeRequest_Request input, long? masterCompany);
     }
 
