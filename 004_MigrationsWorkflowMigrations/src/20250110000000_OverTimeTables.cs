@@ -128,6 +128,22 @@ namespace Migrations.Workflow.Migrations
                     });
 
             migrationBuilder.CreateTable(
+                name: "OverTimeRequestFinalSignatures",
+                columns: t => new
+                {
+                    OverTimeRequestFinalSignatureId = t.Column<long>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    OverTimeRequestId = t.Column<long>(nullable: false),
+                    UserId = t.Column<int>(nullable: false),
+                    UserTypeCode = t.Column<int>(nullable: false),
+                    StepNumber = t.Column<int>(nullable: false),
+                    Turn = t.Column<byte>(nullable: false),
+                    Approved = t.Column<byte>(nullable: false),
+                    SignatureDate = t.Column<DateTime>(nullable: true),
+                    SignatureComment = t.Column<string>(nullable: true)
+                },
+                constraints: t => t.PrimaryKey("PK_OverTimeRequestFinalSignatures", x => x.OverTimeRequestFinalSignatureId));
+
+            migrationBuilder.CreateTable(
                 name: "EmployeeDayOffs",
                 columns: t => new
                 {
@@ -235,7 +251,7 @@ namespace Migrations.Workflow.Migrations
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails", "OverTime_Administrative_Request_Master", "WF_A_Times", "WF_A_RequestTypes", "WF_A_Employees", "WF_A_Positions", "WF_A_Departments", "WF_A_Nationalities" })
+            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "Holidays", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "OverTimeRequestFinalSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "EmailTemplates", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails", "OverTime_Administrative_Request_Master", "WF_A_Times", "WF_A_RequestTypes", "WF_A_Employees", "WF_A_Positions", "WF_A_Departments", "WF_A_Nationalities" })
                 migrationBuilder.DropTable(table);
             migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
             migrationBuilder.DropColumn(name: "LevelCode", table: "Employees");

@@ -14,6 +14,7 @@ namespace DAL.Workflow
         IOverTimeRequestRepo OverTimeRequestRepo { get; }
         IOverTimeTypeRepo OverTimeTypeRepo { get; }
         IOverTimeRequestSignatureRepo OverTimeRequestSignatureRepo { get; }
+        IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo { get; }
         IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo { get; }
         IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo { get; }
         List<AuditDataModel> CommitTransaction();
@@ -35,6 +36,7 @@ namespace DAL.Workflow
         public IOverTimeRequestRepo OverTimeRequestRepo => _overTimeRequestRepo ??= new OverTimeRequestRepo(_context);
         public IOverTimeTypeRepo OverTimeTypeRepo => _overTimeTypeRepo ??= new OverTimeTypeRepo(_context);
         public IOverTimeRequestSignatureRepo OverTimeRequestSignatureRepo => _overTimeRequestSignatureRepo ??= new OverTimeRequestSignatureRepo(_context);
+        public IOverTimeRequestFinalSignatureRepo OverTimeRequestFinalSignatureRepo => new OverTimeRequestFinalSignatureRepo(_context);
         public IOverTimeSymphonyRequestRepo OverTimeSymphonyRequestRepo => _overTimeSymphonyRequestRepo ??= new OverTimeSymphonyRequestRepo(_context);
         public IOverTimeSymphonyRequestSignatureRepo OverTimeSymphonyRequestSignatureRepo => _overTimeSymphonyRequestSignatureRepo ??= new OverTimeSymphonyRequestSignatureRepo(_context);
 

@@ -10,6 +10,7 @@ namespace DAL.Workflow.ApplicationContext
     {
         public DbSet<OverTimeRequest> OverTimeRequests { get; set; }
         public DbSet<OverTimeRequestSignature> OverTimeRequestSignatures { get; set; }
+        public DbSet<OverTimeRequestFinalSignature> OverTimeRequestFinalSignatures { get; set; }
         public DbSet<OverTimeType> OverTimeTypes { get; set; }
         public DbSet<OverTimeSymphonyRequest> OverTimeSymphonyRequests { get; set; }
         public DbSet<OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }

@@ -18,6 +18,11 @@ namespace DAL.Workflow.IRepositories
         int GetCountByUser(int userId);
     }
 
+    public interface IOverTimeRequestFinalSignatureRepo : IRepository<OverTimeRequestFinalSignature>
+    {
+        int GetCountByUser(int userId);
+    }
+
     public interface IOverTimeSymphonyRequestRepo : IRepository<OverTimeSymphonyRequest> { }
 
     public interface IOverTimeSymphonyRequestSignatureRepo : IRepository<OverTimeSymphonyRequestSignature>

@@ -57,6 +57,20 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public virtual OverTimeRequest OverTimeRequest { get; set; }
     }
 
+    /// <summary>A signer of the final approval of an overtime request (the hours attendance confirms); Turn as in the request's signatures.</summary>
+    public partial class OverTimeRequestFinalSignature : IOverTimeSignature
+    {
+        public long OverTimeRequestFinalSignatureId { get; set; }
+        public long OverTimeRequestId { get; set; }
+        public int UserId { get; set; }
+        public int UserTypeCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureComment { get; set; }
+    }
+
     /// <summary>What the plain and the symphony overtime signatures share.</summary>
     public interface IOverTimeSignature
     {

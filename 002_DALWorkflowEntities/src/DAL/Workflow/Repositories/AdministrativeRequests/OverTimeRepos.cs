@@ -34,6 +34,14 @@ namespace DAL.Workflow.Repositories
         public int GetCountByUser(int userId) => _context.OverTimeRequestSignatures.Count(p => p.UserId == userId && p.Turn == 0);
     }
 
+    public class OverTimeRequestFinalSignatureRepo : Repository<OverTimeRequestFinalSignature>, IOverTimeRequestFinalSignatureRepo
+    {
+        public OverTimeRequestFinalSignatureRepo(WorkflowContext context) : base(context) { }
+
+        /// <summary>How many final approvals wait for the user's signature.</summary>
+        public int GetCountByUser(int userId) => _context.OverTimeRequestFinalSignatures.Count(p => p.UserId == userId && p.Turn == 0);
+    }
+
     public class OverTimeSymphonyRequestRepo : Repository<OverTimeSymphonyRequest>, IOverTimeSymphonyRequestRepo
     {
         public OverTimeSymphonyRequestRepo(WorkflowContext context) : base(context) { }
