@@ -8,7 +8,8 @@ namespace DALTATO.ExtensionMethods.Paging
 {
     public partial class PagingResult<T>
     {
-        /// <summary>The rows of the page (Items).</summary>
+        /// <summary>The rows of the page (Items); not serialized twice.</summary>
+        [System.Runtime.Serialization.IgnoreDataMember]
         public System.Collections.Generic.List<T> Data => Items;
 
         public bool Any() => Items != null && Items.Count > 0;
