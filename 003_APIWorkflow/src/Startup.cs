@@ -330,8 +330,8 @@ namespace API.Workflow
             services.AddScoped<IPositionTaskAppService, PositionTasksAppService>();
             services.AddScoped<IHireCandidateRequestAppService, HireCandidateRequestAppService>();
             services.AddScoped<INewHireRequestAppService, NewHireRequestAppService>();
-            // joins later services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
-            // joins later services.AddScoped<IOverTimeSymphonyRequestSignaturesAppService, OverTimeSymphonyRequestSignaturesAppService>();
+            services.AddScoped<IOverTimeSymphonyRequestAppService, OverTimeSymphonyRequestAppService>();
+            services.AddScoped<IOverTimeSymphonyRequestSignaturesAppService, OverTimeSymphonyRequestSignaturesAppService>();
             services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
             services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
             services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
@@ -349,8 +349,8 @@ namespace API.Workflow
             services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();
             services.AddScoped<IPermissionRequestAppService, PermissionRequestAppService>();
             services.AddScoped<IPermissionRequestSignaturesAppService, PermissionRequestSignaturesAppService>();
-            // joins later services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
-            // joins later services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
+            services.AddScoped<IOverTimeRequestAppService, OverTimeRequestAppService>();
+            services.AddScoped<IOverTimeRequestSignaturesAppService, OverTimeRequestSignaturesAppService>();
             services.AddScoped<ILoanTypeAppService, LoanTypeAppService>();
             services.AddScoped<IManpowerBudgetRequestAppService, ManpowerBudgetRequestAppService>();
             services.AddScoped<IChangeInOutAttendanceAppService, ChangeInOutAttendanceAppService>();

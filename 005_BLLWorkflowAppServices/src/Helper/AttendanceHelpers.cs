@@ -17,13 +17,15 @@ namespace BLL.Workflow.Helper
         Employee_Name_Arabic = 1,
         Employee_Name_English = 2,
         Vacation_Type_Name_Arabic = 3,
-        Vacation_Type_Name_English = 4
+        Vacation_Type_Name_English = 4,
+        EmployeeArabicName = Employee_Name_Arabic,
+        EmployeeEngilshName = Employee_Name_English
     }
 
     /// <summary>Renders a mail template: each @Model.Name is replaced by that property of the model (HTML-encoded).</summary>
     public static class RazorTemplateEngine
     {
-        public static string RazorParse<T>(string template, T model)
+        public static string RazorParse<T>(this string template, T model)
             => template == null ? null : Regex.Replace(template, @"@Model\.(\w+)", m =>
                 WebUtility.HtmlEncode(Convert.ToString(typeof(T).GetProperty(m.Groups[1].Value)?.GetValue(model))));
     }
@@ -31,7 +33,7 @@ namespace BLL.Workflow.Helper
     public static class ExtentionMethods
     {
         /// <summary>The text of HTML: tags removed, entities decoded.</summary>
-        public static string HTMLStripper(string html) => WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty));
+        public static string HTMLStripper(this string html) => WebUtility.HtmlDecode(Regex.Replace(html, "<[^>]*>", string.Empty));
     }
 
     /// <summary>A report the report server renders: its file, area and record selection.</summary>

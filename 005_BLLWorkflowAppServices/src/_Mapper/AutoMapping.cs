@@ -106,6 +106,15 @@ namespace BLL.Workflow._Mapper
                 .ForMember(d => d.VacationTypeName, o => o.MapFrom(s => s.VacationType.Name));
             CreateMap<VacationRequestSignature, CombinedVacationRequestSignatureDto>();
             CreateMap<EmailTemplate, EmailTemplateDto>();
+            // OverTime
+            CreateMap<OverTimeType, OverTimeTypeDto>();
+            CreateMap<Budget, BudgetDto>();
+            CreateMap<OverTimeRequestDto, OverTimeRequest>().ForMember(d => d.OverTimeRequestId, o => o.MapFrom(s => s.OverTimeRequestId ?? 0));
+            CreateMap<OverTimeRequestSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeSymphonyRequestSignature, OverTimeRequestSignatureDto>();
+            CreateMap<OverTimeSymphonyRequestSignature, OverTimeSymphonyRequestSignatureDto>().ForMember(d => d.Request, o => o.Ignore());
+            CreateMap<OverTimeSymphonyRequest, OverTimeSymphonyRequestDto>().ForMember(d => d.EmployeeName, o => o.MapFrom(s => s.Employee.Name))
+                .ReverseMap().ForMember(d => d.Audit, o => o.Ignore()).ForMember(d => d.Signatures, o => o.Ignore()).ForMember(d => d.Employee, o => o.Ignore());
         }
     }
 }

@@ -6,7 +6,8 @@ namespace DAL.Workflow
         ResignationRequest = 7,
         DisclaimerRequest = 17,
         CombinedVacation = 1,
-        Permission = 2
+        Permission = 2,
+        OvertimeRequest = 3
     }
 
     /// <summary>Keys of the ConfigParameters rows.</summary>

@@ -5,7 +5,8 @@ namespace DAL.Workflow
     {
         Pending = 0,
         Approved = 1,
-        Refused = 2
+        Refused = 2,
+        New = Pending
     }
 
     public static class RequestTypeExtensions
