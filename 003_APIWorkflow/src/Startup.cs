@@ -343,7 +343,7 @@ namespace API.Workflow
             // joins later services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
             // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
             services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
-            // joins later services.AddScoped<IWfCommonAppService, WfCommonAppService>();
+            services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             // joins later services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             // joins later services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
             // joins later services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();

@@ -1,6 +1,7 @@
 using BLL.Workflow._IAppServices;
 using Dapper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.OnBoarding;
@@ -10,7 +11,6 @@ using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.BasicData.Dto;
-using Models.Workflow.FinancialRequests.Dto;
 using Models.Workflow.RecruitRequests.Dto;
 using SharedKernel.Global.Dto;
 using System.Collections.Generic;
@@ -40,7 +40,7 @@ namespace BLL.Workflow.AppServices
             // shift types query opens a second one.
             List<int> ShiftCodes = GetShiftCodes(sectionCodes);
 
-            using IDbConnection conn = new SqlConnection(ApplicationContext.ConnectionManager.BranchConnectionString);
+            using IDbConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString);
             StringBuilder sqlCmd = new StringBuilder();
             sqlCmd.Append(@"SELECT ShiftCode,Name, Arabic_Name,ShiftColor
             FROM ShiftsTypes 
@@ -54,7 +54,7 @@ namespace BLL.Workflow.AppServices
         }
         private List<int> GetShiftCodes(List<string> sectionCodes)
         {
-            using IDbConnection conn = new SqlConnection(ApplicationContext.ConnectionManager.BranchConnectionString);
+            using IDbConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString);
             StringBuilder sqlCmd = new StringBuilder();
 
             sqlCmd.Append(@"SELECT ShiftCode 
@@ -68,7 +68,7 @@ namespace BLL.Workflow.AppServices
         }
         public List<ShiftTypeDto> GetShiftTypesAttendance()
         {
-            using IDbConnection conn = new SqlConnection(ApplicationContext.ConnectionManager.BranchConnectionString);
+            using IDbConnection conn = new SqlConnection(ConnectionManager.BranchConnectionString);
             StringBuilder sqlCmd = new StringBuilder();
 
             // Unfiltered: attendance screens get every shift type regardless of section.

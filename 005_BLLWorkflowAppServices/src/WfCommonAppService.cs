@@ -8,11 +8,16 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Models.Workflow;
 using Models.Workflow.BasicData.Dto;
-using SST.Exceptions;
+using DALTATO.Exceptions;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global.Helper;
+using SharedKernel.Global.Log;
 
 #endregion
 
@@ -212,7 +217,7 @@ namespace BLL.Workflow.AppServices
             return new WfTrackDto
             {
                 TrackId = employeeLocation.TrackId,
-                TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? employeeLocation.TrackName : employeeLocation.TrackNameEn,
+                TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? employeeLocation.TrackName : employeeLocation.TrackNameEn,
                 IsOverloadBudget = employeeLocation.IsOverloadBudget
             };
         }
@@ -371,21 +376,21 @@ namespace BLL.Workflow.AppServices
         /// <summary>
         /// Returns the first year still open for payroll: the closing year, or the next one once
         /// month 12 is closed. On Hijri setups the year is taken from the first four characters of
-        /// the Hijri form of a date in the closing year that uses today's month and day.
+        /// the Hijri form of a date in the closing year that uses today's month and day (29 February falls back to the 28th).
         /// </summary>
         public int GetClosingYear()
         {
             var closingYear = _unitOfWork.WfCommenRepo.GetClosingYear();
             var closingMonth = _unitOfWork.WfCommenRepo.GetClosingMonth(closingYear);
             var newDate = DateTime.UtcNow;
-            int msYear = Convert.ToInt32(DateUtilities.ConvertDateToHijri(new DateTime(closingYear, newDate.Month, newDate.Day), 0).Substring(0, 4));
+            int msYear = Convert.ToInt32(DateUtilities.ConvertDateToHijri(new DateTime(closingYear, newDate.Month, Math.Min(newDate.Day, DateTime.DaysInMonth(closingYear, newDate.Month))), 0).Substring(0, 4));
             if (closingMonth == 12)
             {
-                return ApplicationContext.AppConfiguration.IsHijri ? Convert.ToInt16(msYear + 1) : Convert.ToInt16(closingYear + 1);
+                return AppConfiguration.IsHijri ? Convert.ToInt16(msYear + 1) : Convert.ToInt16(closingYear + 1);
             }
             else
             {
-                return ApplicationContext.AppConfiguration.IsHijri ? Convert.ToInt16(msYear) : Convert.ToInt16(closingYear);
+                return AppConfiguration.IsHijri ? Convert.ToInt16(msYear) : Convert.ToInt16(closingYear);
             }
         }
 
@@ -486,7 +491,9 @@ namespace BLL.Workflow.AppServices
             var guarantorType = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.WFGuarantor));
             var guarantorCode = _unitOfWork.EmployeeRepo.GetEmpInfoByWFGuarantor(searchModel.EmpCode, Convert.ToByte(guarantorType));
             var locationMandatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
-            searchModel.DepartmentCode = searchModel.SectionCode = searchModel.DivisionCode = new List<string>();
+            searchModel.DepartmentCode = new List<string>();
+            searchModel.SectionCode = new List<string>();
+            searchModel.DivisionCode = new List<string>();
             bool isMultiLocation = false;
 
             if (Convert.ToByte(guarantorType) == (byte)WfGuarantorTypeEnum.Division)
@@ -511,7 +518,7 @@ namespace BLL.Workflow.AppServices
                 searchModel.LocationCodeList.AddRange(employeeLocationCode);
             }
 
-            var data = _unitOfWork.EmployeeRepo.GetEmployeesGuarantor(searchModel, ApplicationContext.AppConfiguration.CountryCode, isMultiLocation, Convert.ToBoolean(locationMandatory));
+            var data = _unitOfWork.EmployeeRepo.GetEmployeesGuarantor(searchModel, AppConfiguration.CountryCode, isMultiLocation, Convert.ToBoolean(locationMandatory));
 
             return _mapper.Map<List<EmployeeDto>>(data);
         }

@@ -50,6 +50,24 @@ namespace BLL.Workflow._Mapper
             CreateMap<WfMasterRequestsFile, WfMasterRequestsFileDto>().ReverseMap();
             CreateMap<WfMasterRequestsCondition, MasterRequestsConditionDto>().ReverseMap();
             CreateMap<JobOfferRequest, JobOfferRequestDto>().ReverseMap();
+
+            // Common
+            CreateMap<Academic_TrackType, AcademicTrackTypeDto>();
+            CreateMap<SubContractGroup, SubContractGroupDto>();
+            CreateMap<TimePermissionsKind, TimePermissionsKindDto>();
+            CreateMap<TimePermissionsType, TimePermissionsTypeDto>();
+            CreateMap<InsteadTimeSign, InsteadOFTimeSignDto>();
+            CreateMap<WfTrack, WfTrackDto>().ForMember(d => d.TrackName, o => o.MapFrom(s => s.Name));
+            CreateMap<DAL.Workflow.Entities.BasicData.Department, DepartmentDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
+            CreateMap<DAL.Workflow.Entities.BasicData.Section, SectionDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
+            CreateMap<DAL.Workflow.Entities.BasicData.Position, PositionDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
+            CreateMap<PartShift, PartShiftDto>();
+            CreateMap<MissionPlace, MissionPlaceDto>();
+            CreateMap<GeneralType, GeneralTypeDto>();
+            CreateMap<VacationType, VacationTypeDto>();
+            CreateMap<FingerPrintType, FingerPrintTypeDto>();
+            CreateMap<BonusType, BonusTypeDto>();
+            CreateMap<Employee, EmployeeDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName)).ForMember(d => d.Section, o => o.Ignore());
         }
     }
 }

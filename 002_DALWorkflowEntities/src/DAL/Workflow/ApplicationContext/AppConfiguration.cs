@@ -3,7 +3,7 @@ namespace DAL.Workflow.ApplicationContext
     /// <summary>
     /// Program settings read from the ConnectionData section of appsettings.json.
     /// </summary>
-    public static class AppConfiguration
+    public static partial class AppConfiguration
     {
         public static string ErpPhysicalPath;
         public static string ErpPublishURL;

@@ -6,7 +6,7 @@ namespace DAL.Workflow.ApplicationContext
     /// The databases and caller of the current request, set by Startup from the settings and the
     /// request headers, and the connection strings built from them.
     /// </summary>
-    public static class ConnectionManager
+    public static partial class ConnectionManager
     {
         public static string dbServer;
         public static string dbName;

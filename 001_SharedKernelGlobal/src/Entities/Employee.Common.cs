@@ -1,0 +1,22 @@
+using System;
+
+namespace SharedKernel.Global.Entities
+{
+    /// <summary>
+    /// The employee's organisation, contract and status columns the common look-ups read.
+    /// Sex true means female; Active 1 means active.
+    /// </summary>
+    public partial class Employee
+    {
+        public string DivisionCode { get; set; }
+        public string DepartmentCode { get; set; }
+        public string PositionCode { get; set; }
+        public byte? LevelCode { get; set; }
+        public string CostCenter { get; set; }
+        public DateTime? HiringDate { get; set; }
+        public string HiringDateHijri { get; set; }
+        public bool? Sex { get; set; }
+        public byte? Active { get; set; }
+        public int? HrstatusCode { get; set; }
+    }
+}

@@ -1,0 +1,31 @@
+using DAL.Workflow.Entities.BasicData;
+using Microsoft.EntityFrameworkCore;
+
+namespace DAL.Workflow.ApplicationContext
+{
+    public partial class WorkflowContext
+    {
+        public DbSet<TimePermissionsKind> TimePermissionsKinds { get; set; }
+        public DbSet<TimePermissionsType> TimePermissionsTypes { get; set; }
+        public DbSet<InsteadTimeSign> InsteadTimeSigns { get; set; }
+        public DbSet<PartShift> PartShifts { get; set; }
+        public DbSet<MissionPlace> MissionPlaces { get; set; }
+        public DbSet<GeneralType> GeneralTypes { get; set; }
+        public DbSet<VacationType> VacationTypes { get; set; }
+        public DbSet<FingerPrintType> FingerPrintTypes { get; set; }
+        public DbSet<SubContractGroup> SubContractGroups { get; set; }
+        public DbSet<EmployeeAssignment> EmployeeAssignments { get; set; }
+        public DbSet<AcademicEmployeeTrackType> AcademicEmployeeTrackTypes { get; set; }
+        public DbSet<DAL.Workflow.Entities.Academic.Academic_TrackType> AcademicTrackTypes { get; set; }
+        public DbSet<ClosingMonth> ClosingMonths { get; set; }
+        public DbSet<EmployeeLocation> EmployeeLocations { get; set; }
+        public DbSet<Division> Divisions { get; set; }
+        public DbSet<Department> Departments { get; set; }
+        public DbSet<Section> Sections { get; set; }
+        public DbSet<Position> Positions { get; set; }
+        public DbSet<BonusType> BonusTypes { get; set; }
+        public DbSet<SharedKernel.Global.Entities.HRStatus> HRStatuses { get; set; }
+        public DbSet<AirTicketCondition> AirTicketConditions { get; set; }
+        public DbSet<DAL.Workflow.Entities.OnBoarding.RequiredDocumentType> RequiredDocumentTypes { get; set; }
+    }
+}

@@ -1,0 +1,26 @@
+using DAL.Workflow.IRepositories;
+using DAL.Workflow.Repositories;
+
+namespace DAL.Workflow
+{
+    public partial interface IUnitOfWork
+    {
+        ITimePermissionsTypeRepo TimePermissionsTypeRepo { get; }
+        IFingerPrintTypeRepo FingerPrintTypeRepo { get; }
+        IBonusTypeRepo BonusTypeRepo { get; }
+        IBonusesRequestRepo BonusesRequestRepo { get; }
+    }
+
+    public partial class UnitOfWork
+    {
+        private ITimePermissionsTypeRepo _timePermissionsTypeRepo;
+        private IFingerPrintTypeRepo _fingerPrintTypeRepo;
+        private IBonusTypeRepo _bonusTypeRepo;
+        private IBonusesRequestRepo _bonusesRequestRepo;
+
+        public ITimePermissionsTypeRepo TimePermissionsTypeRepo => _timePermissionsTypeRepo ??= new TimePermissionsTypeRepo(_context);
+        public IFingerPrintTypeRepo FingerPrintTypeRepo => _fingerPrintTypeRepo ??= new FingerPrintTypeRepo(_context);
+        public IBonusTypeRepo BonusTypeRepo => _bonusTypeRepo ??= new BonusTypeRepo(_context);
+        public IBonusesRequestRepo BonusesRequestRepo => _bonusesRequestRepo ??= new BonusesRequestRepo(_context);
+    }
+}

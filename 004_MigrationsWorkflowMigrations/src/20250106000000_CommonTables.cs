@@ -1,0 +1,150 @@
+using DAL.Workflow.ApplicationContext;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using System;
+
+namespace Migrations.Workflow.Migrations
+{
+    /// <summary>
+    /// The tables of the common look-ups (permission, vacation and finger-print types, shifts,
+    /// organisation units, closed months, sub-contract assignments, branches) and the employee
+    /// columns they read.
+    /// </summary>
+    [DbContext(typeof(WorkflowContext))]
+    [Migration("20250106000000_CommonTables")]
+    public partial class CommonTables : Migration
+    {
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            foreach (var (table, key) in new[] { ("TimePermissionsKind", "TimePermissionKindCode"), ("InsteadTimeSign", "InsteadTimeSignCode"),
+                ("PartShift", "PartShiftCode"), ("MissionPlace", "MissionPlaceCode"), ("FingerPrintType", "FingerPrintTypeCode"),
+                ("Academic_TrackType", "TrackTypeCode"), ("AirTicketCondition", "AirTicketConditionCode"), ("RequiredDocumentType", "RequiredDocumentTypeCode") })
+                migrationBuilder.CreateTable(table, t => new { Code = t.Column<int>(name: key, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                    constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
+
+            migrationBuilder.CreateTable("GeneralType", t => new { GeneralTypeCode = t.Column<byte>(nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_GeneralType", x => x.GeneralTypeCode));
+
+            migrationBuilder.CreateTable("TimePermissionsType", t => new
+            {
+                TimePermissionCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                IncludeWorkingHour = t.Column<bool>(nullable: false, defaultValue: false),
+                Closed = t.Column<bool>(nullable: false, defaultValue: false),
+                PayrollConfig = t.Column<bool>(nullable: false, defaultValue: false)
+            }, constraints: t => t.PrimaryKey("PK_TimePermissionsType", x => x.TimePermissionCode));
+
+            migrationBuilder.CreateTable("VacationType", t => new
+            {
+                VacationCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                RequestSystem = t.Column<bool>(nullable: true),
+                Closed = t.Column<bool>(nullable: true),
+                ByTime = t.Column<bool>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_VacationType", x => x.VacationCode));
+
+            migrationBuilder.CreateTable("SubContractGroup", t => new
+            {
+                SubContractGroupCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                RequestTypeId = t.Column<int>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_SubContractGroup", x => x.SubContractGroupCode));
+
+            migrationBuilder.CreateTable("EmployeeAssignment", t => new
+            {
+                EmployeeAssignmentId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                EmployeeCode = t.Column<int>(nullable: false),
+                SubContractGroupCode = t.Column<int>(nullable: false),
+                Serial = t.Column<int>(nullable: false),
+                SectionCode = t.Column<string>(maxLength: 50, nullable: true),
+                FromDate = t.Column<DateTime>(nullable: false),
+                ToDate = t.Column<DateTime>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_EmployeeAssignment", x => x.EmployeeAssignmentId));
+
+            migrationBuilder.CreateTable("Academic_EmployeeTrackType", t => new { EmployeeCode = t.Column<int>(), RequestTypeId = t.Column<int>(), TrackTypeCode = t.Column<int>() },
+                constraints: t => t.PrimaryKey("PK_Academic_EmployeeTrackType", x => new { x.EmployeeCode, x.RequestTypeId, x.TrackTypeCode }));
+            migrationBuilder.CreateTable("ClosingMonths", t => new { Year = t.Column<int>(), Month = t.Column<int>() },
+                constraints: t => t.PrimaryKey("PK_ClosingMonths", x => new { x.Year, x.Month }));
+            migrationBuilder.CreateTable("EmployeeLocations", t => new { EmployeeCode = t.Column<int>(), LocationCode = t.Column<byte>() },
+                constraints: t => t.PrimaryKey("PK_EmployeeLocations", x => new { x.EmployeeCode, x.LocationCode }));
+
+            foreach (var (table, key, parent) in new[] { ("Divisions", "DivisionCode", (string)null), ("Departments", "DepartmentCode", "DivisionCode"),
+                ("Sections", "SectionCode", "DepartmentCode"), ("Positions", "PositionCode", "SectionCode") })
+            {
+                migrationBuilder.CreateTable(table, t => new { Code = t.Column<string>(name: key, maxLength: 50, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), ArabicName = t.Column<string>(maxLength: 200, nullable: true) },
+                    constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
+                if (parent != null)
+                    migrationBuilder.AddColumn<string>(parent, table, maxLength: 50, nullable: true);
+            }
+
+            // also created by the financial requests area
+            migrationBuilder.CreateTable("BonusType", t => new
+            {
+                BonusTypeCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                Type = t.Column<int>(nullable: false, defaultValue: 0),
+                Amount = t.Column<double>(nullable: false, defaultValue: 0.0),
+                MaxRequestCount = t.Column<int>(nullable: false, defaultValue: 0),
+                MaxRequestCountType = t.Column<int>(nullable: false, defaultValue: 0),
+                DaysCountAfterHiring = t.Column<int>(nullable: false, defaultValue: 0),
+                AttachmentRequired = t.Column<bool>(nullable: false, defaultValue: false),
+                BandCode = t.Column<int>(nullable: false, defaultValue: 0),
+                RelatedToAppraisal = t.Column<bool>(nullable: false, defaultValue: false),
+                DisplayBonusAmount = t.Column<bool>(nullable: false, defaultValue: false),
+                CreatedBy = t.Column<int>(nullable: false, defaultValue: 0),
+                CreationDate = t.Column<DateTime>(nullable: false),
+                ModifiedBy = t.Column<int>(nullable: true),
+                ModificationDate = t.Column<DateTime>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_BonusType", x => x.BonusTypeCode));
+
+            migrationBuilder.CreateTable("HRStatus", t => new
+            {
+                HRStatusCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                PayStatusCode = t.Column<int>(nullable: true),
+                OutOfAttendanceMachine = t.Column<bool>(nullable: true),
+                OutOfCount = t.Column<bool>(nullable: true),
+                OutOfAttendanceSystem = t.Column<bool>(nullable: true),
+                TerminatedProcedure = t.Column<bool>(nullable: true),
+                StatusProcedureCode = t.Column<int>(nullable: true),
+                HRActive = t.Column<byte>(nullable: true),
+                IsTerminated = t.Column<bool>(nullable: false, defaultValue: false)
+            }, constraints: t => t.PrimaryKey("PK_HRStatus", x => x.HRStatusCode));
+
+            migrationBuilder.CreateTable("Branches", t => new
+            {
+                BranchId = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                DataBaseName = t.Column<string>(maxLength: 200, nullable: true),
+                ServerName = t.Column<string>(maxLength: 200, nullable: true),
+                IsVisible = t.Column<bool>(nullable: false, defaultValue: true),
+                ClientCode = t.Column<int>(nullable: false, defaultValue: 0)
+            }, constraints: t => t.PrimaryKey("PK_Branches", x => x.BranchId));
+
+            migrationBuilder.CreateTable("ShiftsTypes", t => new
+            {
+                ShiftCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                ShiftColor = t.Column<string>(maxLength: 50, nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_ShiftsTypes", x => x.ShiftCode));
+            migrationBuilder.CreateTable("ShiftSection", t => new { ShiftCode = t.Column<int>(), SectionCode = t.Column<string>(maxLength: 50) },
+                constraints: t => t.PrimaryKey("PK_ShiftSection", x => new { x.ShiftCode, x.SectionCode }));
+
+            migrationBuilder.AddColumn<string>("NameEn", "WF_Track", maxLength: 200, nullable: true);
+            foreach (var column in new[] { "DivisionCode", "DepartmentCode", "PositionCode", "CostCenter", "HiringDateHijri" })
+                migrationBuilder.AddColumn<string>(column, "Employees", maxLength: 50, nullable: true);
+            migrationBuilder.AddColumn<byte>("LevelCode", "Employees", nullable: true);
+            migrationBuilder.AddColumn<DateTime>("HiringDate", "Employees", nullable: true);
+            migrationBuilder.AddColumn<bool>("Sex", "Employees", nullable: true);
+            migrationBuilder.AddColumn<byte>("Active", "Employees", nullable: true);
+            migrationBuilder.AddColumn<int>("HrstatusCode", "Employees", nullable: true);
+        }
+    }
+}

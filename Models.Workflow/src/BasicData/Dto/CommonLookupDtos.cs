@@ -1,0 +1,112 @@
+using System;
+
+namespace Models.Workflow.BasicData.Dto
+{
+    public class AcademicTrackTypeDto
+    {
+        public int TrackTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class SubContractGroupDto
+    {
+        public int SubContractGroupCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class AssignmentDto
+    {
+        public int Serial { get; set; }
+        public string AssignmentName { get; set; }
+        public string AssignmentName_Arabic { get; set; }
+    }
+
+    public class TimePermissionsKindDto
+    {
+        public int TimePermissionKindCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class TimePermissionsTypeDto
+    {
+        public int TimePermissionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public bool IncludeWorkingHour { get; set; }
+        public bool ShowMissionPlace { get; set; }
+    }
+
+    public class InsteadOFTimeSignDto
+    {
+        public int InsteadTimeSignCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>A row of any lookup: its code and both names.</summary>
+    public class LookupDataDto
+    {
+        public int LookUpCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class PartShiftDto
+    {
+        public int PartShiftCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class MissionPlaceDto
+    {
+        public int MissionPlaceCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class GeneralTypeDto
+    {
+        public byte GeneralTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class VacationTypeDto
+    {
+        public int VacationCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class FingerPrintTypeDto
+    {
+        public int FingerPrintTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class BonusTypeDto
+    {
+        public int BonusTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public double Amount { get; set; }
+    }
+
+    /// <summary>An employee as the pick lists show it: "code - name", with its position, section and hiring.</summary>
+    public class EmployeeLookupDto
+    {
+        public int EmployeeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public string PositionCode { get; set; }
+        public string SectionCode { get; set; }
+        public DateTime? HiringDate { get; set; }
+        public string HiringDateHijri { get; set; }
+        public string CostCenterCode { get; set; }
+    }
+}

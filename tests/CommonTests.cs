@@ -1,0 +1,86 @@
+using BLL.Workflow._IAppServices;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.BasicData;
+using DALTATO.Exceptions;
+using Microsoft.EntityFrameworkCore;
+using Microsoft.Extensions.DependencyInjection;
+using SharedKernel.Global.Entities;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using Xunit;
+
+namespace Workflow.Tests
+{
+    /// <summary>WfCommonAppService through the program's DI container, on rows put in its database.</summary>
+    public class CommonTests : IClassFixture<WorkflowApiFactory>
+    {
+        private readonly WorkflowApiFactory _factory;
+
+        public CommonTests(WorkflowApiFactory factory)
+        {
+            _factory = factory;
+        }
+
+        private T Run<T>(Action<WorkflowContext> seed, Func<IWfCommonAppService, T> call)
+        {
+            using var scope = _factory.MigratedScope();
+            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            seed(db);
+            db.SaveChanges();
+            return call(scope.ServiceProvider.GetRequiredService<IWfCommonAppService>());
+        }
+
+        private static void Config(WorkflowContext db, string key, string value)
+        {
+            db.ConfigParameters.RemoveRange(db.ConfigParameters.Where(p => p.ConfigKey == key));
+            db.SaveChanges();
+            db.ConfigParameters.Add(new ConfigParameter { ConfigKey = key, ConfigValue = value });
+        }
+
+        [Fact]
+        public void LookupsReturnTheStoredRowsTheFormsMayOffer()
+        {
+            var types = Run(db =>
+            {
+                db.VacationTypes.AddRange(new VacationType { VacationCode = 1, Name = "Annual", RequestSystem = true, Closed = false },
+                    new VacationType { VacationCode = 2, Name = "Sick", RequestSystem = false, Closed = true });
+                db.TimePermissionsTypes.AddRange(new TimePermissionsType { TimePermissionCode = 4, Name = "Mission" }, new TimePermissionsType { TimePermissionCode = 5, Name = "Old", Closed = true });
+                db.ClosingMonths.Add(new ClosingMonth { Year = 2024, Month = 12 });
+                Config(db, "WFPermissionMissionNo", "4");
+            }, s => (s.GetVacationType(), s.GetVacationTypeNotClose(), s.GetTimePermissionsType(), s.GetClosingYear(), s.GetMonthsAfterClosingMonth()));
+
+            Assert.Equal("Annual", types.Item1.Single().Name);
+            Assert.Equal(new[] { 0, 1 }, types.Item2.Select(p => p.VacationCode));
+            Assert.True(types.Item3.Single().ShowMissionPlace);
+            Assert.Equal(2025, types.Item4);
+            Assert.Equal(12, types.Item5.Count);
+            Assert.Throws<NotExistException>(() => Run(db => { }, s => s.GetEmployeeTrack(1, 1)));
+        }
+
+        [Fact]
+        public void GuarantorsComeFromTheEmployeesOwnSectionOnly()
+        {
+            var guarantors = Run(db =>
+            {
+                db.HRStatuses.Add(new HRStatus { HRStatusCode = 1, Name = "Active" });
+                foreach (var (code, section, department) in new[] { (11, "S1", "D1"), (12, "S1", "D1"), (13, "S2", "D1"), (14, "S1", "D1") })
+                    db.Employees.Add(new Employee { EmployeeCode = code, Name = "E" + code, SectionCode = section, DepartmentCode = department, DivisionCode = "V1", HrstatusCode = code == 14 ? null : 1 });
+                Config(db, "WFGuarantor", "3");
+                Config(db, "LocationManadatory", "false");
+            }, s => s.GetEmployeesGuarantor(11, 0));
+
+            Assert.Equal(12, guarantors.Single().EmployeeCode);
+        }
+
+        [Fact]
+        public void ShiftTypesOfSectionsComeFromTheGivenSql()
+        {
+            var shifts = Run(db => db.Database.ExecuteSqlRaw("INSERT INTO ShiftsTypes VALUES (1,'Day','نهار','#fff'),(2,'Night','ليل','#000'),(3,'Late','متأخر','#ccc');"
+                + "INSERT INTO ShiftSection VALUES (1,'S1'),(2,'S2'),(1,'S2'),(3,'S3');"), s => s.GetShiftTypesBySections(new List<string> { "S1", "S2" }));
+
+            Assert.Equal(new[] { "Day", "Night" }, shifts.Select(p => p.Name).OrderBy(n => n));
+        }
+    }
+}
