@@ -10,6 +10,8 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using Section = DAL.Workflow.Entities.BasicData.Section;
+using SecurityUser = DAL.Workflow.Entities.SecurityUser;
 
 namespace Workflow.Tests
 {
@@ -72,6 +74,24 @@ namespace Workflow.Tests
             }, s => s.GetEmployeesGuarantor(11, 0));
 
             Assert.Equal(12, guarantors.Single().EmployeeCode);
+        }
+
+        [Fact]
+        public void UsersSeeTheirSectionsEmployeesAndThoseGrantedToThem()
+        {
+            var employees = Run(db =>
+            {
+                db.HRStatuses.Add(new HRStatus { HRStatusCode = 2, Name = "Working" });
+                db.Sections.Add(new Section { SectionCode = "S9", Name = "Sales", ManagerCode = 50 });
+                foreach (var (code, section) in new[] { (50, "S9"), (51, "S9"), (52, "S8"), (53, "S7") })
+                    db.Employees.Add(new Employee { EmployeeCode = code, Name = "E" + code, SectionCode = section, HrstatusCode = 2 });
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 5, Name = "U5", IsActive = true, EmployeeCode = 50 });
+                db.SecurityUserEmployees.Add(new SecurityUserEmployee { SecurityUserCode = 5, EmployeeCode = 52, PrivilegeType = 1, FullOption = true });
+            }, s => s.GetEmployeesByUserPrivilegeOrFullOption(5));
+
+            Assert.Equal(new[] { "50 - E50", "51 - E51", "52 - E52" }, employees.Select(p => p.Name));
+            Assert.Equal(new[] { true, false, true }, employees.Select(p => p.isFinancial));
+            Assert.Equal("Sales", employees[1].SectionName);
         }
 
         [Fact]

@@ -18,12 +18,33 @@ namespace Migrations.Workflow.Migrations
         {
             foreach (var (table, key) in new[] { ("TimePermissionsKind", "TimePermissionKindCode"), ("InsteadTimeSign", "InsteadTimeSignCode"),
                 ("PartShift", "PartShiftCode"), ("MissionPlace", "MissionPlaceCode"), ("FingerPrintType", "FingerPrintTypeCode"),
-                ("Academic_TrackType", "TrackTypeCode"), ("AirTicketCondition", "AirTicketConditionCode"), ("RequiredDocumentType", "RequiredDocumentTypeCode") })
+                ("Academic_TrackType", "TrackTypeCode"), ("AirTicketCondition", "AirTicketConditionCode"), ("RequiredDocumentType", "RequiredDocumentTypeCode"), ("Foundation", "FoundationCode") })
                 migrationBuilder.CreateTable(table, t => new { Code = t.Column<int>(name: key, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
                     constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
 
-            migrationBuilder.CreateTable("GeneralType", t => new { GeneralTypeCode = t.Column<byte>(nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
-                constraints: t => t.PrimaryKey("PK_GeneralType", x => x.GeneralTypeCode));
+            foreach (var (table, key) in new[] { ("GeneralType", "GeneralTypeCode"), ("Nationality", "NationalityCode"), ("Levels", "LevelCode") })
+                migrationBuilder.CreateTable(table, t => new { Code = t.Column<byte>(name: key, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                    constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
+            migrationBuilder.CreateTable("WF_CostCenter", t => new { CostCenter = t.Column<string>(maxLength: 50, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_WF_CostCenter", x => x.CostCenter));
+            migrationBuilder.CreateTable("Establishment", t => new { EstablishmentCode = t.Column<int>(), FoundationCode = t.Column<int>(nullable: true) },
+                constraints: t => t.PrimaryKey("PK_Establishment", x => x.EstablishmentCode));
+            migrationBuilder.CreateTable("EmployeeLaborOffice", t => new { EmployeeCode = t.Column<int>(), EstablishmentCode = t.Column<int>() },
+                constraints: t => t.PrimaryKey("PK_EmployeeLaborOffice", x => new { x.EmployeeCode, x.EstablishmentCode }));
+            migrationBuilder.CreateTable("EmployeesExtend", t => new { EmployeeExtendCode = t.Column<int>(), ResidenceNumber = t.Column<string>(maxLength: 50, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_EmployeesExtend", x => x.EmployeeExtendCode));
+            // also created by the finger area project area (ProjectContracts name it)
+            migrationBuilder.CreateTable("Contract", t => new
+            {
+                ContractCode = t.Column<int>(nullable: false),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                Closed = t.Column<bool>(nullable: true),
+                Probation = t.Column<int>(nullable: true),
+                ProbationDurationByDays = t.Column<bool>(nullable: true),
+                Period = t.Column<int>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_Contract", x => x.ContractCode));
+
 
             migrationBuilder.CreateTable("TimePermissionsType", t => new
             {
@@ -78,6 +99,12 @@ namespace Migrations.Workflow.Migrations
                     constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
                 if (parent != null)
                     migrationBuilder.AddColumn<string>(parent, table, maxLength: 50, nullable: true);
+            }
+            migrationBuilder.AddColumn<int>("MandatoryLocation", "Divisions", nullable: true);
+            foreach (var table in new[] { "Departments", "Sections" })
+            {
+                migrationBuilder.AddColumn<bool>("Closed", table, nullable: true);
+                migrationBuilder.AddColumn<int>("ManagerCode", table, nullable: true);
             }
 
             // also created by the financial requests area
@@ -138,10 +165,14 @@ namespace Migrations.Workflow.Migrations
                 constraints: t => t.PrimaryKey("PK_ShiftSection", x => new { x.ShiftCode, x.SectionCode }));
 
             migrationBuilder.AddColumn<string>("NameEn", "WF_Track", maxLength: 200, nullable: true);
-            foreach (var column in new[] { "DivisionCode", "DepartmentCode", "PositionCode", "CostCenter", "HiringDateHijri" })
+            migrationBuilder.AddColumn<bool>("FullOption", "SecurityUserEmployee", nullable: false, defaultValue: false);
+            foreach (var column in new[] { "DivisionCode", "DepartmentCode", "PositionCode", "CostCenter", "HiringDateHijri", "Email", "Mobile" })
                 migrationBuilder.AddColumn<string>(column, "Employees", maxLength: 50, nullable: true);
             migrationBuilder.AddColumn<byte>("LevelCode", "Employees", nullable: true);
-            migrationBuilder.AddColumn<DateTime>("HiringDate", "Employees", nullable: true);
+            foreach (var column in new[] { "HiringDate", "ContractDate", "ContractExpireDate" })
+                migrationBuilder.AddColumn<DateTime>(column, "Employees", nullable: true);
+            migrationBuilder.AddColumn<byte>("ContractCode", "Employees", nullable: true);
+            migrationBuilder.AddColumn<byte>("NationalityCode", "Employees", nullable: true);
             migrationBuilder.AddColumn<bool>("Sex", "Employees", nullable: true);
             migrationBuilder.AddColumn<byte>("Active", "Employees", nullable: true);
             migrationBuilder.AddColumn<int>("HrstatusCode", "Employees", nullable: true);

@@ -20,3 +20,16 @@ namespace SharedKernel.Global.Entities
         public int? HrstatusCode { get; set; }
     }
 }
+
+namespace SharedKernel.Global.Entities
+{
+    public partial class Employee
+    {
+        public string Email { get; set; }
+        public string Mobile { get; set; }
+        public byte? ContractCode { get; set; }
+        public DateTime? ContractDate { get; set; }
+        public DateTime? ContractExpireDate { get; set; }
+        public byte? NationalityCode { get; set; }
+    }
+}

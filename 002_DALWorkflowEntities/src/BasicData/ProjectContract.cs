@@ -15,7 +15,7 @@ namespace DAL.Workflow.Entities.BasicData
         public virtual Contract ContractCodeNavigation { get; set; }
     }
 
-    public class Contract
+    public partial class Contract
     {
         public Contract()
         {

@@ -108,5 +108,25 @@ namespace Models.Workflow.BasicData.Dto
         public DateTime? HiringDate { get; set; }
         public string HiringDateHijri { get; set; }
         public string CostCenterCode { get; set; }
+        public byte LocationCode { get; set; }
+        public byte? LevelCode { get; set; }
+        public string Email { get; set; }
+        public string Mobile { get; set; }
+        public string DepartmentCode { get; set; }
+        public byte? ContractCode { get; set; }
+        public DateTime? ContractDate { get; set; }
+        public DateTime? ContractExpireDate { get; set; }
+        public string ContractName { get; set; }
+        public string PositionName { get; set; }
+        public string SectionName { get; set; }
+        public string DepartmentName { get; set; }
+        public string LevelName { get; set; }
+        public string DivisionName { get; set; }
+        public string CostCenterName { get; set; }
+        public string NationalityName { get; set; }
+        public string FoundationName { get; set; }
+        public string ResidenceNumber { get; set; }
+        /// <summary>The user handles the employee fully, its finances included.</summary>
+        public bool isFinancial { get; set; }
     }
 }

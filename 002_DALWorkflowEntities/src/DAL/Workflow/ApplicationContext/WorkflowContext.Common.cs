@@ -26,6 +26,13 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<BonusType> BonusTypes { get; set; }
         public DbSet<SharedKernel.Global.Entities.HRStatus> HRStatuses { get; set; }
         public DbSet<AirTicketCondition> AirTicketConditions { get; set; }
+        public DbSet<Nationality> Nationalities { get; set; }
+        public DbSet<Foundation> Foundations { get; set; }
+        public DbSet<Establishment> Establishments { get; set; }
+        public DbSet<EmployeeLaborOffice> EmployeeLaborOffices { get; set; }
+        public DbSet<WfCostCenter> WfCostCenters { get; set; }
+        public DbSet<Levels> Levels { get; set; }
+        public DbSet<SharedKernel.Global.Entities.EmployeesExtend> EmployeesExtends { get; set; }
         public DbSet<DAL.Workflow.Entities.OnBoarding.RequiredDocumentType> RequiredDocumentTypes { get; set; }
     }
 }

@@ -132,3 +132,92 @@ namespace DAL.Workflow.Repositories
         }
     }
 }
+
+namespace DAL.Workflow.IRepositories
+{
+    public partial interface IWfCommenRepo
+    {
+        byte GetLocationCodeByUserCode(int userCode, out int employeeCode);
+        List<string> GetUserSections(int userCode);
+        IQueryable<Employee> GetEmployeesByUserSearch(EmployeeSearch search, bool hasFullOption, int userCode);
+        IQueryable<EmployeesExtend> GetEmployeesExtend();
+        IQueryable<Department> GetAllDepartmentsAsQueryable();
+        IQueryable<Section> GetSection();
+        IQueryable<Contract> GetContracts();
+        IQueryable<Position> GetAllPositionsAsQueryable();
+        IQueryable<Division> GetAllDivision();
+        IQueryable<WfCostCenter> GetCostCenterQueryable();
+        IQueryable<Levels> GetLevelsQueryable();
+        List<int> GetHRStatusCodes();
+        IQueryable<Nationality> GetNationality();
+        List<Establishment> GetEstablishment();
+        List<Foundation> GetFoundations();
+        List<EmployeeLaborOffice> GetAllEmployeeLaborOffices();
+    }
+}
+
+namespace DAL.Workflow.Repositories
+{
+    public partial class WfCommenRepo
+    {
+        /// <summary>The location of the user's employee (0 when none), and that employee's code.</summary>
+        public byte GetLocationCodeByUserCode(int userCode, out int employeeCode)
+        {
+            employeeCode = GetEmployeeCodeByUserCode(userCode);
+            var code = employeeCode;
+            return _context.Employees.Where(p => p.EmployeeCode == code).Select(p => p.LocationCode).FirstOrDefault() ?? 0;
+        }
+
+        /// <summary>The sections the user's employee manages.</summary>
+        public List<string> GetUserSections(int userCode)
+        {
+            var employeeCode = GetEmployeeCodeByUserCode(userCode);
+            return _context.Sections.Where(p => p.ManagerCode == employeeCode).Select(p => p.SectionCode).ToList();
+        }
+
+        /// <summary>
+        /// The employees the user may act for: with the full option every one; otherwise the
+        /// search's own employee, those of its sections and those granted to the user, at its
+        /// location when one is given.
+        /// </summary>
+        public IQueryable<Employee> GetEmployeesByUserSearch(EmployeeSearch search, bool hasFullOption, int userCode)
+        {
+            var query = _context.Employees.AsQueryable();
+            if (hasFullOption)
+                return query;
+            var sections = search.SectionCode ?? new List<string>();
+            query = query.Where(p => p.EmployeeCode == search.EmpCode || sections.Contains(p.SectionCode)
+                || _context.SecurityUserEmployees.Any(u => u.SecurityUserCode == userCode && u.EmployeeCode == p.EmployeeCode));
+            if (search.LocationCode > 0)
+                query = query.Where(p => p.LocationCode == search.LocationCode);
+            return query;
+        }
+
+        public IQueryable<EmployeesExtend> GetEmployeesExtend() => _context.EmployeesExtends;
+
+        public IQueryable<Department> GetAllDepartmentsAsQueryable() => _context.Departments;
+
+        public IQueryable<Section> GetSection() => _context.Sections;
+
+        public IQueryable<Contract> GetContracts() => _context.Set<Contract>();
+
+        public IQueryable<Position> GetAllPositionsAsQueryable() => _context.Positions;
+
+        public IQueryable<Division> GetAllDivision() => _context.Divisions;
+
+        public IQueryable<WfCostCenter> GetCostCenterQueryable() => _context.WfCostCenters;
+
+        public IQueryable<Levels> GetLevelsQueryable() => _context.Levels;
+
+        /// <summary>The HR statuses of employees still in service.</summary>
+        public List<int> GetHRStatusCodes() => _context.HRStatuses.Where(p => !p.IsTerminated).Select(p => p.HRStatusCode).ToList();
+
+        public IQueryable<Nationality> GetNationality() => _context.Nationalities;
+
+        public List<Establishment> GetEstablishment() => _context.Establishments.ToList();
+
+        public List<Foundation> GetFoundations() => _context.Foundations.ToList();
+
+        public List<EmployeeLaborOffice> GetAllEmployeeLaborOffices() => _context.EmployeeLaborOffices.ToList();
+    }
+}

@@ -116,6 +116,7 @@ namespace DAL.Workflow.Entities.BasicData
         public string DivisionCode { get; set; }
         public string Name { get; set; }
         public string ArabicName { get; set; }
+        public int? MandatoryLocation { get; set; }
     }
 
     public class Department
@@ -124,6 +125,8 @@ namespace DAL.Workflow.Entities.BasicData
         public string Name { get; set; }
         public string ArabicName { get; set; }
         public string DivisionCode { get; set; }
+        public bool? Closed { get; set; }
+        public int? ManagerCode { get; set; }
     }
 
     public class Section
@@ -132,6 +135,10 @@ namespace DAL.Workflow.Entities.BasicData
         public string Name { get; set; }
         public string ArabicName { get; set; }
         public string DepartmentCode { get; set; }
+        public bool? Closed { get; set; }
+        /// <summary>The employee who manages the section.</summary>
+        public int? ManagerCode { get; set; }
+        public virtual Department DepartmentCodeNavigation { get; set; }
     }
 
     public class Position
@@ -149,6 +156,45 @@ namespace DAL.Workflow.Entities.BasicData
     public class AirTicketCondition
     {
         public int AirTicketConditionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class Nationality
+    {
+        public byte NationalityCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>A foundation (company) the establishments (labour office files) belong to.</summary>
+    public class Foundation
+    {
+        public int FoundationCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class Establishment
+    {
+        public int EstablishmentCode { get; set; }
+        public int? FoundationCode { get; set; }
+    }
+
+    /// <summary>The establishment an employee is registered under at the labour office.</summary>
+    public class EmployeeLaborOffice
+    {
+        public int EmployeeCode { get; set; }
+        public int EstablishmentCode { get; set; }
+    }
+
+    /// <summary>A cost centre of the workflow (WF_CostCenter); CostCenter1 is its code.</summary>
+    public class WfCostCenter
+    {
+        public string CostCenter1 { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
     }
