@@ -10,6 +10,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using Xunit;
+using Department = DAL.Workflow.Entities.BasicData.Department;
 using Section = DAL.Workflow.Entities.BasicData.Section;
 using SecurityUser = DAL.Workflow.Entities.SecurityUser;
 
@@ -92,6 +93,21 @@ namespace Workflow.Tests
             Assert.Equal(new[] { "50 - E50", "51 - E51", "52 - E52" }, employees.Select(p => p.Name));
             Assert.Equal(new[] { true, false, true }, employees.Select(p => p.isFinancial));
             Assert.Equal("Sales", employees[1].SectionName);
+        }
+
+        [Fact]
+        public void OrganisationLookupsAndBudgetsComeFromTheirTables()
+        {
+            var result = Run(db =>
+            {
+                db.Departments.Add(new Department { DepartmentCode = "D5", Name = "Finance", DivisionCode = "V5", Closed = false });
+                db.Sections.AddRange(new Section { SectionCode = "S5", Name = "Payroll", DepartmentCode = "D5", Closed = false }, new Section { SectionCode = "S6", Name = "Old", Closed = true });
+                db.Budgets.AddRange(new Budget { PYear = 2024, SectionCode = "S5", PositionCode = "P1", Budget1 = 4, Actual = 1 }, new Budget { PYear = 2025, SectionCode = "S5", PositionCode = "P1", Budget1 = 5, Actual = 2 });
+            }, s => (s.GetSectionByCode("S5").Single(), s.GetFilterAllSections("pay"), s.GetPostionBudgetDetails("P1", "S5")));
+
+            Assert.Equal(("S5 - Payroll", "V5"), (result.Item1.Name, result.Item1.DivisionCode));
+            Assert.Equal("S5", result.Item2.Single().SectionCode);
+            Assert.Equal(3, result.Item3.VacanciesCount);
         }
 
         [Fact]

@@ -164,6 +164,29 @@ namespace Migrations.Workflow.Migrations
             migrationBuilder.CreateTable("ShiftSection", t => new { ShiftCode = t.Column<int>(), SectionCode = t.Column<string>(maxLength: 50) },
                 constraints: t => t.PrimaryKey("PK_ShiftSection", x => new { x.ShiftCode, x.SectionCode }));
 
+            migrationBuilder.CreateTable("Budget", t => new
+            {
+                SerialAuto = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                PYear = t.Column<int>(nullable: true),
+                Period = t.Column<byte>(nullable: true),
+                SectionCode = t.Column<string>(maxLength: 50, nullable: true),
+                PositionCode = t.Column<string>(maxLength: 50, nullable: true),
+                Budget1 = t.Column<int>(nullable: true),
+                Acc = t.Column<string>(maxLength: 50, nullable: true),
+                Center = t.Column<string>(maxLength: 50, nullable: true),
+                ACCHours = t.Column<string>(maxLength: 50, nullable: true),
+                Actual = t.Column<int>(nullable: true),
+                Cagual_Actual = t.Column<int>(nullable: true),
+                BudgetLocal = t.Column<double>(nullable: true),
+                BudgetForeigner = t.Column<double>(nullable: true),
+                ActualLocal = t.Column<double>(nullable: true),
+                ActualForeigner = t.Column<double>(nullable: true)
+            }, constraints: t => t.PrimaryKey("PK_Budget", x => x.SerialAuto));
+            migrationBuilder.CreateTable("BasisConfiguration", t => new { BandCode = t.Column<int>(), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_BasisConfiguration", x => x.BandCode));
+
+            migrationBuilder.AddColumn<byte>("LevelCode", "MissionPlace", nullable: true);
+            migrationBuilder.AddColumn<bool>("HaveEmployee", "UserType", nullable: true);
             migrationBuilder.AddColumn<string>("NameEn", "WF_Track", maxLength: 200, nullable: true);
             migrationBuilder.AddColumn<bool>("FullOption", "SecurityUserEmployee", nullable: false, defaultValue: false);
             foreach (var column in new[] { "DivisionCode", "DepartmentCode", "PositionCode", "CostCenter", "HiringDateHijri", "Email", "Mobile" })

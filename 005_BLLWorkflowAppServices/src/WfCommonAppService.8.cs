@@ -8,6 +8,7 @@ namespace BLL.Workflow.AppServices
     using Helper;
     using Models.Workflow;
     using Models.Workflow.BasicData.Dto;
+    using SharedKernel.Global.Dto;
     using System;
     using System.Collections.Generic;
     using System.IO;
@@ -31,7 +32,7 @@ namespace BLL.Workflow.AppServices
                 {
                     UserTypeCode = p.UserTypeCode,
                     Name = p.Name,
-                    Arabic_Name = p.ArabicName,
+                    ArabicName = p.ArabicName,
                     HaveEmployee = p.HaveEmployee
                 }).ToList();
         }
@@ -287,7 +288,7 @@ namespace BLL.Workflow.AppServices
             return _unitOfWork.WfCommenRepo
                 .GetSection().Where(p => p.Closed == false && (string.IsNullOrEmpty(filter) ||
                        (p.SectionCode + " - " + p.ArabicName).ToLower().Contains(filter.ToLower()) ||
-                         (p.SectionCode + " - " + p.Name).Contains(filter.ToLower())))
+                         (p.SectionCode + " - " + p.Name).ToLower().Contains(filter.ToLower())))
 
                 .Select(
                 s => new SectionDto
@@ -335,7 +336,7 @@ namespace BLL.Workflow.AppServices
                 .GetAllDepartmentsAsQueryable()
                 .Where(p => string.IsNullOrEmpty(filter) ||
                            (p.DepartmentCode + " - " + p.ArabicName).ToLower().Contains(filter.ToLower()) ||
-                           (p.DepartmentCode + " - " + p.Name).Contains(filter.ToLower()))
+                           (p.DepartmentCode + " - " + p.Name).ToLower().Contains(filter.ToLower()))
                                 .Select(
                 s => new DepartmentDto
                 {
@@ -368,7 +369,7 @@ namespace BLL.Workflow.AppServices
             return _unitOfWork.WfCommenRepo
                 .GetAllDivision().Where(p =>  string.IsNullOrEmpty(filter) ||
                        (p.DivisionCode + " - " + p.ArabicName).ToLower().Contains(filter.ToLower()) ||
-                         (p.DivisionCode + " - " + p.Name).Contains(filter.ToLower()))
+                         (p.DivisionCode + " - " + p.Name).ToLower().Contains(filter.ToLower()))
 
                 .Select(
                 s => new DivisionDto
@@ -390,7 +391,7 @@ namespace BLL.Workflow.AppServices
                 .GetAllAsync().Select(p => new LookupDto
                 {
                     LookupCode = p.BandCode,
-                    LookupName = DAL.Workflow.ApplicationContext.AppConfiguration.CurrentLanguage == 2 ?
+                    LookupName = DAL.Workflow.ApplicationContext.AppConfiguration.CurrentLanguage == SharedKernel.Global.Languages.English ?
                          p.BandCode + "-" + p.Name : p.BandCode + "-" + p.Arabic_Name
                 }).ToList();
         }
@@ -415,7 +416,7 @@ namespace BLL.Workflow.AppServices
                 {
                     ContractCode=s.ContractCode,
                     Name=s.Name,
-                    ArabicName=s.ArabicName,
+                    ArabicName=s.Arabic_Name,
                     Probation = s.Probation,
                     ProbationDurationByDays = s.ProbationDurationByDays,
                     Period = s.Period

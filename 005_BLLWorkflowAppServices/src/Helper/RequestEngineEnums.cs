@@ -25,6 +25,13 @@ namespace BLL.Workflow.Helper
     public enum SystemUser
     {
         SectionManager = 1,
-        Employee = 5
+        DepratmentManager = 2,
+        SectionSecretary = 3,
+        DepartmentSecretary = 4,
+        Employee = 5,
+        Finance = 6,
+        Comptroller = 7,
+        General_Manager = 8,
+        SectionDelegate = 9
     }
 }

@@ -9,6 +9,9 @@ namespace DAL.Workflow
         IFingerPrintTypeRepo FingerPrintTypeRepo { get; }
         IBonusTypeRepo BonusTypeRepo { get; }
         IBonusesRequestRepo BonusesRequestRepo { get; }
+        IBudgetRepo BudgetRepo { get; }
+        IBasisConfigurationRepo BasisConfigurationRepo { get; }
+        IMissionPlaceRepo MissionPlaceRepo { get; }
     }
 
     public partial class UnitOfWork
@@ -17,10 +20,16 @@ namespace DAL.Workflow
         private IFingerPrintTypeRepo _fingerPrintTypeRepo;
         private IBonusTypeRepo _bonusTypeRepo;
         private IBonusesRequestRepo _bonusesRequestRepo;
+        private IBudgetRepo _budgetRepo;
+        private IBasisConfigurationRepo _basisConfigurationRepo;
+        private IMissionPlaceRepo _missionPlaceRepo;
 
         public ITimePermissionsTypeRepo TimePermissionsTypeRepo => _timePermissionsTypeRepo ??= new TimePermissionsTypeRepo(_context);
         public IFingerPrintTypeRepo FingerPrintTypeRepo => _fingerPrintTypeRepo ??= new FingerPrintTypeRepo(_context);
         public IBonusTypeRepo BonusTypeRepo => _bonusTypeRepo ??= new BonusTypeRepo(_context);
         public IBonusesRequestRepo BonusesRequestRepo => _bonusesRequestRepo ??= new BonusesRequestRepo(_context);
+        public IBudgetRepo BudgetRepo => _budgetRepo ??= new BudgetRepo(_context);
+        public IBasisConfigurationRepo BasisConfigurationRepo => _basisConfigurationRepo ??= new BasisConfigurationRepo(_context);
+        public IMissionPlaceRepo MissionPlaceRepo => _missionPlaceRepo ??= new MissionPlaceRepo(_context);
     }
 }

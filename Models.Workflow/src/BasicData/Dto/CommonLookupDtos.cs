@@ -130,3 +130,32 @@ namespace Models.Workflow.BasicData.Dto
         public bool isFinancial { get; set; }
     }
 }
+
+namespace Models.Workflow.BasicData.Dto
+{
+    /// <summary>A row of a lookup keyed by text.</summary>
+    public class LookupDataStrDto
+    {
+        public string LookUpCodeStr { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>A position's budgeted and actual head count in a section, and the vacancies between them.</summary>
+    public class BudgetDto
+    {
+        public int? Budget1 { get; set; }
+        public int? Actual { get; set; }
+        public int? VacanciesCount { get; set; }
+    }
+
+    public class ContractDto
+    {
+        public int ContractCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
+        public int? Probation { get; set; }
+        public bool? ProbationDurationByDays { get; set; }
+        public int? Period { get; set; }
+    }
+}

@@ -1,4 +1,6 @@
 using SharedKernel.Global;
+using System;
+using System.IO;
 
 namespace DAL.Workflow.ApplicationContext
 {
@@ -7,5 +9,9 @@ namespace DAL.Workflow.ApplicationContext
         public static Languages CurrentLanguage;
         public static bool IsHijri;
         public static string CountryCode => ConnectionManager.CountryCode;
+
+        /// <summary>The folder of the branch's files (archive, circulars), and the workflow folder in blob storage.</summary>
+        public static string BranchFolder = Path.Combine(AppContext.BaseDirectory, "Files");
+        public static string WorkFlowFolder = "Workflow";
     }
 }

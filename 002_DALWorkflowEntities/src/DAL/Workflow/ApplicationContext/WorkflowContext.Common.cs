@@ -32,6 +32,8 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<EmployeeLaborOffice> EmployeeLaborOffices { get; set; }
         public DbSet<WfCostCenter> WfCostCenters { get; set; }
         public DbSet<Levels> Levels { get; set; }
+        public DbSet<Budget> Budgets { get; set; }
+        public DbSet<BasisConfiguration> BasisConfigurations { get; set; }
         public DbSet<SharedKernel.Global.Entities.EmployeesExtend> EmployeesExtends { get; set; }
         public DbSet<DAL.Workflow.Entities.OnBoarding.RequiredDocumentType> RequiredDocumentTypes { get; set; }
     }

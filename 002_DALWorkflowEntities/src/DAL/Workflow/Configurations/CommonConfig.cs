@@ -18,7 +18,8 @@ namespace DAL.Workflow.Configurations
         IEntityTypeConfiguration<BonusType>, IEntityTypeConfiguration<HRStatus>,
         IEntityTypeConfiguration<AirTicketCondition>, IEntityTypeConfiguration<RequiredDocumentType>,
         IEntityTypeConfiguration<Nationality>, IEntityTypeConfiguration<Foundation>, IEntityTypeConfiguration<Establishment>,
-        IEntityTypeConfiguration<EmployeeLaborOffice>, IEntityTypeConfiguration<WfCostCenter>, IEntityTypeConfiguration<Levels>, IEntityTypeConfiguration<EmployeesExtend>
+        IEntityTypeConfiguration<EmployeeLaborOffice>, IEntityTypeConfiguration<WfCostCenter>, IEntityTypeConfiguration<Levels>, IEntityTypeConfiguration<EmployeesExtend>,
+        IEntityTypeConfiguration<Budget>, IEntityTypeConfiguration<BasisConfiguration>
     {
         public void Configure(EntityTypeBuilder<TimePermissionsKind> b) => b.ToTable("TimePermissionsKind").HasKey(p => p.TimePermissionKindCode);
         public void Configure(EntityTypeBuilder<TimePermissionsType> b) => b.ToTable("TimePermissionsType").HasKey(p => p.TimePermissionCode);
@@ -68,6 +69,8 @@ namespace DAL.Workflow.Configurations
             b.ToTable("WF_CostCenter").HasKey(p => p.CostCenter1);
             b.Property(p => p.CostCenter1).HasColumnName("CostCenter");
         }
+        public void Configure(EntityTypeBuilder<Budget> b) => b.ToTable("Budget").HasKey(p => p.SerialAuto);
+        public void Configure(EntityTypeBuilder<BasisConfiguration> b) => b.ToTable("BasisConfiguration").HasKey(p => p.BandCode);
         public void Configure(EntityTypeBuilder<Levels> b) => b.ToTable("Levels").HasKey(p => p.LevelCode);
 
         /// <summary>Only the extended columns the look-ups read are mapped.</summary>

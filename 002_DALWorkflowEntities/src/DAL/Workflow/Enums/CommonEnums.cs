@@ -16,6 +16,13 @@ namespace DAL.Workflow
         MultiLocation = 4
     }
 
+    /// <summary>Menus whose files are kept apart from the requests' files.</summary>
+    public enum SystemMenu
+    {
+        CircularsDecision = 1,
+        EmployeeArchieve = 2
+    }
+
     public static partial class ConfigParametersKeys
     {
         public const string WFPermissionMissionNo = nameof(WFPermissionMissionNo);
@@ -23,5 +30,6 @@ namespace DAL.Workflow
         public const string SyncYear = nameof(SyncYear);
         public const string WFGuarantor = nameof(WFGuarantor);
         public const string LocationManadatory = nameof(LocationManadatory);
+        public const string WFWorkedAzure = nameof(WFWorkedAzure);
     }
 }

@@ -33,6 +33,22 @@ namespace DAL.Workflow.IRepositories
         List<BonusType> GetBonusTypes();
     }
 
+    public interface IBudgetRepo : IRepository<Budget>
+    {
+        Budget GetBudgetBySectionAndPosition(string sectionCode, string positionCode);
+        Budget GetBranchBudgetBySectionAndPosition(int branchId, string sectionCentralCode, string positionCentralCode);
+    }
+
+    public interface IBasisConfigurationRepo : IRepository<BasisConfiguration>
+    {
+        IQueryable<BasisConfiguration> GetAllAsync();
+    }
+
+    public interface IMissionPlaceRepo : IRepository<MissionPlace>
+    {
+        List<MissionPlace> GetMissionPlaceByLevel(int levelCode);
+    }
+
     public interface IBonusesRequestRepo : IRepository<BonusesRequest>
     {
         string GetEmployeeCostCenter(int employeeCode);
@@ -142,5 +158,50 @@ namespace DAL.Workflow.Repositories
         /// <summary>The cost centre a bonus of the employee is charged to: the employee's own.</summary>
         public string GetEmployeeCostCenter(int employeeCode)
             => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenter).FirstOrDefault();
+    }
+}
+
+namespace DAL.Workflow.Repositories
+{
+    public class BudgetRepo : Repository<Budget>, IBudgetRepo
+    {
+        public BudgetRepo(WorkflowContext context) : base(context)
+        {
+        }
+
+        /// <summary>The latest budget row (year, then period) of the position in the section; null when none.</summary>
+        public Budget GetBudgetBySectionAndPosition(string sectionCode, string positionCode)
+            => Latest(_context, sectionCode, positionCode);
+
+        /// <summary>The same, in the branch's database.</summary>
+        public Budget GetBranchBudgetBySectionAndPosition(int branchId, string sectionCentralCode, string positionCentralCode)
+        {
+            using var branch = WfCommenRepo.BranchContext(branchId);
+            return Latest(branch, sectionCentralCode, positionCentralCode);
+        }
+
+        private static Budget Latest(WorkflowContext context, string sectionCode, string positionCode)
+            => context.Budgets.Where(p => p.SectionCode == sectionCode && p.PositionCode == positionCode)
+                .OrderByDescending(p => p.PYear).ThenByDescending(p => p.Period).FirstOrDefault();
+    }
+
+    public class BasisConfigurationRepo : Repository<BasisConfiguration>, IBasisConfigurationRepo
+    {
+        public BasisConfigurationRepo(WorkflowContext context) : base(context)
+        {
+        }
+
+        public IQueryable<BasisConfiguration> GetAllAsync() => _context.BasisConfigurations;
+    }
+
+    public class MissionPlaceRepo : Repository<MissionPlace>, IMissionPlaceRepo
+    {
+        public MissionPlaceRepo(WorkflowContext context) : base(context)
+        {
+        }
+
+        /// <summary>The places open to every level or to the given one.</summary>
+        public List<MissionPlace> GetMissionPlaceByLevel(int levelCode)
+            => _context.MissionPlaces.Where(p => p.LevelCode == null || p.LevelCode == levelCode).ToList();
     }
 }

@@ -124,7 +124,7 @@ namespace DAL.Workflow.Repositories
 
         public List<DAL.Workflow.Entities.OnBoarding.RequiredDocumentType> GetRequiredDocumentType() => _context.RequiredDocumentTypes.ToList();
 
-        private static WorkflowContext BranchContext(int branchId)
+        internal static WorkflowContext BranchContext(int branchId)
         {
             var options = new DbContextOptionsBuilder<WorkflowContext>();
             options.UseSqlServer(ConnectionManager.GetConnectionStringByBranch(branchId));
@@ -149,6 +149,8 @@ namespace DAL.Workflow.IRepositories
         IQueryable<WfCostCenter> GetCostCenterQueryable();
         IQueryable<Levels> GetLevelsQueryable();
         List<int> GetHRStatusCodes();
+        List<UserTypes> GetUserTypesNotification(int[] userTypeCodes);
+        List<Section> GetSectionUsersByCode(string sectionCode);
         IQueryable<Nationality> GetNationality();
         List<Establishment> GetEstablishment();
         List<Foundation> GetFoundations();
@@ -211,6 +213,11 @@ namespace DAL.Workflow.Repositories
 
         /// <summary>The HR statuses of employees still in service.</summary>
         public List<int> GetHRStatusCodes() => _context.HRStatuses.Where(p => !p.IsTerminated).Select(p => p.HRStatusCode).ToList();
+
+        public List<UserTypes> GetUserTypesNotification(int[] userTypeCodes) => _context.UserTypes.Where(p => userTypeCodes.Contains(p.UserTypeCode)).ToList();
+
+        /// <summary>The section with its department.</summary>
+        public List<Section> GetSectionUsersByCode(string sectionCode) => _context.Sections.Include(p => p.DepartmentCodeNavigation).Where(p => p.SectionCode == sectionCode).ToList();
 
         public IQueryable<Nationality> GetNationality() => _context.Nationalities;
 

@@ -35,11 +35,13 @@ namespace DAL.Workflow.Entities.BasicData
         public string Arabic_Name { get; set; }
     }
 
+    /// <summary>A mission place; LevelCode, when set, limits it to employees of that level.</summary>
     public class MissionPlace
     {
         public int MissionPlaceCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public byte? LevelCode { get; set; }
     }
 
     public class GeneralType
@@ -195,6 +197,17 @@ namespace DAL.Workflow.Entities.BasicData
     public class WfCostCenter
     {
         public string CostCenter1 { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    /// <summary>A salary band of the basis configuration.</summary>
+    public class BasisConfiguration
+    {
+        public int BandCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
     }
