@@ -1,11 +1,11 @@
 using AutoMapper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.FinancialRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Dto;
-using DALTATO.SharedKernel.Global;
-using DALTATO.SharedKernel.Global.Localization;
+using SharedKernel.Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -74,7 +74,7 @@ namespace BLL.Workflow.AppServices
         public DAL.Workflow.Models.EmployeeInfo GetEmployeeInfo(int employeeCode, int branchId = 0)
         {
             // The current UI language is passed so names come back in that language.
-            return _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, ApplicationContext.AppConfiguration.CurrentLanguage, branchId);
+            return _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, AppConfiguration.CurrentLanguage, branchId);
         }
 
         /// <summary>
@@ -100,10 +100,10 @@ namespace BLL.Workflow.AppServices
             // Fetch the employee information based on vacation replacement config.
             var EmpInfo = _unitOfWork.EmployeeRepo.GetEmpInfoByVacReplacement(search.EmpCode, Convert.ToByte(vacReplacement));
 
-            // The chained assignment gives DivisionCode, DepartmentCode and SectionCode one shared
-            // list instance, so a value added through any one of them is seen through all three
-            // when the search runs.
-            search.DepartmentCode = search.SectionCode = search.DivisionCode = new List<string>();
+            // Each level gets its own list, so the code added below filters that level only.
+            search.DepartmentCode = new List<string>();
+            search.SectionCode = new List<string>();
+            search.DivisionCode = new List<string>();
             var onlyInLocation = false;
 
             // Filter the employees based on a vacation replacement config value.
@@ -156,7 +156,7 @@ namespace BLL.Workflow.AppServices
             // other text. A null value gives false.
             var locationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.LocationManadatory));
             // Retrieve the list of employees who meet the search criteria.
-            var employees = _unitOfWork.EmployeeRepo.GetEmployeesReplacement(search, ApplicationContext.AppConfiguration.CountryCode, Convert.ToBoolean(locationManadatory), onlyInLocation);
+            var employees = _unitOfWork.EmployeeRepo.GetEmployeesReplacement(search, AppConfiguration.CountryCode, Convert.ToBoolean(locationManadatory), onlyInLocation);
             // Map the entities to DTOs.
             return _mapper.Map<List<EmployeeDto>>(employees);
         }

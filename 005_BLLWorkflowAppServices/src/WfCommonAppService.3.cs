@@ -5,6 +5,7 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Models.Workflow;
@@ -128,12 +129,12 @@ namespace BLL.Workflow.AppServices
             // request.
             if (promotionRequestCode == 0 || !promotionRequestCode.HasValue)
             {
-                var dto = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(employeeId, ApplicationContext.AppConfiguration.CurrentLanguage).Select(e => new SalaryItemDto
+                var dto = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(employeeId, AppConfiguration.CurrentLanguage).Select(e => new SalaryItemDto
                 {
                     BandCode = e.BandCode,
                     ItemValue = e.ItemValue,
                     NewItemValue = e.NewItemValue,
-                    ItemName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisNameAr : e.BasisNameEn
+                    ItemName = AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisNameAr : e.BasisNameEn
                 }).ToList();
                 return dto;
 
@@ -147,7 +148,7 @@ namespace BLL.Workflow.AppServices
                     ItemValue = (double)e.OldAmount,
                     NewItemValue = (double)e.NewAmount,
                     BandCode = e.BandCode,
-                    ItemName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisCodeNavigation.Arabic_Name : e.BasisCodeNavigation.Name,
+                    ItemName = AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisCodeNavigation.Arabic_Name : e.BasisCodeNavigation.Name,
                     StatusColor = e.OldAmount == e.NewAmount ? "" : "red",
                     EffectAmountValue = (double)e.NewAmount - (double)e.OldAmount
                 }).ToList();
@@ -168,11 +169,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = promotionRequestCode.HasValue ? true : false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.Arabic_Name,
                     IsMandatory = a.PositionConditionCodeNavgation.IsMandatory,
                     PromotionRequestCode = a.PromotionRequestCode,
                     ConditionCategoryCode = a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             var conditionpositionList = PromotionRequestconditionEdit.Select(p => p.PositionConditionCode).ToList();
@@ -186,11 +187,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.Name : a.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.Name : a.ConditionCodeNavgation.Arabic_Name,
                     IsMandatory = a.IsMandatory,
                     PromotionRequestCode = promotionRequestCode.GetValueOrDefault(),
                     ConditionCategoryCode = a.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             return PositionConditionDto;
@@ -217,7 +218,7 @@ namespace BLL.Workflow.AppServices
                 var penaltyCount = _unitOfWork.WfCommenRepo.GetPenalties().Count(p => penaltyCodeList.Contains(p.PenaltyCode.Value) && p.EmployeeCode == employeeCode && p.Date > (date));
                 PenaltyCategoryDto.Add(new PromotionPenaltyCategoryDto()
                 {
-                    PenaltyCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? category.Arabic_Name : category.Name,
+                    PenaltyCategoryName = AppConfiguration.CurrentLanguage == Languages.Arabic ? category.Arabic_Name : category.Name,
                     PenaltyCategoryCode = category.PenaltyCategoryCode,
                     PenaltiesCount = penaltyCount
                 });
@@ -334,7 +335,7 @@ namespace BLL.Workflow.AppServices
             // Each quantity serves as both the lookup code and its label, so 100 becomes code 100
             // with the name "100". The query runs against the branch connection, not the unit of
             // work.
-            var result = DapperDataLayer.Query<CardNoModel>(ApplicationContext.ConnectionManager.BranchConnectionString,
+            var result = DapperDataLayer.Query<CardNoModel>(ConnectionManager.BranchConnectionString,
                 "select * from WF_CardQuantity", null).ToList().Select(p => new LookupDto { LookupCode = p.Quantity, LookupName = p.Quantity.ToString() }).ToList();
             return result;
 

@@ -2,6 +2,7 @@ using AutoMapper;
 using BLL.Workflow.Helper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
@@ -34,12 +35,12 @@ namespace BLL.Workflow.AppServices
         public VacationBalanceDto GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate)
         {
             var strDate = DateUtilities.ConvertDateToHijri(requestDate);
-            var annualYear = !ApplicationContext.AppConfiguration.IsHijri ? requestDate.Year : Convert.ToInt32(strDate.Substring(0, 4));
+            var annualYear = !AppConfiguration.IsHijri ? requestDate.Year : Convert.ToInt32(strDate.Substring(0, 4));
             // The Hijri string is read as year/month/day: the year is its first four characters
             // and the month runs from index 5 up to the last "/". For example, "1445/09/12" gives
             // year 1445 and month 9. It is converted even when the Gregorian year and month are
             // used.
-            var annualMonth = !ApplicationContext.AppConfiguration.IsHijri ? requestDate.Month : Convert.ToInt32(strDate.Substring(5, strDate.LastIndexOf("/", StringComparison.Ordinal) - 5));
+            var annualMonth = !AppConfiguration.IsHijri ? requestDate.Month : Convert.ToInt32(strDate.Substring(5, strDate.LastIndexOf("/", StringComparison.Ordinal) - 5));
             var balance = _unitOfWork.WfCommenRepo.GetEmployeeVacationDue(annualYear, employeeCode);
             var employeeVacationBalanceDto = new VacationBalanceDto();
             // With no vacation-due record for that year, the balances keep their defaults and no
@@ -168,8 +169,8 @@ namespace BLL.Workflow.AppServices
 
             // The employee code must resolve. A null result throws on the next line, before any of
             // the old values are filled.
-            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, ApplicationContext.AppConfiguration.CurrentLanguage, 0);
-            transferRequest.PromotionRequestConditionListDto = GetPromotionPositionCondition(employeeInfo.PositionCode);
+            var employeeInfo = _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, AppConfiguration.CurrentLanguage, 0);
+            transferRequest.PromotionRequestConditionListDto = GetPromotionPositionCondition(employeeInfo.PositionCode, null);
             transferRequest.LocationListDto = GetLocations();
             transferRequest.DivisionListDto = GetFilterAllDivisions("");
             transferRequest.DepartmentListDto = GetFilterAllDepartments("");
@@ -182,13 +183,13 @@ namespace BLL.Workflow.AppServices
             transferRequest.PromotionReasonListDto = GetPromotionResons().Where(x=>x.RelatedRequestId != 2).ToList();
             //old values
             transferRequest.OldPositionCode = employeeInfo.PositionCode;
-            transferRequest.OldPositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.PositionName : employeeInfo.PositionNameAr;
+            transferRequest.OldPositionName = AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.PositionName : employeeInfo.PositionNameAr;
 
             transferRequest.OldDepartmentCode = employeeInfo.DepartmentCode;
-            transferRequest.OldDepartmenName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.DepartmentName : employeeInfo.DepartmentNameAr;
+            transferRequest.OldDepartmenName = AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.DepartmentName : employeeInfo.DepartmentNameAr;
 
             transferRequest.OldSectionCode = employeeInfo.SectionCode;
-            transferRequest.OldSectionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.SectionName : employeeInfo.SectionNameAr;
+            transferRequest.OldSectionName = AppConfiguration.CurrentLanguage == Languages.English ? employeeInfo.SectionName : employeeInfo.SectionNameAr;
 
             transferRequest.OldDivisionCode = employeeInfo.DivisionCode;
             transferRequest.OldDivisionName = employeeInfo.DivisionName;
@@ -316,7 +317,7 @@ namespace BLL.Workflow.AppServices
                 // Only Arabic picks the Arabic name here; every other language gets Name. The
                 // localized names above fall back the other way, giving Arabic for anything but
                 // English.
-                text = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? element.Arabic_Name : element.Name;
+                text = AppConfiguration.CurrentLanguage == Languages.Arabic ? element.Arabic_Name : element.Name;
             }
             catch (Exception)
             {
@@ -357,7 +358,7 @@ namespace BLL.Workflow.AppServices
             // Year and month follow the configured calendar, Hijri or Gregorian, matching how
             // saved ticket records are keyed.
             DateUtilities.GetYearMonthFromDate
-                (ApplicationContext.AppConfiguration.IsHijri, ticketFromDate, strDate,
+                (AppConfiguration.IsHijri, ticketFromDate, strDate,
                 out var ticketYear, out var ticketMonth);
             // The month is cast to byte; months 1 to 12 always fit.
             SaveAirTicket consumedAirTicketRequest = _unitOfWork.AirTicketRequestRepo.GetSaveAirTicketForEmployee(employeeCode, ticketYear, (byte)ticketMonth);
@@ -372,7 +373,7 @@ namespace BLL.Workflow.AppServices
             // location. Parsing follows the same rules as the vacation setting.
             var atLocation = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(ConfigParametersKeys.LocationManadatory));
 
-            var employees = _unitOfWork.WfCommenRepo.GetEmployeesNotActice(actionBy, ApplicationContext.AppConfiguration.CountryCode, Convert.ToBoolean(atLocation));
+            var employees = _unitOfWork.WfCommenRepo.GetEmployeesNotActice(actionBy, AppConfiguration.CountryCode, Convert.ToBoolean(atLocation));
             var hrStatus = _unitOfWork.WfCommenRepo.GetHRStatus();
             // A null or non-positive HR status code gives an empty name. A positive code with no
             // match in hrStatus throws a NullReferenceException, because "!" only silences the
@@ -389,7 +390,7 @@ namespace BLL.Workflow.AppServices
                 LocationCode = s.LocationCode ?? 0,
                 LevelCode = s.LevelCode,
                 HrStatusName = s.HrstatusCode != null && s.HrstatusCode > 0 ?
-                    ApplicationContext.AppConfiguration.CurrentLanguage == DAL.Workflow.Languages.English ? hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Name : hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Arabic_Name : ""
+                    AppConfiguration.CurrentLanguage == DAL.Workflow.Languages.English ? hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Name : hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Arabic_Name : ""
             }).ToList();
         }
 

@@ -7,13 +7,8 @@ using BLL.Workflow.Helper;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.Employees.Dto;
 using Models.Workflow.FinancialRequests.Dto;
-using DALTATO.ArchitectureBase;
-using DALTATO.ArchitectureBase.ApplicationContext;
 using DALTATO.Exceptions;
 using DALTATO.ExtensionMethods;
-using DALTATO.Firebase;
-using DALTATO.Firebase.Models;
-using DALTATO.Tafqit;
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -22,14 +17,11 @@ using System.IO.Compression;
 using System.Linq;
 
 using System.Web;
-using DALTATO.Encryption;
 using System.Net.Http;
 using System.Net.Http.Headers;
-using DALTATO.Dapper.Helpers;
 using Microsoft.EntityFrameworkCore;
-using RestSharp;
 using DAL.Workflow;
-using static DAL.Workflow.ApplicationContext;
+using DAL.Workflow.ApplicationContext;
 
 namespace BLL.Workflow.AppServices
 {
@@ -111,7 +103,7 @@ namespace BLL.Workflow.AppServices
             // to month 12 of the previous year.
             var beginMonth = startPeriodTransaction == 1 ? Month : Month == 1 ? 12 : Month - 1;
             var beginYear = ((startPeriodTransaction != 1) && (Month == 1)) ? Year - 1 : Year;
-            var isArabicLanguage = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic;
+            var isArabicLanguage = AppConfiguration.CurrentLanguage == Languages.Arabic;
             if ((Year > 0) && (Month > 0))
             {
                 // Example: with start day 16 and Month 1, the window runs from day 16 of month 12
@@ -124,7 +116,7 @@ namespace BLL.Workflow.AppServices
             }
             // In EG only Active == 1 is checked. Elsewhere the HR status must be in the status
             // list, and .Value throws for an employee with no status code.
-            return empOfUser.WhereIf(!displayResignEmployee || Year == 0 || Month == 0, p => ApplicationContext.AppConfiguration.CountryCode == "EG" ? p.Active == 1 : statusList.Contains(p.HrstatusCode.Value))
+            return empOfUser.WhereIf(!displayResignEmployee || Year == 0 || Month == 0, p => AppConfiguration.CountryCode == "EG" ? p.Active == 1 : statusList.Contains(p.HrstatusCode.Value))
                 .WhereIf(displayResignEmployee && Year > 0 && Month > 0, p => p.ResignationDate >= beginDate)
                 .WhereIf(!displayResignEmployee && Year > 0 && Month > 0, p => p.ResignationDate > endDate)
                 .Where(p => string.IsNullOrEmpty(listCommonRequest.SrchDivisionCode) || p.DivisionCode == listCommonRequest.SrchDivisionCode)
@@ -149,7 +141,7 @@ namespace BLL.Workflow.AppServices
                     LevelName = Levels.Where(p => p.LevelCode == (int?)x.LevelCode).Select(p => (isArabicLanguage) ? p.Arabic_Name : p.Name).FirstOrDefault(),
                     DivisionName = Divisions.Where(p => p.DivisionCode == x.DivisionCode).Select(p => (isArabicLanguage) ? p.Arabic_Name : p.Name).FirstOrDefault(),
                     CostCenterName = CostCenter.Where(p => p.CostCenter1 == x.CostCenter).Select(p => (isArabicLanguage) ? p.Arabic_Name : p.Name).FirstOrDefault(),
-                    NationalityName = nationalities.Where(p => (int?)p.NationalityCode == x.NationalityCode).Select(p => ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault()
+                    NationalityName = nationalities.Where(p => (int?)p.NationalityCode == x.NationalityCode).Select(p => AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name).FirstOrDefault()
                 }).ToList();
         }
 
@@ -167,7 +159,7 @@ namespace BLL.Workflow.AppServices
             listCommonDto.DivisionListDto = Divisions.Select(s => new DivisionCommonDto
             {
                 DivisionCode = s.DivisionCode,
-                DivisionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? s.DivisionCode + "-" + s.Name : s.DivisionCode + "-" + s.ArabicName
+                DivisionName = AppConfiguration.CurrentLanguage == Languages.English ? s.DivisionCode + "-" + s.Name : s.DivisionCode + "-" + s.ArabicName
 
             }).ToList();
 
@@ -175,7 +167,7 @@ namespace BLL.Workflow.AppServices
             listCommonDto.PositionListDto = Positions.Select(s => new PositionCommonDto
             {
                 PositionCode = s.PositionCode,
-                PositionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? s.PositionCode + "-" + s.Name : s.PositionCode + "-" + s.ArabicName
+                PositionName = AppConfiguration.CurrentLanguage == Languages.English ? s.PositionCode + "-" + s.Name : s.PositionCode + "-" + s.ArabicName
 
             }).ToList();
 
@@ -183,7 +175,7 @@ namespace BLL.Workflow.AppServices
             listCommonDto.SectionListDto = Sections.Select(s => new SectionCommonDto
             {
                 SectionCode = s.SectionCode,
-                SectionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? s.SectionCode + "-" + s.Name : s.SectionCode + "-" + s.ArabicName,
+                SectionName = AppConfiguration.CurrentLanguage == Languages.English ? s.SectionCode + "-" + s.Name : s.SectionCode + "-" + s.ArabicName,
                 DepartmentCode = s.DepartmentCode
 
             }).ToList();
@@ -193,7 +185,7 @@ namespace BLL.Workflow.AppServices
             listCommonDto.LocationListDto = locations.Select(s => new LocationCommonDto
             {
                 LocationCode = s.LocationCode,
-                NameLocation = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? s.LocationCode + "-" + s.Name : s.LocationCode + "-" + s.ArabicName
+                NameLocation = AppConfiguration.CurrentLanguage == Languages.English ? s.LocationCode + "-" + s.Name : s.LocationCode + "-" + s.ArabicName
 
             }).ToList();
 
@@ -201,7 +193,7 @@ namespace BLL.Workflow.AppServices
             listCommonDto.DepartmentListDto = Departments.Select(s => new DepartmentCommonDto
             {
                 DepartmentCode = s.DepartmentCode,
-                DepartmentName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? s.DepartmentCode + "-" + s.Name : s.DepartmentCode + "-" + s.ArabicName,
+                DepartmentName = AppConfiguration.CurrentLanguage == Languages.English ? s.DepartmentCode + "-" + s.Name : s.DepartmentCode + "-" + s.ArabicName,
                 DivisionCode = s.DivisionCode
 
             }).ToList();
@@ -221,7 +213,7 @@ namespace BLL.Workflow.AppServices
 
         public DAL.Workflow.Models.EmployeeInfo GetDetailsEmployee(int employeeCode)
         {
-            return _unitOfWork.EmployeeRepo.GetDetailsEmployee(employeeCode, ApplicationContext.AppConfiguration.CurrentLanguage);
+            return _unitOfWork.EmployeeRepo.GetDetailsEmployee(employeeCode, AppConfiguration.CurrentLanguage);
         }
 
 
@@ -258,7 +250,7 @@ namespace BLL.Workflow.AppServices
             return _unitOfWork.WfCommenRepo.GetAllBands().ToList().Select(p => new LookupDto
             {
                 LookupCode = p.BandCode,
-                LookupName = p.BandCode + " - " + (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name)
+                LookupName = p.BandCode + " - " + (AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name)
             }).ToList();
 
         }
@@ -316,7 +308,7 @@ namespace BLL.Workflow.AppServices
             return _unitOfWork.WfCommenRepo.GetAllDeductionsBandSalary().Select(p => new LookupDto
             {
                 LookupCode = p.BandCode,
-                LookupName = p.BandCode + " - " + (ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name)
+                LookupName = p.BandCode + " - " + (AppConfiguration.CurrentLanguage == Languages.Arabic ? p.Arabic_Name : p.Name)
             }).ToList();
         }
 

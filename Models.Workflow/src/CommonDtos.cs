@@ -1,12 +1,5 @@
 namespace Models.Workflow
 {
-    /// <summary>A code and its label.</summary>
-    public class LookupDto
-    {
-        public int LookupCode { get; set; }
-        public string LookupName { get; set; }
-    }
-
     public class WfTrackDto
     {
         public int TrackId { get; set; }

@@ -1,5 +1,5 @@
 using DAL.Workflow.ApplicationContext;
-using Models.Workflow;
+using Models.Workflow.BasicData.Dto;
 using SharedKernel.Global;
 using System.Collections.Generic;
 using System.Globalization;

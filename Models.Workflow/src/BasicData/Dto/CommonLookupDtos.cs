@@ -2,6 +2,13 @@ using System;
 
 namespace Models.Workflow.BasicData.Dto
 {
+    /// <summary>A code and its label.</summary>
+    public class LookupDto
+    {
+        public int LookupCode { get; set; }
+        public string LookupName { get; set; }
+    }
+
     public class AcademicTrackTypeDto
     {
         public int TrackTypeCode { get; set; }
