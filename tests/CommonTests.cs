@@ -1,7 +1,9 @@
 using BLL.Workflow._IAppServices;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
+using DAL.Workflow.Entities.RecruitRequests;
 using DALTATO.Exceptions;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
@@ -108,6 +110,44 @@ namespace Workflow.Tests
             Assert.Equal(("S5 - Payroll", "V5"), (result.Item1.Name, result.Item1.DivisionCode));
             Assert.Equal("S5", result.Item2.Single().SectionCode);
             Assert.Equal(3, result.Item3.VacanciesCount);
+        }
+
+        [Fact]
+        public void ResignationFormCarriesTheReasonsAndTheBalancesOfTheRequestMonth()
+        {
+            var form = Run(db =>
+            {
+                db.Employees.Add(new Employee { EmployeeCode = 70, Name = "E70" });
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 7, Name = "U7", IsActive = true, EmployeeCode = 70 });
+                db.Database.ExecuteSqlRaw("INSERT INTO ResignationReasons (ResignationReasonCode, Name, CreatedBy, CreationDate) VALUES (1, 'Travel', 1, '2025-01-01')");
+                db.Set<EmployeeVacationDue>().Add(new EmployeeVacationDue { EmployeeCode = 70, Year = 2025, AnnualOpening = 10, AnnualMonthlyDue = 2.5, AnnualConsumed = 3.12345, DayoffMonthlyDue = 1, HolidayOpening = 2 });
+                Config(db, "RemoveDecimalPointVacation", "false");
+            }, s => (s.GetAllCommonResignationRequest(7, new DateTime(2025, 6, 15)), s.GetEmployeeVacationBalanceForResignation(70, new DateTime(2024, 6, 15))));
+
+            Assert.Equal("Travel", form.Item1.ResignationReasonListDto.Single().Name);
+            Assert.Equal((21.877, 6.0, 2.0), (form.Item1.VacationBalanceDto.AnnualBalance, form.Item1.VacationBalanceDto.DayoffBalance, form.Item1.VacationBalanceDto.HolidayBalance));
+            Assert.Equal(0, form.Item2.AnnualBalance);
+            var floored = Run(db => Config(db, "RemoveDecimalPointVacation", "true"), s => s.GetEmployeeVacationBalanceForResignation(70, new DateTime(2025, 6, 15)));
+            Assert.Equal(21, floored.AnnualBalance);
+        }
+
+        [Fact]
+        public void ReplacementsComeFromTheEmployeesOwnSectionAndTransfersOfferItsPositionsConditions()
+        {
+            var result = Run(db =>
+            {
+                db.HRStatuses.Add(new HRStatus { HRStatusCode = 3, Name = "On duty" });
+                foreach (var (code, section, department) in new[] { (21, "R1", "Q1"), (22, "R1", "Q1"), (23, "R2", "Q1") })
+                    db.Employees.Add(new Employee { EmployeeCode = code, Name = "E" + code, SectionCode = section, DepartmentCode = department, DivisionCode = "W1", PositionCode = "P9", HrstatusCode = 3 });
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 2, Name = "U2", IsActive = true, EmployeeCode = 21 });
+                db.Set<Condition>().Add(new Condition { ConditionCode = 1, Name = "Degree", ConditionCategoryCodeNavgation = new ConditionCategory { ConditionCategoryCode = 1, Name = "Education" } });
+                db.Set<PositionCondition>().Add(new PositionCondition { PositionCode = "P9", ConditionCode = 1, IsMandatory = true });
+                Config(db, "VacEmployeeReplacement", "32");
+                Config(db, "LocationManadatory", "false");
+            }, s => (s.GetEmployeesReplacement((int?)21, (byte?)null), s.GetAllTransferRequestAllCommon(21, 2)));
+
+            Assert.Equal(22, result.Item1.Single().EmployeeCode);
+            Assert.Equal(("Degree", "Education", "P9"), (result.Item2.PromotionRequestConditionListDto.Single().ConditionName, result.Item2.PromotionRequestConditionListDto.Single().ConditionCategoryName, result.Item2.OldPositionCode));
         }
 
         [Fact]

@@ -199,6 +199,139 @@ namespace Migrations.Workflow.Migrations
             migrationBuilder.AddColumn<bool>("Sex", "Employees", nullable: true);
             migrationBuilder.AddColumn<byte>("Active", "Employees", nullable: true);
             migrationBuilder.AddColumn<int>("HrstatusCode", "Employees", nullable: true);
+
+            // The form look-ups: code, names and the columns the forms read.
+            foreach (var (table, key) in new[] { ("PromotionReasons", "PromotionReasonCode"), ("Basis", "BandCode"), ("PenaltyTypes", "PenaltyCode"),
+                ("PenaltyCategories", "PenaltyCategoryCode"), ("FactorTypes", "FactorTypeCode"), ("MaintenanceTypes", "MaintenanceTypeCode"), ("Directions", "DirectionCode"),
+                ("VehicleTypes", "VehicleTypeCode"), ("RelativeTypes", "RelativeTypeCode"), ("Airlines", "AirlineCode"), ("SecurityPrivilege", "PrivilegeCode"),
+                ("JobTypes", "JobTypeCode"), ("EmployeeGrades", "EmployeeGradeCode"), ("LabelsName", "LabelCode"), ("ConditionCategories", "ConditionCategoryCode"),
+                ("Conditions", "ConditionCode"), ("FinancialPaymentTypes", "FinancialPaymentTypeCode"), ("SocialCareTypes", "SocialCareTypeCode"),
+                // also created by the administrative requests areas (overtime, residence, medical insurance, employee data)
+                ("OverTimeTypes", "OverTimeTypeCode"), ("ResidenceTypes", "ResidenceTypeCode"), ("TypeResidencyFees", "TypeResidencyFeesCode"),
+                ("MedicalInsuranceRequestStatus", "MedicalInsuranceRequestStatusCode"), ("EmployeeDataTypes", "EmployeeDataTypeCode") })
+                migrationBuilder.CreateTable(table, t => new { Code = t.Column<int>(name: key, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                    constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
+            foreach (var (table, key) in new[] { ("Banks", "BankCode"), ("MaritalStatus", "MaritalCode"), ("Currency", "CurrencyCode") })
+                migrationBuilder.CreateTable(table, t => new { Code = t.Column<byte>(name: key, nullable: false), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
+                    constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
+            migrationBuilder.CreateTable("Locations", t => new { LocationCode = t.Column<byte>(), Name = t.Column<string>(maxLength: 200, nullable: true), ArabicName = t.Column<string>(maxLength: 200, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_Locations", x => x.LocationCode));
+            foreach (var (table, column) in new[] { ("PromotionReasons", "RelatedRequestId"), ("Basis", "SystemEffect"), ("PenaltyTypes", "PenaltyCategoryCode"),
+                ("FinancialPaymentTypes", "RelatedTo"), ("SocialCareTypes", "BandCode"), ("WF_RequestType", "RequestTypePrint") })
+                migrationBuilder.AddColumn<int>(column, table, nullable: true);
+            migrationBuilder.AddColumn<int>("ConditioncategoryCode", "Conditions", nullable: false, defaultValue: 0);
+            migrationBuilder.AddColumn<bool>("OutofTotal", "Basis", nullable: true);
+            migrationBuilder.AddColumn<double>("CalculateNumber", "SocialCareTypes", nullable: true);
+            migrationBuilder.AddColumn<bool>("IsActive", "TypeResidencyFees", nullable: false, defaultValue: true);
+            migrationBuilder.CreateTable("PositionConditions", t => new
+            {
+                PositionConditionCode = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                PositionCode = t.Column<string>(maxLength: 50, nullable: true),
+                ConditionCode = t.Column<int>(),
+                IsMandatory = t.Column<bool>(nullable: false, defaultValue: false)
+            }, constraints: t => t.PrimaryKey("PK_PositionConditions", x => x.PositionConditionCode));
+            // also created by the promotion request area
+            migrationBuilder.CreateTable("WF_PromotionRequestCondition", t => new
+            {
+                PromotionRequestConditionCode = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                PromotionRequestCode = t.Column<int>(),
+                PositionConditionCode = t.Column<int>()
+            }, constraints: t => t.PrimaryKey("PK_WF_PromotionRequestCondition", x => x.PromotionRequestConditionCode));
+            migrationBuilder.CreateTable("WF_PromotionRequestSalaryDetail", t => new
+            {
+                PromotionRequestSalaryDetailCode = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                PromotionRequestCode = t.Column<int>(),
+                BandCode = t.Column<int>(),
+                OldAmount = t.Column<decimal>(),
+                NewAmount = t.Column<decimal>()
+            }, constraints: t => t.PrimaryKey("PK_WF_PromotionRequestSalaryDetail", x => x.PromotionRequestSalaryDetailCode));
+            migrationBuilder.CreateTable("EmployeeSalaryItems", t => new { EmployeeCode = t.Column<int>(), BandCode = t.Column<int>(), Amount = t.Column<double>() },
+                constraints: t => t.PrimaryKey("PK_EmployeeSalaryItems", x => new { x.EmployeeCode, x.BandCode }));
+            migrationBuilder.CreateTable("EmployeePenalties", t => new
+            {
+                EmployeePenaltyId = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                EmployeeCode = t.Column<int>(nullable: true),
+                PenaltyCode = t.Column<int>(nullable: true),
+                Date = t.Column<DateTime>()
+            }, constraints: t => t.PrimaryKey("PK_EmployeePenalties", x => x.EmployeePenaltyId));
+            migrationBuilder.CreateTable("EmployeeAirlines", t => new { EmployeeCode = t.Column<int>(), AirlineCode = t.Column<int>() },
+                constraints: t => t.PrimaryKey("PK_EmployeeAirlines", x => x.EmployeeCode));
+            migrationBuilder.CreateTable("EmployeeVacationDue", t => new
+            {
+                EmployeeCode = t.Column<int>(),
+                Year = t.Column<int>(),
+                AnnualOpening = t.Column<double>(defaultValue: 0.0),
+                AnnualMonthlyDue = t.Column<double>(defaultValue: 0.0),
+                AnnualConsumed = t.Column<double>(defaultValue: 0.0),
+                DayoffOpening = t.Column<double>(defaultValue: 0.0),
+                DayoffMonthlyDue = t.Column<double>(defaultValue: 0.0),
+                DayoffConsumed = t.Column<double>(defaultValue: 0.0),
+                HolidayOpening = t.Column<double>(defaultValue: 0.0),
+                HolidayMonthlyDue = t.Column<double>(defaultValue: 0.0),
+                HolidayConsumed = t.Column<double>(defaultValue: 0.0)
+            }, constraints: t => t.PrimaryKey("PK_EmployeeVacationDue", x => new { x.EmployeeCode, x.Year }));
+            migrationBuilder.CreateTable("Holidays", t => new { HolidayDate = t.Column<DateTime>(), Name = t.Column<string>(maxLength: 200, nullable: true) },
+                constraints: t => t.PrimaryKey("PK_Holidays", x => x.HolidayDate));
+            migrationBuilder.CreateTable("PositionSalaryBudget", t => new { PositionCode = t.Column<string>(maxLength: 50), MinimumSalary = t.Column<double>(), MaximumSalary = t.Column<double>() },
+                constraints: t => t.PrimaryKey("PK_PositionSalaryBudget", x => x.PositionCode));
+            migrationBuilder.CreateTable("EmailNotificationLog", t => new
+            {
+                EmailNotificationLogId = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                TransactionCode = t.Column<long>(),
+                ToUsers = t.Column<string>(maxLength: 4000, nullable: true),
+                CCUsers = t.Column<string>(maxLength: 4000, nullable: true),
+                Status = t.Column<bool>(),
+                ErrorMessage = t.Column<string>(maxLength: 4000, nullable: true),
+                AppModuleCode = t.Column<int>(),
+                RequestTypeId = t.Column<int>(),
+                CreationDate = t.Column<DateTime>(),
+                CreatedBy = t.Column<int>()
+            }, constraints: t => t.PrimaryKey("PK_EmailNotificationLog", x => x.EmailNotificationLogId));
+            // also created by the air ticket request area
+            migrationBuilder.CreateTable("WF_SaveAirTicket", t => new
+            {
+                SaveAirTicketId = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                EmployeeCode = t.Column<int>(),
+                PYear = t.Column<int>(),
+                Period = t.Column<byte>(),
+                TicketsCount = t.Column<double>()
+            }, constraints: t => t.PrimaryKey("PK_WF_SaveAirTicket", x => x.SaveAirTicketId));
+            migrationBuilder.CreateTable("WF_CardQuantity", t => new { Quantity = t.Column<int>() }, constraints: t => t.PrimaryKey("PK_WF_CardQuantity", x => x.Quantity));
+            // also created by the compensation request area
+            migrationBuilder.CreateTable("CompensationAllowanceTypes", t => new
+            {
+                CompensationAllowanceTypeCode = t.Column<int>(),
+                Name = t.Column<string>(maxLength: 200, nullable: true),
+                Arabic_Name = t.Column<string>(maxLength: 200, nullable: true),
+                AllowanceType = t.Column<int>(defaultValue: 0),
+                Factor = t.Column<double>(defaultValue: 0.0),
+                CalculationNumber = t.Column<double>(defaultValue: 0.0),
+                FactorTypeCode = t.Column<int>(defaultValue: 0),
+                ItemNumber = t.Column<int>(nullable: true),
+                VacationType = t.Column<byte>(defaultValue: (byte)0),
+                IsVisable = t.Column<bool>(defaultValue: true),
+                ShiftCode = t.Column<int>(nullable: true),
+                BalanceFactor = t.Column<double>(nullable: true),
+                BalanceFactorTypeCode = t.Column<int>(nullable: true),
+                DeserveOverTime = t.Column<bool>(defaultValue: false),
+                OverTimeBandCode = t.Column<int>(nullable: true),
+                WorkingHourExchangeCode = t.Column<int>(nullable: true),
+                DayOfWeek = t.Column<int>(nullable: true),
+                NoDaysAllowedUseBalance = t.Column<int>(nullable: true),
+                CanEditCostCenter = t.Column<bool>(defaultValue: false)
+            }, constraints: t => t.PrimaryKey("PK_CompensationAllowanceTypes", x => x.CompensationAllowanceTypeCode));
+            migrationBuilder.CreateTable("CompensationAllowanceLevels", t => new
+            {
+                CompensationAllowanceLevelCode = t.Column<int>().Annotation("Sqlite:Autoincrement", true),
+                CompensationAllowanceTypeCode = t.Column<int>(),
+                LevelCode = t.Column<byte>()
+            }, constraints: t => t.PrimaryKey("PK_CompensationAllowanceLevels", x => x.CompensationAllowanceLevelCode));
+            foreach (var column in new[] { "BankAccountNumber", "ArabicFullAddress", "EngFullAddress", "ExtensionNumber", "Org4Code", "Org5Code", "Org6Code", "Org7Code", "Org8Code", "Org9Code" })
+                migrationBuilder.AddColumn<string>(column, "Employees", maxLength: 200, nullable: true);
+            foreach (var column in new[] { "ResignationDate", "BirthDate" })
+                migrationBuilder.AddColumn<DateTime>(column, "Employees", nullable: true);
+            foreach (var column in new[] { "GeneralTypeCode", "BankCode", "MaritalCode" })
+                migrationBuilder.AddColumn<byte>(column, "Employees", nullable: true);
         }
     }
 }

@@ -1,6 +1,7 @@
 using AutoMapper;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.FinancialRequests.Dto;
@@ -29,7 +30,7 @@ namespace BLL.Workflow.AppServices
             List<int> vacReplacement = _unitOfWork.WfCommenRepo.GetReplacementEmployeeCode(employeeCode.GetValueOrDefault());
 
             // Fetch employees based on the replacement code from the repository.
-            List<DAL.Workflow.Entities.Employee> employees = _unitOfWork.EmployeeRepo.GetEmployeesByReplacementEmployeeCode(vacReplacement);
+            List<SharedKernel.Global.Entities.Employee> employees = _unitOfWork.EmployeeRepo.GetEmployeesByReplacementEmployeeCode(vacReplacement);
             // Map the employee entities to the ReplacementEmployeeDto model.
             List<ReplacementEmployeeDto> employeesList = employees.Select(p => new ReplacementEmployeeDto()
             {
@@ -241,7 +242,7 @@ namespace BLL.Workflow.AppServices
             renewContractRequestAllCommon.Contracts = _unitOfWork.WfCommenRepo.GetContracts().Where(x => x.Closed == false).Select(x => new ContractDto()
             {
                 ContractCode = x.ContractCode,
-                ArabicName = x.ArabicName,
+                ArabicName = x.Arabic_Name,
                 Name = x.Name,
                 Period = x.Period
             }).ToList();

@@ -6,6 +6,9 @@ using BLL.Workflow._IAppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global;
+using SharedKernel.Global.Helper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Models.Workflow;
@@ -169,11 +172,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = promotionRequestCode.HasValue ? true : false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavigation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavigation.Arabic_Name,
                     IsMandatory = a.PositionConditionCodeNavgation.IsMandatory,
                     PromotionRequestCode = a.PromotionRequestCode,
-                    ConditionCategoryCode = a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryCode = a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditioncategoryCode,
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             var conditionpositionList = PromotionRequestconditionEdit.Select(p => p.PositionConditionCode).ToList();
@@ -187,11 +190,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.Name : a.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavigation.Name : a.ConditionCodeNavigation.Arabic_Name,
                     IsMandatory = a.IsMandatory,
                     PromotionRequestCode = promotionRequestCode.GetValueOrDefault(),
-                    ConditionCategoryCode = a.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryCode = a.ConditionCodeNavigation.ConditioncategoryCode,
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             return PositionConditionDto;
@@ -251,7 +254,7 @@ namespace BLL.Workflow.AppServices
             // The day of week and the holiday check use the current date, not the date the
             // compensation is for.
             var entryDate = DateTime.Now;
-            int dayOfWeek = BLL.Workflow.Helper.DateUtilities.GetDayOfWeek(entryDate.DayOfWeek);
+            int dayOfWeek = DateUtilities.GetDayOfWeek(entryDate.DayOfWeek);
             bool isHoliday = _unitOfWork.CompensationAllowanceTypeRepo.CheckHoliday(entryDate);
             // 1 is passed for a normal day and 0 when the current date is a holiday.
             int vacationType = 1;

@@ -3,6 +3,9 @@ using BLL.Workflow.Helper;
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global;
+using SharedKernel.Global.Helper;
 using DAL.Workflow.Entities.AdministrativeRequests;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Models;
@@ -390,7 +393,7 @@ namespace BLL.Workflow.AppServices
                 LocationCode = s.LocationCode ?? 0,
                 LevelCode = s.LevelCode,
                 HrStatusName = s.HrstatusCode != null && s.HrstatusCode > 0 ?
-                    AppConfiguration.CurrentLanguage == DAL.Workflow.Languages.English ? hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Name : hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Arabic_Name : ""
+                    AppConfiguration.CurrentLanguage == Languages.English ? hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Name : hrStatus.FirstOrDefault(x => x.HRStatusCode == s.HrstatusCode)!.Arabic_Name : ""
             }).ToList();
         }
 

@@ -22,6 +22,8 @@ using System.Net.Http.Headers;
 using Microsoft.EntityFrameworkCore;
 using DAL.Workflow;
 using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global;
 
 namespace BLL.Workflow.AppServices
 {

@@ -15,7 +15,7 @@ namespace SharedKernel.Global.Dto
     /// Full employee record; most fields are nullable because the row may omit them, so callers
     /// must handle null for dates, codes and amounts.
     /// </summary>
-    public class EmployeeDto
+    public partial class EmployeeDto
     {
         public int EmployeeCode { get; set; }
         /// <summary>

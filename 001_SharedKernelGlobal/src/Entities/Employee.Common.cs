@@ -33,3 +33,25 @@ namespace SharedKernel.Global.Entities
         public byte? NationalityCode { get; set; }
     }
 }
+
+namespace SharedKernel.Global.Entities
+{
+    public partial class Employee
+    {
+        public DateTime? ResignationDate { get; set; }
+        public byte? GeneralTypeCode { get; set; }
+        public DateTime? BirthDate { get; set; }
+        public byte? BankCode { get; set; }
+        public string BankAccountNumber { get; set; }
+        public string ArabicFullAddress { get; set; }
+        public string EngFullAddress { get; set; }
+        public byte? MaritalCode { get; set; }
+        public string ExtensionNumber { get; set; }
+        public string Org4Code { get; set; }
+        public string Org5Code { get; set; }
+        public string Org6Code { get; set; }
+        public string Org7Code { get; set; }
+        public string Org8Code { get; set; }
+        public string Org9Code { get; set; }
+    }
+}

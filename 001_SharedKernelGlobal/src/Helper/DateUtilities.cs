@@ -7,7 +7,7 @@ namespace SharedKernel.Global.Helper
     /// <summary>
     /// Date conversions shared by the audit stamps and the services: client time and Hijri text.
     /// </summary>
-    public static class DateUtilities
+    public static partial class DateUtilities
     {
         /// <summary>
         /// A UTC date becomes the server's local (client) time; any other date is already client time.

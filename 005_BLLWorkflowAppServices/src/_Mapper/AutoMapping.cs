@@ -68,6 +68,39 @@ namespace BLL.Workflow._Mapper
             CreateMap<FingerPrintType, FingerPrintTypeDto>();
             CreateMap<BonusType, BonusTypeDto>();
             CreateMap<Employee, EmployeeDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName)).ForMember(d => d.Section, o => o.Ignore());
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.EmployeeDataType, Models.Workflow.AdministrativeRequests.Dto.EmployeeDataTypeDto>();
+            CreateMap<Bank, Models.Workflow.AdministrativeRequests.Dto.BankDto>();
+            CreateMap<MaritalStatus, Models.Workflow.AdministrativeRequests.Dto.MaritalStatusDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.OverTimeType, OverTimeTypeDto>();
+            CreateMap<WfCostCenter, CostCenterDto>();
+            CreateMap<WfCostCenter, Models.Workflow.FinancialRequests.Dto.WfCostCenterDto>();
+            CreateMap<PromotionReason, PromotionReasonDto>();
+            CreateMap<DAL.Workflow.Entities.BasicData.Location, LocationDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName));
+            CreateMap<Division, DivisionDto>().ForMember(d => d.Arabic_Name, o => o.MapFrom(s => s.ArabicName)).ForMember(d => d.Departments, o => o.Ignore());
+            CreateMap<Levels, LevelDto>();
+            CreateMap<FactorType, FactorTypeDto>();
+            CreateMap<Basis, BasisDto>();
+            CreateMap<MaintenanceType, Models.Workflow.AdministrativeRequests.Dto.MaintenanceTypeDto>();
+            CreateMap<Direction, Models.Workflow.AdministrativeRequests.Dto.DirectionDto>();
+            CreateMap<VehicleType, Models.Workflow.AdministrativeRequests.Dto.VehicleTypeDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.ResignationReason, Models.Workflow.AdministrativeRequests.Dto.ResignationReasonDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.TypeResidencyFee, Models.Workflow.AdministrativeRequests.Dto.TypeResidencyFeesDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.ResidenceType, Models.Workflow.AdministrativeRequests.Dto.ResidenceTypeDto>();
+            CreateMap<RelativeType, RelativeTypeDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.MedicalInsuranceRequestStatus, Models.Workflow.AdministrativeRequests.Dto.MedicalInsuranceRequestStatusDto>();
+            CreateMap<DAL.Workflow.Entities.FinancialRequests.FinancialPaymentType, Models.Workflow.FinancialRequests.Dto.FinancialPaymentTypeDto>();
+            CreateMap<EmailNotificationLog, EmailNotificationLogDto>();
+            CreateMap<WfRequestTypeModel, WfRequestTypeModel>();
+            CreateMap<EmployeeGradesDto, EmployeeGradesDto>();
+            CreateMap<Foundation, Models.Workflow.FinancialRequests.Dto.FoundationDto>();
+            CreateMap<Airline, AirlineDto>();
+            CreateMap<AirTicketCondition, Models.Workflow.AdministrativeRequests.Dto.AirTicketConditionDto>();
+            CreateMap<DAL.Workflow.Entities.AdministrativeRequests.SaveAirTicket, Models.Workflow.AdministrativeRequests.Dto.SaveAirTicketDto>();
+            CreateMap<HRStatus, HRStatusDto>();
+            CreateMap<SecurityPrivilege, SecurityPrivilegeDto>();
+            CreateMap<JobType, Models.Workflow.RecruitRequests.Dto.JobTypeDto>();
+            CreateMap<Currency, Models.Workflow.RecruitRequests.Dto.CurrencyDto>();
+            CreateMap<LabelsName, Models.Workflow.Employees.Dto.LabelsNameDto>();
         }
     }
 }

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 
 namespace Models.Workflow.BasicData.Dto
 {
@@ -73,6 +74,8 @@ namespace Models.Workflow.BasicData.Dto
         public int MissionPlaceCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        /// <summary>The request type the place is offered on.</summary>
+        public int? RequestTypeCode { get; set; }
     }
 
     public class GeneralTypeDto
@@ -155,14 +158,104 @@ namespace Models.Workflow.BasicData.Dto
         public int? Actual { get; set; }
         public int? VacanciesCount { get; set; }
     }
+}
 
-    public class ContractDto
+namespace Models.Workflow.BasicData.Dto
+{
+    public class OverTimeTypeDto
     {
-        public int ContractCode { get; set; }
+        public int OverTimeTypeCode { get; set; }
         public string Name { get; set; }
-        public string ArabicName { get; set; }
-        public int? Probation { get; set; }
-        public bool? ProbationDurationByDays { get; set; }
-        public int? Period { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>A loan type's first detail row, and its split parts when it is split.</summary>
+    public class LoanTypeWithCustomDetialsDto
+    {
+        public int LoanTypeCategoryCode { get; set; }
+        public bool CanEditLoanDate { get; set; }
+        public bool DisplayMonthToStartLoanDeduct { get; set; }
+        public bool HasGuarantor { get; set; }
+        public bool IsSplitLoan { get; set; }
+        public List<Models.Workflow.FinancialRequests.Dto.LoanRequestSplitDetailDto> LoanTypeSplit { get; set; }
+    }
+
+    public class FactorTypeDto
+    {
+        public int FactorTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class FactorTypeAndBandSalaryDto
+    {
+        public List<FactorTypeDto> FactorType { get; set; }
+        public List<BasisDto> BandSalary { get; set; }
+    }
+
+    /// <summary>A salary band (item).</summary>
+    public class BasisDto
+    {
+        public int BandCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class PromotionReasonDto
+    {
+        public int PromotionReasonCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        /// <summary>The request the reason belongs to (LookupResources.GetRelatedRequest).</summary>
+        public int? RelatedRequestId { get; set; }
+    }
+
+    public class LocationDto
+    {
+        public byte LocationCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class PenaltiesListDto
+    {
+        public int PenaltyCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class RelativeTypeDto
+    {
+        public int RelativeTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class HRStatusDto
+    {
+        public int HRStatusCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class EmployeeGradesDto
+    {
+        public int EmployeeGradeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class AirlineDto
+    {
+        public int AirlineCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class SecurityPrivilegeDto
+    {
+        public int PrivilegeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
     }
 }

@@ -1,12 +1,14 @@
 using SharedKernel.Global;
 using System;
+using System.Globalization;
 using System.IO;
 
 namespace DAL.Workflow.ApplicationContext
 {
     public static partial class AppConfiguration
     {
-        public static Languages CurrentLanguage;
+        /// <summary>The request's UI language (the Culture header Startup applies): Arabic for "ar", else English.</summary>
+        public static Languages CurrentLanguage => CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ar" ? Languages.Arabic : Languages.English;
         public static bool IsHijri;
         public static string CountryCode => ConnectionManager.CountryCode;
 

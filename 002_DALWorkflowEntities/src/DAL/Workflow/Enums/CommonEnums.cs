@@ -31,5 +31,33 @@ namespace DAL.Workflow
         public const string WFGuarantor = nameof(WFGuarantor);
         public const string LocationManadatory = nameof(LocationManadatory);
         public const string WFWorkedAzure = nameof(WFWorkedAzure);
+        public const string WFStartPeriodTransaction = nameof(WFStartPeriodTransaction);
+        public const string WFRequstOverTimeBeforeToday = nameof(WFRequstOverTimeBeforeToday);
+        public const string WFOverTimeNumberShiftHours = nameof(WFOverTimeNumberShiftHours);
+        public const string WFOverTimeHoursCountForChangeTrack = nameof(WFOverTimeHoursCountForChangeTrack);
+        public const string WFMinOverTimeHoursCount = nameof(WFMinOverTimeHoursCount);
+        public const string WFMethodOFCalculateOvertime = nameof(WFMethodOFCalculateOvertime);
+        public const string WFMaxOverTimeHoursCount = nameof(WFMaxOverTimeHoursCount);
+        public const string WFDisplayOverTimeRequestToDate = nameof(WFDisplayOverTimeRequestToDate);
+        public const string WFDependsOnTheMonthOfClosure = nameof(WFDependsOnTheMonthOfClosure);
+        public const string WFChangeOvertimeTrack = nameof(WFChangeOvertimeTrack);
+        public const string WFCanShowCost = nameof(WFCanShowCost);
+        public const string ClosingTransactionNumber = nameof(ClosingTransactionNumber);
+        public const string WFViewInsteadOFTimeSignAndForPartNo = nameof(WFViewInsteadOFTimeSignAndForPartNo);
+        public const string WFSalaryAdvanceRequired = nameof(WFSalaryAdvanceRequired);
+        public const string WFPromotionShowConfirmedApproval = nameof(WFPromotionShowConfirmedApproval);
+        public const string WFOverTimeFinalRequired = nameof(WFOverTimeFinalRequired);
+        public const string WFHaveDisclaimer = nameof(WFHaveDisclaimer);
+        public const string WFEmployeeEmailIsNotEditable = nameof(WFEmployeeEmailIsNotEditable);
+        public const string WFCompensationCommentMandatory = nameof(WFCompensationCommentMandatory);
+        public const string WFCalculatePenalitesCountForCategory = nameof(WFCalculatePenalitesCountForCategory);
+        public const string WFAirTicketRequired = nameof(WFAirTicketRequired);
+        public const string WFAddDisclaimerRequestAfterResignationApproval = nameof(WFAddDisclaimerRequestAfterResignationApproval);
+        public const string VacEmployeeReplacement = nameof(VacEmployeeReplacement);
+        public const string RemoveDecimalPointVacation = nameof(RemoveDecimalPointVacation);
+        public const string HideReplacementEmployee = nameof(HideReplacementEmployee);
+        public const string HideFinalConsumptionAndSettlementBalance = nameof(HideFinalConsumptionAndSettlementBalance);
+        public const string AttendDisplayResignationEmployee = nameof(AttendDisplayResignationEmployee);
+        public const string AllowMultipleVacation = nameof(AllowMultipleVacation);
     }
 }

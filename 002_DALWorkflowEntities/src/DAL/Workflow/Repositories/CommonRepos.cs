@@ -1,4 +1,5 @@
 using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.FinancialRequests;
 using DAL.Workflow.IRepositories;
@@ -11,7 +12,7 @@ namespace DAL.Workflow.IRepositories
     public partial interface IEmployeeRepo
     {
         bool? GetEmployeeGender(int employeeCode);
-        string GetEmpInfoByWFGuarantor(int employeeCode, byte guarantorType);
+        string GetEmpInfoByWFGuarantor(int? employeeCode, byte guarantorType);
         List<byte> GetEmpLocations(int employeeCode, byte locationCode, bool locationMandatory);
         List<Employee> GetEmployeesGuarantor(EmployeeSearch search, string countryCode, bool isMultiLocation, bool locationMandatory);
     }
@@ -64,7 +65,7 @@ namespace DAL.Workflow.Repositories
             => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.Sex).FirstOrDefault();
 
         /// <summary>The employee's division, department or section code, as the guarantor type asks; null for other types.</summary>
-        public string GetEmpInfoByWFGuarantor(int employeeCode, byte guarantorType)
+        public string GetEmpInfoByWFGuarantor(int? employeeCode, byte guarantorType)
         {
             var employee = _context.Employees.FirstOrDefault(p => p.EmployeeCode == employeeCode);
             return (WfGuarantorTypeEnum)guarantorType switch

@@ -212,3 +212,193 @@ namespace DAL.Workflow.Entities.BasicData
         public string Arabic_Name { get; set; }
     }
 }
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class Bank
+    {
+        public byte BankCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class MaritalStatus
+    {
+        public byte MaritalCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>A promotion or transfer reason; RelatedRequestId names the request it is for.</summary>
+    public class PromotionReason
+    {
+        public int PromotionReasonCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public int? RelatedRequestId { get; set; }
+    }
+
+    /// <summary>A work location (the payroll's Locations table).</summary>
+    public class Location
+    {
+        public byte LocationCode { get; set; }
+        public string Name { get; set; }
+        public string ArabicName { get; set; }
+    }
+
+    /// <summary>A salary band (item): SystemEffect 1 adds to pay, 2 deducts; OutofTotal ones stay out of the total salary.</summary>
+    public class Basis
+    {
+        public int BandCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public int? SystemEffect { get; set; }
+        public bool? OutofTotal { get; set; }
+    }
+
+    /// <summary>A salary item amount of an employee.</summary>
+    public class EmployeeSalaryItem
+    {
+        public int EmployeeCode { get; set; }
+        public int BandCode { get; set; }
+        public double Amount { get; set; }
+    }
+
+    /// <summary>A penalty type and its category.</summary>
+    public class PenaltyType
+    {
+        public int PenaltyCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+        public int? PenaltyCategoryCode { get; set; }
+    }
+
+    /// <summary>A penalty given to an employee on a date.</summary>
+    public class EmployeePenalty
+    {
+        public int EmployeePenaltyId { get; set; }
+        public int? EmployeeCode { get; set; }
+        public int? PenaltyCode { get; set; }
+        public DateTime Date { get; set; }
+    }
+
+    public class MaintenanceType
+    {
+        public int MaintenanceTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class Direction
+    {
+        public int DirectionCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class VehicleType
+    {
+        public int VehicleTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class RelativeType
+    {
+        public int RelativeTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class Airline
+    {
+        public int AirlineCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>The airline an employee flies with.</summary>
+    public class EmployeeAirline
+    {
+        public int EmployeeCode { get; set; }
+        public int AirlineCode { get; set; }
+    }
+
+    /// <summary>A privilege (menu or action) of the workflow module.</summary>
+    public class SecurityPrivilege
+    {
+        public int PrivilegeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class JobType
+    {
+        public int JobTypeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class EmployeeGrade
+    {
+        public int EmployeeGradeCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    public class LabelsName
+    {
+        public int LabelCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+
+    /// <summary>
+    /// An employee's vacation due for a year: opening balances, the days earned each month and
+    /// the days taken so far, for annual leave, days off and holidays.
+    /// </summary>
+    public class EmployeeVacationDue
+    {
+        public int EmployeeCode { get; set; }
+        public int Year { get; set; }
+        public double AnnualOpening { get; set; }
+        public double AnnualMonthlyDue { get; set; }
+        public double AnnualConsumed { get; set; }
+        public double DayoffOpening { get; set; }
+        public double DayoffMonthlyDue { get; set; }
+        public double DayoffConsumed { get; set; }
+        public double HolidayOpening { get; set; }
+        public double HolidayMonthlyDue { get; set; }
+        public double HolidayConsumed { get; set; }
+    }
+
+    /// <summary>A public holiday.</summary>
+    public class Holiday
+    {
+        public DateTime HolidayDate { get; set; }
+        public string Name { get; set; }
+    }
+
+    /// <summary>The budget range of a position's total salary.</summary>
+    public class PositionSalaryBudget
+    {
+        public string PositionCode { get; set; }
+        public double MinimumSalary { get; set; }
+        public double MaximumSalary { get; set; }
+    }
+
+    /// <summary>A sent (or failed) notification mail.</summary>
+    public class EmailNotificationLog
+    {
+        public int EmailNotificationLogId { get; set; }
+        public long TransactionCode { get; set; }
+        public string ToUsers { get; set; }
+        public string CCUsers { get; set; }
+        public bool Status { get; set; }
+        public string ErrorMessage { get; set; }
+        public int AppModuleCode { get; set; }
+        public int RequestTypeId { get; set; }
+        public DateTime CreationDate { get; set; }
+        public int CreatedBy { get; set; }
+    }
+}

@@ -5,7 +5,7 @@ namespace DAL.Workflow.Entities.RecruitRequests
     /// <summary>
     /// A condition a position requires of its candidates.
     /// </summary>
-    public class PositionCondition
+    public partial class PositionCondition
     {
         public int PositionConditionCode { get; set; }
         public string PositionCode { get; set; }

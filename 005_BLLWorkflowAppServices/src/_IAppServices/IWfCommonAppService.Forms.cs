@@ -1,0 +1,128 @@
+using DAL.Workflow.Models;
+using Models.Workflow;
+using Models.Workflow.AdministrativeRequests.Dto;
+using Models.Workflow.AttendanceRequests.Dto;
+using Models.Workflow.BasicData.Dto;
+using Models.Workflow.Employees.Dto;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.RecruitRequests.Dto;
+using SharedKernel.Global.Dto;
+using System;
+using System.Collections.Generic;
+
+namespace BLL.Workflow._IAppServices
+{
+    public partial interface IWfCommonAppService
+    {
+        // WfCommonAppService.2.cs
+        List<ReplacementEmployeeDto> GetEmployeesReplacement(int? employeeCode, int replacementEmployeeCode);
+        List<EmployeeDto> GetEmployeesReplacement(int? employeeCode, byte? locationCode);
+        PermissionRequestAllCommonDto GetAllCommonPermissionRequest(int actionBy);
+        CombinedVacationRequestAllCommonDto GetAllCommonCombinedVacationRequest(int actionBy);
+        LoanRequestAllCommonDto GetAllCommonLoanRequest(int actionBy);
+        RenewContractRequestAllCommonDto GetAllCommonRenewContractRequest(int actionBy);
+        SocialCareRequestAllCommonDto GetAllCommonSocialCareRequest(int actionBy);
+        List<Models.Workflow.BasicData.Dto.LoanTypeDto> GetLoanType();
+        FingerPrintRequestAllCommonDto GetAllCommonFingerPrintRequest(int actionBy);
+        BonusRequestAllCommonDto GetAllCommonBonusesRequest(int actionBy);
+        GetAllCommonProfileDto GetAllCommonProfile(int actionBy);
+        ChangeEmployeeDataRequestAllCommonDto GetAllCommonChangeEmployeeDataRequest(int actionBy);
+        List<EmployeeDataTypeDto> GetEmployeeDataType();
+        List<BankDto> GetBank();
+        List<MaritalStatusDto> GetMaritalStatus();
+        OverTimeRequestAllCommonDto GetAllCommonOverTimeRequest(int actionBy);
+        List<Models.Workflow.BasicData.Dto.OverTimeTypeDto> GetOvertimeType();
+        Models.Workflow.BasicData.Dto.LoanTypeWithCustomDetialsDto GetLoanTypeDetails(int loanTypeCode);
+        List<Models.Workflow.CostCenterDto> GetCostCenter();
+        List<Models.Workflow.BasicData.Dto.LookupDto> GetOvertimeDependOnType();
+        List<Models.Workflow.BasicData.Dto.LookupDto> GetAllowanceType();
+        List<int> GetCalculationNumber();
+        List<Models.Workflow.WfMasterRequestDto> GetMasterRequestNumbersByIdz(List<int> masterRequestCodes);
+        List<Models.Workflow.WfMasterRequestDto> GetMasterRequestNumbersByRequestType(int requestType);
+        Models.Workflow.AdministrativeRequests.Dto.PenaltyRequestAllCommonDto GetAllCommonPenaltyRequest(int actionBy);
+        // WfCommonAppService.3.cs
+        List<PenaltiesListDto> GetPenaltiesList();
+        List<PromotionReasonDto> GetPromotionResons();
+        List<LocationDto> GetLocations();
+        PromotionRequestAllCommonDto GetAllPromotionRequestAllCommon(int actionBy);
+        IntroductionLetterRequestAllCommonDto GetAllIntroductionLetterRequestAllCommon(int actionBy);
+        List<SectionDto> GetUserSectionsByLocation(int userSections, byte locationCode);
+        List<DepartmentDto> GetDepartmentByCodes(List<string> departmentCodes);
+        List<PositionDto> GetPositionsBySection(string sectionCode);
+        List<LevelDto> GetLeveles();
+        List<SalaryItemDetailDto> GetAllSalaryDetails();
+        List<SalaryItemDto> GetPromotionEmpSalaryDetails(int employeeId, int? promotionRequestCode);
+        List<PromotionRequestConditionDto> GetPromotionPositionCondition(string positionCode, int? promotionRequestCode);
+        List<PromotionPenaltyCategoryDto> GetPromotionPenalty(int? employeeCode);
+        CompensationRequestForADayOfRestAllCommonDto GetAllCommonCompensationRequestForADayOfRest(int actionBy);
+        List<CompensationAllowanceTypeDto> GetCompensationAllowanceTypesList(int actionBy);
+        List<FactorTypeDto> GetFactorTypeList();
+        FactorTypeAndBandSalaryDto GetFactorTypeAndBandSalaryList();
+        List<LocationDto> GetLocations(byte? LocationCode);
+        MaintenanceTypeDto GetMaintenanceTypeById(int? MaintenanceTypeCode);
+        List<MaintenanceTypeDto> GetMaintenanceType();
+        List<LookupDto> GetCardLanguage();
+        CardRequestAllCommonDto GetAllCardRequestAllCommon(int actionBy);
+        List<LookupDto> GetAllCardNo();
+        GeneralRequestAllCommonDto GetAllCommonGeneralRequest(int actionBy);
+        List<GeneralRequestTypeDto> GetGeneralRequestType();
+        VehicleRequestAllCommonDto GetAllVehicleRequestAllCommon(int actionBy);
+        List<DirectionDto> GetDirections();
+        List<VehicleTypeDto> GetVehicleTypes();
+        ResignationRequestAllCommonDto GetAllCommonResignationRequest(int actionBy, DateTime ActionDate);
+        // WfCommonAppService.4.cs
+        List<ResignationReasonDto> GetResignationReasons();
+        VacationBalanceDto GetEmployeeVacationBalanceForResignation(int employeeCode, DateTime requestDate);
+        Models.Workflow.AdministrativeRequests.Dto.ResidenceRequestAllCommonDto GetAllCommonResidenceRequest(int actionBy);
+        List<DivisionDto> GetEmployeeDivision(int actionBy);
+        List<RelativeTypeDto> GetRelativeType();
+        RelativeTypeDto GetRelativeTypeByCode(int relativeTypeCode);
+        List<MedicalInsuranceRequestStatusDto> GetMedicalInsuranceRequestStatus();
+        MedicalInsuranceRequestAllCommonDto GetAllCommonMedicalInsuranceRequest(int actionBy);
+        TransferRequestAllCommonDto GetAllTransferRequestAllCommon(int employeeCode, int actionBy);
+        FinancialPaymentHrRequestAllCommonDto GetAllCommonFinancialPaymentHrRequest(int actionBy);
+        List<FinancialPaymentTypeDto> GetFinancialPaymentType();
+        List<WfCostCenterDto> GetWFCostCenterForFinancialPaymentHrRequest();
+        List<EmailNotificationLogDto> GetGetEmailNotificationLog();
+        List<WfRequestTypeModel> GetRequestTypes();
+        WfRequestTypeDto GetRequestType(int requestTypeId);
+        int GetRequestTypePrint(int requestTypeId);
+        List<WfCostCenterDto> GetCostCenterEmployee();
+        List<FinancialPaymentTypeDto> GetFinancialPaymentTypeRelated();
+        List<FinancialPaymentTypeDto> GetFinancialPaymentTypeRelatedForHr();
+        FinancialPaymentRequestAllCommonDto GetAllCommonFinancialPaymentRequest(int actionBy);
+        string GetEmployeeFoundation(int employeeCode);
+        List<AirlineDto> GetAirline();
+        AirTicketRequestAllCommonDto GetAllCommonAirTicketRequest(int actionBy, DateTime clientDateTime);
+        SaveAirTicketDto GetConsumedAirTicketRequest(int employeeCode, DateTime ticketFromDate);
+        List<EmployeeDto> GetEmployeesNotActive(int actionBy);
+        List<SecurityPrivilegeDto> GetWorkFlowPrivilage();
+        NewEmployeesRequestAllCommonDto GetAllNewEmployeesRequest(int actionBy);
+        List<PositionDto> GetAllPositions();
+        List<JobTypeDto> GetJobTypes();
+        List<CurrencyDto> GetCurrencies();
+        List<LookupDto> GetRecJobStatus();
+        List<HRStatusDto> GetHRStatus();
+        List<EmployeeGradesDto> GetEmployeeGrade();
+        List<LookupDataDto> GetEmployeeGradeLookUp();
+        List<PenaltiesListDto> GetPenalitiesList();
+        // WfCommonAppService.7.cs
+        CheckPosotionOverloadBudgetDto CheckPositionIsOverloadBudget(string positionCode, double totalSalary);
+        List<EmployeeLookupDto> GetEmployeesByUserWithoutPrivilege(int actionBy);
+        ListCommonDto ListCommon(int UserCode);
+        List<LabelsNameDto> GetLabelsName();
+        DAL.Workflow.Models.EmployeeInfo GetDetailsEmployee(int employeeCode);
+        List<SocialCareTypeCommonDto> GetAllSocialCare();
+        ClosingYearandMonth GetClosingMonthAndYear();
+        List<LookupDto> GetAllSalaryBand();
+        List<LookupDto> GetInstallmentTypes();
+        List<LookupDto> GetClosingCalculationNumber();
+        FactorTypeDto GetFactorTypeById(int factorTypeCode);
+        List<LookupDto> GetLoanDependOnType();
+        List<LookupDto> LoanCategoryType();
+        List<LookupDto> GetRepeatLoan();
+        List<LookupDto> GetAllDeductionsBandSalary();
+        List<LookupDto> GetLoanPercentFromSalaryType();
+        List<LookupDto> GetDisplayUserNameType();
+    }
+}
