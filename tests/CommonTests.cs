@@ -144,9 +144,10 @@ namespace Workflow.Tests
                 db.Set<PositionCondition>().Add(new PositionCondition { PositionCode = "P9", ConditionCode = 1, IsMandatory = true });
                 Config(db, "VacEmployeeReplacement", "32");
                 Config(db, "LocationManadatory", "false");
-            }, s => (s.GetEmployeesReplacement((int?)21, (byte?)null), s.GetAllTransferRequestAllCommon(21, 2)));
+            }, s => (s.GetEmployeesReplacement((int?)21, (byte?)null), s.GetAllTransferRequestAllCommon(21, 2), s.GetEmployeesByUserWithoutPrivilege(2)));
 
             Assert.Equal(22, result.Item1.Single().EmployeeCode);
+            Assert.Contains(result.Item3, p => p.Name == "23 - E23");
             Assert.Equal(("Degree", "Education", "P9"), (result.Item2.PromotionRequestConditionListDto.Single().ConditionName, result.Item2.PromotionRequestConditionListDto.Single().ConditionCategoryName, result.Item2.OldPositionCode));
         }
 

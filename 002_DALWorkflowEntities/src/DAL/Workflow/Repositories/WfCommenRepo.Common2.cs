@@ -239,9 +239,12 @@ namespace DAL.Workflow.Repositories
             return status != 0;
         }
 
-        /// <summary>The employees at the search's location when locations are mandatory; every one otherwise.</summary>
+        /// <summary>
+        /// The employees at the search's location when locations are mandatory, every one
+        /// otherwise; loaded, so callers may match them with lists in memory.
+        /// </summary>
         public IQueryable<Employee> GetAllEmployeesByLocation(EmployeeSearch search, bool locationMandatory)
-            => _context.Employees.Where(p => !locationMandatory || p.LocationCode == search.LocationCode);
+            => _context.Employees.Where(p => !locationMandatory || p.LocationCode == search.LocationCode).ToList().AsQueryable();
 
         public List<LabelsName> GetLabelsName() => _context.Set<LabelsName>().ToList();
     }
