@@ -138,16 +138,16 @@ namespace Workflow.Tests
             {
                 db.HRStatuses.Add(new HRStatus { HRStatusCode = 3, Name = "On duty" });
                 foreach (var (code, section, department) in new[] { (21, "R1", "Q1"), (22, "R1", "Q1"), (23, "R2", "Q1") })
-                    db.Employees.Add(new Employee { EmployeeCode = code, Name = "E" + code, SectionCode = section, DepartmentCode = department, DivisionCode = "W1", PositionCode = "P9", HrstatusCode = 3 });
+                    db.Employees.Add(new Employee { EmployeeCode = code, Name = "E" + code, SectionCode = section, DepartmentCode = department, DivisionCode = "W1", PositionCode = "P9", HrstatusCode = 3, LocationCode = 9 });
                 db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 2, Name = "U2", IsActive = true, EmployeeCode = 21 });
                 db.Set<Condition>().Add(new Condition { ConditionCode = 1, Name = "Degree", ConditionCategoryCodeNavgation = new ConditionCategory { ConditionCategoryCode = 1, Name = "Education" } });
                 db.Set<PositionCondition>().Add(new PositionCondition { PositionCode = "P9", ConditionCode = 1, IsMandatory = true });
                 Config(db, "VacEmployeeReplacement", "32");
-                Config(db, "LocationManadatory", "false");
+                Config(db, "LocationManadatory", "true");
             }, s => (s.GetEmployeesReplacement((int?)21, (byte?)null), s.GetAllTransferRequestAllCommon(21, 2), s.GetEmployeesByUserWithoutPrivilege(2)));
 
             Assert.Equal(22, result.Item1.Single().EmployeeCode);
-            Assert.Contains(result.Item3, p => p.Name == "23 - E23");
+            Assert.Equal(new[] { "21 - E21", "22 - E22", "23 - E23" }, result.Item3.Select(p => p.Name));
             Assert.Equal(("Degree", "Education", "P9"), (result.Item2.PromotionRequestConditionListDto.Single().ConditionName, result.Item2.PromotionRequestConditionListDto.Single().ConditionCategoryName, result.Item2.OldPositionCode));
         }
 
