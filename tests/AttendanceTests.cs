@@ -47,13 +47,13 @@ namespace Workflow.Tests
                     db.WfTracks.Add(track);
                     db.WfEmployeeTracks.Add(new WfEmployeeTrack { EmployeeCode = 100, RequestTypeId = type, TrackId = type });
                 }
-                db.TimePermissionsTypes.Add(new TimePermissionsType { PermissionTypeId = 1, Name = "Personal", MaxMinutesPerMonth = 180, EffectInAppraisal = true });
+                db.TimePermissionsTypes.Add(new TimePermissionsType { TimePermissionCode = 1, Name = "Personal", MaxMinutesPerMonth = 180, EffectInAppraisal = true });
                 db.MissionPlaces.Add(new MissionPlace { MissionPlaceCode = 1, Name = "Branch" });
                 db.Employees.Find(100).DayOffs = "5,6";
                 db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 4, Name = "U2 branch 2", IsActive = true, ClientUserCode = 7 });
                 db.SecurityUsers.Find(2).ClientUserCode = 7;
-                db.VacationTypes.AddRange(new VacationType { VacationTypeId = 1, Name = "Annual", CollectCode = 1, CantAddRequestForEmpHaveFingerPrint = true },
-                    new VacationType { VacationTypeId = 2, Name = "Sick", ReplacementEmployeeRequired = true }, new VacationType { VacationTypeId = 3, Name = "Mission", IsMissionPlace = true });
+                db.VacationTypes.AddRange(new VacationType { VacationCode = 1, Name = "Annual", CollectCode = 1, CantAddRequestForEmpHaveFingerPrint = true },
+                    new VacationType { VacationCode = 2, Name = "Sick", ReplacementEmployeeRequired = true }, new VacationType { VacationCode = 3, Name = "Mission", IsMissionPlace = true });
                 db.VacationBalances.Add(new VacationBalance { EmployeeId = 100, VacationTypeId = 1, Year = 2025, Balance = 30 });
                 db.AttendancePunches.Add(new AttendancePunch { EmployeeId = 100, PunchTime = Day.AddDays(-7) });
                 foreach (var kind in new[] { 1, 2 })

@@ -50,7 +50,8 @@ namespace Workflow.Tests
                 db.WfTracks.Add(track);
                 db.WfEmployeeTracks.Add(new WfEmployeeTrack { EmployeeCode = 100, RequestTypeId = 3, TrackId = 1 });
                 db.OverTimeTypes.AddRange(new OverTimeType { OverTimeTypeCode = 1, Name = "Work day", Factor = 1.5, DayKind = 1 }, new OverTimeType { OverTimeTypeCode = 2, Name = "Day off", Factor = 2, DayKind = 2 });
-                db.EmployeeSalaryDetails.Add(new EmployeeSalaryDetail { EmployeeCode = 100, BandCode = 1, ItemValue = 6000 });
+                db.Set<DAL.Workflow.Entities.BasicData.Basis>().Add(new DAL.Workflow.Entities.BasicData.Basis { BandCode = 1, Name = "Basic" });
+                db.Set<DAL.Workflow.Entities.BasicData.EmployeeSalaryItem>().Add(new DAL.Workflow.Entities.BasicData.EmployeeSalaryItem { EmployeeCode = 100, BandCode = 1, Amount = 6000 });
                 db.EmployeeDayOffs.Add(new EmployeeDayOff { EmployeeCode = 100, DayNumber = (int)DayOfWeek.Friday });
                 db.Budgets.Add(new Budget { SectionCode = "S1", PYear = 2025, Period = 1, Budget1 = 4 });
                 foreach (var (key, value) in new[] { ("WFMonthelyWorkingDays", "30"), ("WFDailyWorkingHours", "8"), ("NotAcceptOverTimeInDayOff", "true"), ("WFDeleteSignatureAndAddInRequestModified", "true") })

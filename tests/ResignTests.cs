@@ -28,22 +28,7 @@ namespace Workflow.Tests
     /// </summary>
     public class ResignTests : IDisposable
     {
-        /// <summary>WfCommonAppService comes with the common services; until then its calls fail.</summary>
-        public class NotHere : DispatchProxy
-        {
-            protected override object Invoke(MethodInfo targetMethod, object[] args) => throw new NotSupportedException(targetMethod.Name);
-        }
-
-        class ResignApiFactory : WorkflowApiFactory
-        {
-            protected override void ConfigureWebHost(IWebHostBuilder builder)
-            {
-                base.ConfigureWebHost(builder);
-                builder.ConfigureTestServices(s => s.AddScoped(_ => DispatchProxy.Create<IWfCommonAppService, NotHere>()));
-            }
-        }
-
-        readonly ResignApiFactory _factory = new ResignApiFactory();
+        readonly WorkflowApiFactory _factory = new WorkflowApiFactory();
         readonly HttpClient _client;
 
         public ResignTests()
@@ -168,7 +153,7 @@ namespace Workflow.Tests
         {
             Seed(db =>
             {
-                db.Set<VacationType>().Add(new VacationType { VacationTypeId = 1 });
+                db.Set<VacationType>().Add(new VacationType { VacationCode = 1 });
                 db.VacationRequests.AddRange(new VacationRequest { VacationTypeId = 1, UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 },
                     new VacationRequest { VacationTypeId = 1, UnitNumber = 900, EmployeeId = 100, DepartmentApproval = 1, DisclaimerDepartmentApproval = 0, DisclaimerTrackCode = 2 });
                 db.DisclaimerRequestSignatures.Add(new DisclaimerRequestSignature { DisclaimerRequestSignatureCode = 5, RequestCode = 900, RequestTypeId = 11, StepNumber = 1, UserCode = 3 });
@@ -205,7 +190,7 @@ namespace Workflow.Tests
         {
             Seed(db =>
             {
-                db.Set<VacationType>().Add(new VacationType { VacationTypeId = 1 });
+                db.Set<VacationType>().Add(new VacationType { VacationCode = 1 });
                 db.VacationRequests.AddRange(new VacationRequest { VacationTypeId = 1, VacationRequestId = 1, UnitNumber = 900, DisclaimerDepartmentApproval = 0 }, new VacationRequest { VacationTypeId = 1, VacationRequestId = 900, UnitNumber = 901, DisclaimerDepartmentApproval = 0 },
                     new VacationRequest { VacationTypeId = 1, VacationRequestId = 2, UnitNumber = 902, DisclaimerDepartmentApproval = 0 });
                 db.DisclaimerRequestSignatures.Add(new DisclaimerRequestSignature { DisclaimerRequestSignatureCode = 1, RequestCode = 900, RequestTypeId = 11, UserCode = 3, Turn = 1, Approved = 1 });

@@ -343,7 +343,7 @@ namespace API.Workflow
             services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
             // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
             services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
-            // joins later services.AddScoped<IWfCommonAppService, WfCommonAppService>();
+            services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();
             services.AddScoped<IResignationRequestSignaturesAppService, ResignationRequestSignaturesAppService>();
             services.AddScoped<IDisclaimerSignaturesAppService, DisclaimerSignaturesAppService>();

@@ -95,6 +95,7 @@ namespace Migrations.Workflow.Migrations
                 }, constraints: t => t.PrimaryKey("PK_" + table, x => x.Code));
             }
             migrationBuilder.AddColumn<decimal>("Fee", "TypeResidencyFees", nullable: false, defaultValue: 0m);
+            migrationBuilder.AddColumn<bool>("IsActive", "TypeResidencyFees", nullable: false, defaultValue: true);
 
             migrationBuilder.CreateTable("ResidencyFeesNationalities", t => new
             {

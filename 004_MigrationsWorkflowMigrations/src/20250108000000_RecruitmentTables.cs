@@ -97,27 +97,7 @@ namespace Migrations.Workflow.Migrations
             migrationBuilder.AddColumn<string>("FileName", "WF_NewHireRequestDocument", maxLength: 500, nullable: true);
             migrationBuilder.AddColumn<bool>("IsAvailable", "WF_NewHireRequestCondition", nullable: false, defaultValue: false);
 
-            // also created by BasicData
-            migrationBuilder.CreateTable(
-                name: "Condition",
-                columns: table => new
-                {
-                    ConditionCode = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
-                    Name = table.Column<string>(maxLength: 200, nullable: true),
-                    Arabic_Name = table.Column<string>(maxLength: 200, nullable: true),
-                    ConditioncategoryCode = table.Column<int>(nullable: false)
-                },
-                constraints: table => table.PrimaryKey("PK_Condition", x => x.ConditionCode));
 
-            migrationBuilder.CreateTable(
-                name: "PositionCondition",
-                columns: table => new
-                {
-                    PositionConditionCode = table.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
-                    PositionCode = table.Column<string>(maxLength: 50, nullable: true),
-                    ConditionCode = table.Column<int>(nullable: false)
-                },
-                constraints: table => table.PrimaryKey("PK_PositionCondition", x => x.PositionConditionCode));
 
             // also created by BasicData
             migrationBuilder.CreateTable(

@@ -19,13 +19,16 @@ namespace Migrations.Workflow.Migrations
                 name: "TimePermissionsTypes",
                 columns: t => new
                 {
-                    PermissionTypeId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    TimePermissionCode = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
                     Name = t.Column<string>(nullable: true),
                     Arabic_Name = t.Column<string>(nullable: true),
                     MaxMinutesPerMonth = t.Column<int>(nullable: true),
-                    EffectInAppraisal = t.Column<bool>(nullable: false)
+                    EffectInAppraisal = t.Column<bool>(nullable: false),
+                    IncludeWorkingHour = t.Column<bool>(nullable: false, defaultValue: false),
+                    Closed = t.Column<bool>(nullable: false, defaultValue: false),
+                    PayrollConfig = t.Column<bool>(nullable: false, defaultValue: false)
                 },
-                constraints: t => t.PrimaryKey("PK_TimePermissionsTypes", x => x.PermissionTypeId));
+                constraints: t => t.PrimaryKey("PK_TimePermissionsTypes", x => x.TimePermissionCode));
 
             migrationBuilder.CreateTable(
                 name: "MissionPlaces",
@@ -33,7 +36,8 @@ namespace Migrations.Workflow.Migrations
                 {
                     MissionPlaceCode = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
                     Name = t.Column<string>(nullable: true),
-                    Arabic_Name = t.Column<string>(nullable: true)
+                    Arabic_Name = t.Column<string>(nullable: true),
+                    LevelCode = t.Column<byte>(nullable: true)
                 },
                 constraints: t => t.PrimaryKey("PK_MissionPlaces", x => x.MissionPlaceCode));
 
@@ -62,7 +66,7 @@ namespace Migrations.Workflow.Migrations
                 constraints: t =>
                 {
                     t.PrimaryKey("PK_WF_PermissionRequest", x => x.PermissionRequestId);
-                    t.ForeignKey("FK_WF_PermissionRequest_Type", x => x.PermissionTypeId, "TimePermissionsTypes", "PermissionTypeId");
+                    t.ForeignKey("FK_WF_PermissionRequest_Type", x => x.PermissionTypeId, "TimePermissionsTypes", "TimePermissionCode");
                 });
 
             migrationBuilder.CreateTable(
@@ -85,8 +89,6 @@ namespace Migrations.Workflow.Migrations
                     t.ForeignKey("FK_WF_PermissionRequestSignature_Request", x => x.PermissionRequestId, "WF_PermissionRequest", "PermissionRequestId", onDelete: ReferentialAction.Cascade);
                 });
 
-            migrationBuilder.AddColumn<DateTime>(name: "HireDate", table: "Employees", nullable: true);
-            migrationBuilder.AddColumn<byte>(name: "LevelCode", table: "Employees", nullable: true);
             migrationBuilder.AddColumn<string>(name: "DayOffs", table: "Employees", nullable: true);
             migrationBuilder.AddColumn<bool>(name: "OutAutoWeekendDay", table: "Employees", nullable: false, defaultValue: false);
             migrationBuilder.AddColumn<int>(name: "ClientUserCode", table: "SecurityUser", nullable: true);
@@ -95,7 +97,7 @@ namespace Migrations.Workflow.Migrations
                 name: "VacationTypes",
                 columns: t => new
                 {
-                    VacationTypeId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
+                    VacationCode = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
                     Name = t.Column<string>(nullable: true),
                     Arabic_Name = t.Column<string>(nullable: true),
                     CollectCode = t.Column<byte>(nullable: false),
@@ -104,9 +106,12 @@ namespace Migrations.Workflow.Migrations
                     IsMissionPlace = t.Column<bool>(nullable: false),
                     FixedNumberOfDays = t.Column<double>(nullable: true),
                     MaxDaysPerMonth = t.Column<int>(nullable: true),
-                    MaxDaysPerWeek = t.Column<int>(nullable: true)
+                    MaxDaysPerWeek = t.Column<int>(nullable: true),
+                    RequestSystem = t.Column<bool>(nullable: true),
+                    Closed = t.Column<bool>(nullable: true),
+                    ByTime = t.Column<bool>(nullable: true)
                 },
-                constraints: t => t.PrimaryKey("PK_VacationTypes", x => x.VacationTypeId));
+                constraints: t => t.PrimaryKey("PK_VacationTypes", x => x.VacationCode));
 
             migrationBuilder.CreateTable(
                 name: "WF_VacationRequest",
@@ -146,7 +151,7 @@ namespace Migrations.Workflow.Migrations
                 constraints: t =>
                 {
                     t.PrimaryKey("PK_WF_VacationRequest", x => x.VacationRequestId);
-                    t.ForeignKey("FK_WF_VacationRequest_Type", x => x.VacationTypeId, "VacationTypes", "VacationTypeId");
+                    t.ForeignKey("FK_WF_VacationRequest_Type", x => x.VacationTypeId, "VacationTypes", "VacationCode");
                 });
 
             migrationBuilder.CreateTable(

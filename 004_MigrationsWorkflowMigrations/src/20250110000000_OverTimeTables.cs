@@ -15,7 +15,6 @@ namespace Migrations.Workflow.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.AddColumn<string>(name: "CostCenterCode", table: "Employees", nullable: true);
 
             migrationBuilder.CreateTable(
                 name: "OverTimeTypes",
@@ -139,17 +138,6 @@ namespace Migrations.Workflow.Migrations
                 constraints: t => t.PrimaryKey("PK_EmployeeDayOffs", x => x.EmployeeDayOffId));
 
 
-            migrationBuilder.CreateTable(
-                name: "EmployeeSalaryDetails",
-                columns: t => new
-                {
-                    EmployeeSalaryDetailId = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
-                    EmployeeCode = t.Column<int>(nullable: false),
-                    BandCode = t.Column<int>(nullable: false),
-                    BandName = t.Column<string>(nullable: true),
-                    ItemValue = t.Column<double>(nullable: true)
-                },
-                constraints: t => t.PrimaryKey("PK_EmployeeSalaryDetails", x => x.EmployeeSalaryDetailId));
 
             migrationBuilder.CreateTable(
                 name: "DisplayLogs",
@@ -200,35 +188,12 @@ namespace Migrations.Workflow.Migrations
                 CREATE TABLE WF_A_Departments (Id INTEGER PRIMARY KEY, DescAr TEXT);
                 CREATE TABLE WF_A_Nationalities (Id INTEGER PRIMARY KEY, DescAr TEXT);");
 
-            // also created by BasicData
-            migrationBuilder.CreateTable(
-                name: "Budget",
-                columns: t => new
-                {
-                    SerialAuto = t.Column<int>(nullable: false).Annotation("Sqlite:Autoincrement", true),
-                    PYear = t.Column<int>(nullable: true),
-                    Period = t.Column<byte>(nullable: true),
-                    SectionCode = t.Column<string>(nullable: true),
-                    PositionCode = t.Column<string>(nullable: true),
-                    Budget = t.Column<int>(nullable: true),
-                    Acc = t.Column<string>(nullable: true),
-                    Center = t.Column<string>(nullable: true),
-                    ACCHours = t.Column<string>(nullable: true),
-                    Actual = t.Column<int>(nullable: true),
-                    Cagual_Actual = t.Column<int>(nullable: true),
-                    BudgetLocal = t.Column<double>(nullable: true),
-                    BudgetForeigner = t.Column<double>(nullable: true),
-                    ActualLocal = t.Column<double>(nullable: true),
-                    ActualForeigner = t.Column<double>(nullable: true)
-                },
-                constraints: t => t.PrimaryKey("PK_Budget", x => x.SerialAuto));
         }
 
         protected override void Down(MigrationBuilder migrationBuilder)
         {
-            foreach (var table in new[] { "Budget", "EmployeeSalaryDetails", "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "OverTimeRequestFinalSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails", "OverTime_Administrative_Request_Master", "WF_A_Times", "WF_A_RequestTypes", "WF_A_Employees", "WF_A_Positions", "WF_A_Departments", "WF_A_Nationalities" })
+            foreach (var table in new[] { "EmployeeDayOffs", "OverTimeSymphonyRequestSignatures", "OverTimeRequestSignatures", "OverTimeRequestFinalSignatures", "WF_OverTimeSymphonyRequest", "WF_OverTimeRequest", "OverTimeTypes", "DisplayLogs", "ScannerFiles", "TWF_A_OverTimeRequests", "TWF_A_OrganizationDepartments", "TWF_A_OrganizationDivisions", "TWF_A_EmployeeUserInfo", "TWF_A_UsersDetails", "TWF_A_OverTimeRequestActionTypes", "TWF_A_RecomendationDetails", "OverTime_Administrative_Request_Master", "WF_A_Times", "WF_A_RequestTypes", "WF_A_Employees", "WF_A_Positions", "WF_A_Departments", "WF_A_Nationalities" })
                 migrationBuilder.DropTable(table);
-            migrationBuilder.DropColumn(name: "CostCenterCode", table: "Employees");
         }
     }
 }

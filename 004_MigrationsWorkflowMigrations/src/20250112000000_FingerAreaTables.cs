@@ -15,8 +15,6 @@ namespace Migrations.Workflow.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            migrationBuilder.AddColumn<string>(name: "PositionCode", table: "Employees", nullable: true);
-
             migrationBuilder.CreateTable(
                 name: "FingerAreas",
                 columns: t => new

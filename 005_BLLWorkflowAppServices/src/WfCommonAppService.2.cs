@@ -1,11 +1,12 @@
 using AutoMapper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;
 using Models.Workflow.FinancialRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Dto;
-using DALTATO.SharedKernel.Global;
-using DALTATO.SharedKernel.Global.Localization;
+using SharedKernel.Global;
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -29,7 +30,7 @@ namespace BLL.Workflow.AppServices
             List<int> vacReplacement = _unitOfWork.WfCommenRepo.GetReplacementEmployeeCode(employeeCode.GetValueOrDefault());
 
             // Fetch employees based on the replacement code from the repository.
-            List<DAL.Workflow.Entities.Employee> employees = _unitOfWork.EmployeeRepo.GetEmployeesByReplacementEmployeeCode(vacReplacement);
+            List<SharedKernel.Global.Entities.Employee> employees = _unitOfWork.EmployeeRepo.GetEmployeesByReplacementEmployeeCode(vacReplacement);
             // Map the employee entities to the ReplacementEmployeeDto model.
             List<ReplacementEmployeeDto> employeesList = employees.Select(p => new ReplacementEmployeeDto()
             {
@@ -74,7 +75,7 @@ namespace BLL.Workflow.AppServices
         public DAL.Workflow.Models.EmployeeInfo GetEmployeeInfo(int employeeCode, int branchId = 0)
         {
             // The current UI language is passed so names come back in that language.
-            return _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, ApplicationContext.AppConfiguration.CurrentLanguage, branchId);
+            return _unitOfWork.EmployeeRepo.GetEmployeeInfo(employeeCode, AppConfiguration.CurrentLanguage, branchId);
         }
 
         /// <summary>
@@ -100,10 +101,10 @@ namespace BLL.Workflow.AppServices
             // Fetch the employee information based on vacation replacement config.
             var EmpInfo = _unitOfWork.EmployeeRepo.GetEmpInfoByVacReplacement(search.EmpCode, Convert.ToByte(vacReplacement));
 
-            // The chained assignment gives DivisionCode, DepartmentCode and SectionCode one shared
-            // list instance, so a value added through any one of them is seen through all three
-            // when the search runs.
-            search.DepartmentCode = search.SectionCode = search.DivisionCode = new List<string>();
+            // Each level gets its own list, so the code added below filters that level only.
+            search.DepartmentCode = new List<string>();
+            search.SectionCode = new List<string>();
+            search.DivisionCode = new List<string>();
             var onlyInLocation = false;
 
             // Filter the employees based on a vacation replacement config value.
@@ -156,7 +157,7 @@ namespace BLL.Workflow.AppServices
             // other text. A null value gives false.
             var locationManadatory = _unitOfWork.ConfigParametersRepo.GetConfigParameterValueByKey(Convert.ToString(DAL.Workflow.ConfigParametersKeys.LocationManadatory));
             // Retrieve the list of employees who meet the search criteria.
-            var employees = _unitOfWork.EmployeeRepo.GetEmployeesReplacement(search, ApplicationContext.AppConfiguration.CountryCode, Convert.ToBoolean(locationManadatory), onlyInLocation);
+            var employees = _unitOfWork.EmployeeRepo.GetEmployeesReplacement(search, AppConfiguration.CountryCode, Convert.ToBoolean(locationManadatory), onlyInLocation);
             // Map the entities to DTOs.
             return _mapper.Map<List<EmployeeDto>>(employees);
         }
@@ -241,7 +242,7 @@ namespace BLL.Workflow.AppServices
             renewContractRequestAllCommon.Contracts = _unitOfWork.WfCommenRepo.GetContracts().Where(x => x.Closed == false).Select(x => new ContractDto()
             {
                 ContractCode = x.ContractCode,
-                ArabicName = x.ArabicName,
+                ArabicName = x.Arabic_Name,
                 Name = x.Name,
                 Period = x.Period
             }).ToList();

@@ -5,6 +5,10 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using BLL.Workflow.Helper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global;
+using SharedKernel.Global.Helper;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using Models.Workflow;
@@ -128,12 +132,12 @@ namespace BLL.Workflow.AppServices
             // request.
             if (promotionRequestCode == 0 || !promotionRequestCode.HasValue)
             {
-                var dto = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(employeeId, ApplicationContext.AppConfiguration.CurrentLanguage).Select(e => new SalaryItemDto
+                var dto = _unitOfWork.EmployeeRepo.GetEmployeeSalaryDetails(employeeId, AppConfiguration.CurrentLanguage).Select(e => new SalaryItemDto
                 {
                     BandCode = e.BandCode,
                     ItemValue = e.ItemValue,
                     NewItemValue = e.NewItemValue,
-                    ItemName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisNameAr : e.BasisNameEn
+                    ItemName = AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisNameAr : e.BasisNameEn
                 }).ToList();
                 return dto;
 
@@ -147,7 +151,7 @@ namespace BLL.Workflow.AppServices
                     ItemValue = (double)e.OldAmount,
                     NewItemValue = (double)e.NewAmount,
                     BandCode = e.BandCode,
-                    ItemName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisCodeNavigation.Arabic_Name : e.BasisCodeNavigation.Name,
+                    ItemName = AppConfiguration.CurrentLanguage == Languages.Arabic ? e.BasisCodeNavigation.Arabic_Name : e.BasisCodeNavigation.Name,
                     StatusColor = e.OldAmount == e.NewAmount ? "" : "red",
                     EffectAmountValue = (double)e.NewAmount - (double)e.OldAmount
                 }).ToList();
@@ -168,11 +172,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = promotionRequestCode.HasValue ? true : false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavigation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavigation.Arabic_Name,
                     IsMandatory = a.PositionConditionCodeNavgation.IsMandatory,
                     PromotionRequestCode = a.PromotionRequestCode,
-                    ConditionCategoryCode = a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryCode = a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditioncategoryCode,
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Name : a.PositionConditionCodeNavgation.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             var conditionpositionList = PromotionRequestconditionEdit.Select(p => p.PositionConditionCode).ToList();
@@ -186,11 +190,11 @@ namespace BLL.Workflow.AppServices
                 {
                     IsSelected = false,
                     PositionConditionCode = a.PositionConditionCode,
-                    ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.Name : a.ConditionCodeNavgation.Arabic_Name,
+                    ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavigation.Name : a.ConditionCodeNavigation.Arabic_Name,
                     IsMandatory = a.IsMandatory,
                     PromotionRequestCode = promotionRequestCode.GetValueOrDefault(),
-                    ConditionCategoryCode = a.ConditionCodeNavgation.ConditioncategoryCode,
-                    ConditionCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavgation.ConditionCategoryCodeNavgation.Arabic_Name
+                    ConditionCategoryCode = a.ConditionCodeNavigation.ConditioncategoryCode,
+                    ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? a.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Name : a.ConditionCodeNavigation.ConditionCategoryCodeNavgation.Arabic_Name
                 });
             }
             return PositionConditionDto;
@@ -217,7 +221,7 @@ namespace BLL.Workflow.AppServices
                 var penaltyCount = _unitOfWork.WfCommenRepo.GetPenalties().Count(p => penaltyCodeList.Contains(p.PenaltyCode.Value) && p.EmployeeCode == employeeCode && p.Date > (date));
                 PenaltyCategoryDto.Add(new PromotionPenaltyCategoryDto()
                 {
-                    PenaltyCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ? category.Arabic_Name : category.Name,
+                    PenaltyCategoryName = AppConfiguration.CurrentLanguage == Languages.Arabic ? category.Arabic_Name : category.Name,
                     PenaltyCategoryCode = category.PenaltyCategoryCode,
                     PenaltiesCount = penaltyCount
                 });
@@ -250,7 +254,7 @@ namespace BLL.Workflow.AppServices
             // The day of week and the holiday check use the current date, not the date the
             // compensation is for.
             var entryDate = DateTime.Now;
-            int dayOfWeek = BLL.Workflow.Helper.DateUtilities.GetDayOfWeek(entryDate.DayOfWeek);
+            int dayOfWeek = DateUtilities.GetDayOfWeek(entryDate.DayOfWeek);
             bool isHoliday = _unitOfWork.CompensationAllowanceTypeRepo.CheckHoliday(entryDate);
             // 1 is passed for a normal day and 0 when the current date is a holiday.
             int vacationType = 1;
@@ -334,7 +338,7 @@ namespace BLL.Workflow.AppServices
             // Each quantity serves as both the lookup code and its label, so 100 becomes code 100
             // with the name "100". The query runs against the branch connection, not the unit of
             // work.
-            var result = DapperDataLayer.Query<CardNoModel>(ApplicationContext.ConnectionManager.BranchConnectionString,
+            var result = DapperDataLayer.Query<CardNoModel>(ConnectionManager.BranchConnectionString,
                 "select * from WF_CardQuantity", null).ToList().Select(p => new LookupDto { LookupCode = p.Quantity, LookupName = p.Quantity.ToString() }).ToList();
             return result;
 

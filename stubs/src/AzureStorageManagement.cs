@@ -1,5 +1,5 @@
-// Stand-in for Azure Blob storage (not reachable here): the container of a plan is the folder
-// Blob/<plan> beside the program, and a request's blobs live under <folder>/<reference>/<type>.
+// Stand-in for Azure Blob storage (no storage account here): the blobs of a request are files
+// under AzureBlobs/<folder>/<request type>/<request> beside the program.
 using System;
 using System.IO;
 using System.Threading.Tasks;
@@ -8,30 +8,32 @@ namespace BLL.Workflow.Helper
 {
     public enum AzureServicePlanEnum
     {
-        Plan1
+        Plan1 = 1
     }
 
     public class AzureStorageManagement
     {
-        private readonly string _path;
+        private readonly string _folder;
 
         public AzureStorageManagement(AzureServicePlanEnum plan, string folderName, string fileReference, string requestType)
         {
-            _path = Path.Combine(AppContext.BaseDirectory, "Blob", plan.ToString(), folderName, fileReference, requestType);
+            _folder = Path.Combine(AppContext.BaseDirectory, "AzureBlobs", folderName, requestType, fileReference);
         }
 
         public Task DeleteFolder()
         {
-            if (Directory.Exists(_path))
-                Directory.Delete(_path, true);
+            if (Directory.Exists(_folder))
+                Directory.Delete(_folder, true);
             return Task.CompletedTask;
         }
 
         public async Task UploadFile(string fileName, Stream content)
         {
-            Directory.CreateDirectory(_path);
-            using var file = File.Create(Path.Combine(_path, fileName));
+            Directory.CreateDirectory(_folder);
+            using var file = File.Create(Path.Combine(_folder, fileName));
             await content.CopyToAsync(file);
         }
+
+        public Task<byte[]> ReadFile(string fileName) => File.ReadAllBytesAsync(Path.Combine(_folder, fileName));
     }
 }

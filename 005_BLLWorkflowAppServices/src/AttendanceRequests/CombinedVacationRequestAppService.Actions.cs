@@ -105,7 +105,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
             return new PrepareVacationRequestDto
             {
                 VacationRequest = dto,
-                VacationTypes = _unitOfWork.VacationTypeRepo.GetAll().Select(p => new LookupItemDto { Id = p.VacationTypeId, Name = p.Name, Arabic_Name = p.Arabic_Name }).ToList(),
+                VacationTypes = _unitOfWork.VacationTypeRepo.GetAll().Select(p => new LookupItemDto { Id = p.VacationCode, Name = p.Name, Arabic_Name = p.Arabic_Name }).ToList(),
                 MissionPlaces = _unitOfWork.MissionPlaceRepo.GetAll().Select(p => new LookupItemDto { Id = p.MissionPlaceCode, Name = p.Name, Arabic_Name = p.Arabic_Name }).ToList(),
                 Employees = _unitOfWork.EmployeeRepo.GetAll().Where(p => employees.Contains(p.EmployeeCode)).Select(p => new LookupItemDto { Id = p.EmployeeCode, Name = p.Name, Arabic_Name = p.ArabicName }).ToList(),
                 ConfigParameter = GetCombinedVacationRequestConfigParameter()
@@ -168,7 +168,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
                 EmployeeId = employeeCode,
                 EmployeeName = employee.Name,
                 SectionCode = employee.SectionCode,
-                Balances = _unitOfWork.VacationTypeRepo.GetAll().Where(p => typeIds.Contains(p.VacationTypeId)).ToList()
+                Balances = _unitOfWork.VacationTypeRepo.GetAll().Where(p => typeIds.Contains(p.VacationCode)).ToList()
                     .Select(t => Balance(employeeCode, t, requestDate, exceptUnitNumber, minFromDate, maxToDate)).ToList()
             };
         }
@@ -176,11 +176,11 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// <summary>The type's balance of the year of date, the days of the other requests in that year, the rest, and the days off and holidays from minFromDate to maxToDate.</summary>
         private EmployeeVacationBalanceByTypeDto Balance(int employeeId, VacationType type, DateTime date, long exceptUnitNumber, DateTime minFromDate, DateTime maxToDate)
         {
-            double balance = _unitOfWork.VacationBalanceRepo.GetAll().Where(p => p.EmployeeId == employeeId && p.VacationTypeId == type.VacationTypeId && p.Year == date.Year).Sum(p => p.Balance);
-            double consumed = _unitOfWork.CombinedVacationRequestRepo.GetConsumedDays(employeeId, type.VacationTypeId, new DateTime(date.Year, 1, 1), new DateTime(date.Year, 12, 31), exceptUnitNumber);
+            double balance = _unitOfWork.VacationBalanceRepo.GetAll().Where(p => p.EmployeeId == employeeId && p.VacationTypeId == type.VacationCode && p.Year == date.Year).Sum(p => p.Balance);
+            double consumed = _unitOfWork.CombinedVacationRequestRepo.GetConsumedDays(employeeId, type.VacationCode, new DateTime(date.Year, 1, 1), new DateTime(date.Year, 12, 31), exceptUnitNumber);
             return new EmployeeVacationBalanceByTypeDto
             {
-                VacationTypeId = type.VacationTypeId, VacationTypeName = type.Name, Balance = balance, Consumed = consumed, Remaining = balance - consumed,
+                VacationTypeId = type.VacationCode, VacationTypeName = type.Name, Balance = balance, Consumed = consumed, Remaining = balance - consumed,
                 DayOffAndHoliday = GetVacationDayOffAndHoliday(employeeId, minFromDate, maxToDate)
             };
         }
@@ -426,7 +426,7 @@ namespace BLL.Workflow.AppServices.AttendanceRequests
         /// </summary>
         private void VacationCalculationWaysforFirstMonthsAfterHiring(CombinedVacationRequestDto vacationRequest, byte vacationCollectCode)
         {
-            var hireDate = _unitOfWork.EmployeeRepo.GetById(vacationRequest.EmployeeId)?.HireDate;
+            var hireDate = _unitOfWork.EmployeeRepo.GetById(vacationRequest.EmployeeId)?.HiringDate;
             if (hireDate == null || hireDate.Value.Year != vacationRequest.FromDate.Year)
                 return;
             int months = (vacationRequest.FromDate.Year - hireDate.Value.Year) * 12 + vacationRequest.FromDate.Month - hireDate.Value.Month - (vacationRequest.FromDate.Day < hireDate.Value.Day ? 1 : 0);

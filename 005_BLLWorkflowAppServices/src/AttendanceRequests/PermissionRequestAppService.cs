@@ -1,3 +1,4 @@
+using Models.Workflow.BasicData.Dto;
 using AutoMapper;
 using BLL.Workflow._IAppServices.AttendanceRequests;
 using DAL.Workflow;

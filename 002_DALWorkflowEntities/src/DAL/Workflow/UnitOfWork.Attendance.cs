@@ -12,8 +12,6 @@ namespace DAL.Workflow
     {
         IPermissionRequestRepo PermissionRequestRepo { get; }
         IPermissionRequestSignatureRepo PermissionRequestSignatureRepo { get; }
-        IRepository<TimePermissionsType> TimePermissionsTypeRepo { get; }
-        IRepository<MissionPlace> MissionPlaceRepo { get; }
         ICombinedVacationRequestRepo CombinedVacationRequestRepo { get; }
         ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo { get; }
         IVacationTypeRepo VacationTypeRepo { get; }
@@ -26,8 +24,6 @@ namespace DAL.Workflow
     {
         private PermissionRequestRepo _permissionRequestRepo;
         private PermissionRequestSignatureRepo _permissionRequestSignatureRepo;
-        private Repository<TimePermissionsType> _timePermissionsTypeRepo;
-        private Repository<MissionPlace> _missionPlaceRepo;
         private CombinedVacationRequestRepo _combinedVacationRequestRepo;
         private CombinedVacationsRequestSignatureRepo _combinedVacationsRequestSignatureRepo;
         private VacationTypeRepo _vacationTypeRepo;
@@ -36,8 +32,6 @@ namespace DAL.Workflow
 
         public IPermissionRequestRepo PermissionRequestRepo => _permissionRequestRepo ??= new PermissionRequestRepo(_context);
         public IPermissionRequestSignatureRepo PermissionRequestSignatureRepo => _permissionRequestSignatureRepo ??= new PermissionRequestSignatureRepo(_context);
-        public IRepository<TimePermissionsType> TimePermissionsTypeRepo => _timePermissionsTypeRepo ??= new Repository<TimePermissionsType>(_context);
-        public IRepository<MissionPlace> MissionPlaceRepo => _missionPlaceRepo ??= new Repository<MissionPlace>(_context);
         public ICombinedVacationRequestRepo CombinedVacationRequestRepo => _combinedVacationRequestRepo ??= new CombinedVacationRequestRepo(_context);
         public ICombinedVacationsRequestSignatureRepo CombinedVacationsRequestSignatureRepo => _combinedVacationsRequestSignatureRepo ??= new CombinedVacationsRequestSignatureRepo(_context);
         public IVacationTypeRepo VacationTypeRepo => _vacationTypeRepo ??= new VacationTypeRepo(_context);

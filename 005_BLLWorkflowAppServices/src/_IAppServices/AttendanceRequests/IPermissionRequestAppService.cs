@@ -1,3 +1,4 @@
+using Models.Workflow.BasicData.Dto;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow;
 using Models.Workflow.AttendanceRequests.Dto;

@@ -42,21 +42,6 @@ namespace Models.Workflow.AdministrativeRequests.Dto
         public string Filebase64 { get; set; }
     }
 
-    /// <summary>The overtime settings the request checks read (ConfigParameters).</summary>
-    public class OverTimeRequestConfigParameter
-    {
-        public int WFMinOverTimeHoursCount { get; set; }
-        public double WFMaxOverTimeHoursCount { get; set; }
-        public int WFMethodOFCalculateOvertime { get; set; }
-        public bool WFChangeOvertimeTrack { get; set; }
-        public double WFOverTimeHoursCountForChangeTrack { get; set; }
-        public bool WFRequstOverTimeBeforeToday { get; set; }
-        public bool WFDisplayOverTimeRequestToDate { get; set; }
-        public double WFOverTimeNumberShiftHours { get; set; }
-        public bool NotAcceptOverTimeInDayOff { get; set; }
-        public bool NotAcceptOverTimeInHoliday { get; set; }
-        public bool WFOvertimeFinalFromTimeAttandanceOnly { get; set; }
-    }
 
     /// <summary>One spreadsheet row of an overtime upload.</summary>
     public class OverTimeRequestTemplateExcelDataUpload

@@ -41,12 +41,6 @@ namespace Models.Workflow.AdministrativeRequests.Dto
         public string PaymentNo { get; set; }
     }
 
-    public class ResidenceTypeDto
-    {
-        public int ResidenceTypeCode { get; set; }
-        public string Name { get; set; }
-        public string Arabic_Name { get; set; }
-    }
 
     public class TypeResidencyFeeDto
     {

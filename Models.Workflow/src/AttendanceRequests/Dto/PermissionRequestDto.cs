@@ -69,12 +69,4 @@ namespace Models.Workflow.AttendanceRequests.Dto
         public byte MainType { get; set; }
     }
 
-    public class TimePermissionsTypeDto
-    {
-        public int PermissionTypeId { get; set; }
-        public string Name { get; set; }
-        public string Arabic_Name { get; set; }
-        public int? MaxMinutesPerMonth { get; set; }
-        public bool EffectInAppraisal { get; set; }
-    }
 }

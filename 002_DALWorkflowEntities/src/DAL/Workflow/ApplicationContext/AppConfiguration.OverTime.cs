@@ -7,7 +7,5 @@ namespace DAL.Workflow.ApplicationContext
     {
         /// <summary>The language of the current request's culture.</summary>
 
-        /// <summary>The blob folder of workflow attachments.</summary>
-        public static string WorkFlowFolder;
     }
 }

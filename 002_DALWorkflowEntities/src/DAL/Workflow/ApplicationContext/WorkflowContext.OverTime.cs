@@ -15,8 +15,6 @@ namespace DAL.Workflow.ApplicationContext
         public DbSet<OverTimeSymphonyRequest> OverTimeSymphonyRequests { get; set; }
         public DbSet<OverTimeSymphonyRequestSignature> OverTimeSymphonyRequestSignatures { get; set; }
         public DbSet<EmployeeDayOff> EmployeeDayOffs { get; set; }
-        public DbSet<EmployeeSalaryDetail> EmployeeSalaryDetails { get; set; }
-        public DbSet<Budget> Budgets { get; set; }
         public DbSet<DisplayLog> DisplayLogs { get; set; }
         public DbSet<ScannerFile> ScannerFiles { get; set; }
         public DbSet<DAL.Workflow.AdministrativeRequests.TWF_A_RecomendationDetails> TWF_A_RecomendationDetails { get; set; }

@@ -8,7 +8,7 @@ namespace DAL.Workflow.Configurations
     public class RecruitConfig : IEntityTypeConfiguration<NewEmployeesRequest>, IEntityTypeConfiguration<NewEmployeesRequestSignature>,
         IEntityTypeConfiguration<NewHireRequest>, IEntityTypeConfiguration<NewHireRequestSignature>, IEntityTypeConfiguration<NewHireRequestDocument>,
         IEntityTypeConfiguration<NewHireRequestCondition>, IEntityTypeConfiguration<NewHireRequestKeeping>, IEntityTypeConfiguration<Condition>,
-        IEntityTypeConfiguration<ConditionCategory>, IEntityTypeConfiguration<PositionCondition>, IEntityTypeConfiguration<WF_NewJobRequestCondition>
+        IEntityTypeConfiguration<WF_NewJobRequestCondition>
     {
         public void Configure(EntityTypeBuilder<NewEmployeesRequest> b)
         {
@@ -38,14 +38,9 @@ namespace DAL.Workflow.Configurations
 
         public void Configure(EntityTypeBuilder<Condition> b)
         {
-            b.ToTable("Condition").HasKey(p => p.ConditionCode);
-            b.HasOne(p => p.ConditionCategoryCodeNavgation).WithMany().HasForeignKey(p => p.ConditioncategoryCode);
-            b.HasMany(p => p.PositionConditionNavgation).WithOne(p => p.ConditionCodeNavigation).HasForeignKey(p => p.ConditionCode);
             b.HasMany(p => p.NewJobRequestConditionNavigations).WithOne(p => p.ConditionCodeNavigation).HasForeignKey(p => p.ConditionCode);
         }
 
-        public void Configure(EntityTypeBuilder<ConditionCategory> b) => b.ToTable("ConditionCategory").HasKey(p => p.ConditionCategoryCode);
-        public void Configure(EntityTypeBuilder<PositionCondition> b) => b.ToTable("PositionCondition").HasKey(p => p.PositionConditionCode);
         public void Configure(EntityTypeBuilder<WF_NewJobRequestCondition> b) => b.ToTable("WF_NewJobRequestCondition").HasKey(p => p.NewJobRequestConditionCode);
     }
 }

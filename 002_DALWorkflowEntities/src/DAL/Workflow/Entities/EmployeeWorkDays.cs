@@ -13,14 +13,6 @@ namespace DAL.Workflow.Entities
     /// <summary>Public holidays, from and to a date.</summary>
 
     /// <summary>A salary item of an employee; band code 1 is the basic salary.</summary>
-    public partial class EmployeeSalaryDetail
-    {
-        public int EmployeeSalaryDetailId { get; set; }
-        public int EmployeeCode { get; set; }
-        public int BandCode { get; set; }
-        public string BandName { get; set; }
-        public double? ItemValue { get; set; }
-    }
 
     /// <summary>A mail template of a type, for employees of a level (any level when LevelCode is null).</summary>
 }

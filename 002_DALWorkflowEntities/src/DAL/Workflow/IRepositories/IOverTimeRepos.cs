@@ -36,13 +36,11 @@ namespace DAL.Workflow.IRepositories
         int GetEmpHolidayCount(DateTime fromDate, DateTime toDate, int employeeCode);
         string GetEmployeeSectionCode(int employeeCode);
         string GetEmployeeCostCenter(int employeeCode);
-        List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, Languages language);
         EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language);
     }
 
     public partial interface IWfCommenRepo
     {
-        WfTrack GetEmployeeTrack(int employeeCode, int requestType, bool isOverloadBudget);
         int GetEmployeeTrackOverLoadBudget(int employeeCode, int requestType);
         bool CheckExistCostCenter(string costCenter);
         List<Budget> GetBudgetBySection(string sectionCode);

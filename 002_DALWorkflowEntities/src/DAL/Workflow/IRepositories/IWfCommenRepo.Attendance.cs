@@ -14,7 +14,6 @@ namespace DAL.Workflow.IRepositories
 
     public partial interface IEmployeeRepo
     {
-        EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId);
         int GetEmployeeWorkMinutes(int employeeCode, DateTime day, int startPeriodTransaction, out string firstTime, out string lastTime);
     }
 

@@ -17,11 +17,6 @@ namespace DAL.Workflow.Repositories
 
     public partial class EmployeeRepo
     {
-        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language, int branchId)
-            => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => new EmployeeInfo
-            {
-                EmployeeCode = p.EmployeeCode, Name = language == Languages.Arabic ? p.ArabicName : p.Name, Arabic_Name = p.ArabicName, English_Name = p.Name, SectionCode = p.SectionCode, LevelCode = p.LevelCode
-            }).FirstOrDefault();
 
         /// <summary>The employee's first and last punch of the day ("HH:mm", empty when none) and the minutes between them.</summary>
         public int GetEmployeeWorkMinutes(int employeeCode, DateTime day, int startPeriodTransaction, out string firstTime, out string lastTime)
@@ -46,7 +41,7 @@ namespace DAL.Workflow.Repositories
 
         public bool GetOutAutoWeekendDay(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.OutAutoWeekendDay).FirstOrDefault();
 
-        public byte GetVacationCollectCode(int vacationTypeId) => _context.VacationTypes.Where(p => p.VacationTypeId == vacationTypeId).Select(p => p.CollectCode).FirstOrDefault();
+        public byte GetVacationCollectCode(int vacationTypeId) => _context.VacationTypes.Where(p => p.VacationCode == vacationTypeId).Select(p => p.CollectCode).FirstOrDefault();
 
         public VacationType GetVacationTypeById(int vacationTypeId) => _context.VacationTypes.Find(vacationTypeId);
 

@@ -12,14 +12,14 @@ namespace DAL.Workflow.Entities.AdministrativeRequests
         public virtual TypeResidencyFee TypeResidencyFeeCodeNavigation { get; set; }
     }
 
-    public class ResidenceType
+    public partial class ResidenceType
     {
         public int ResidenceTypeCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
     }
 
-    public class TypeResidencyFee
+    public partial class TypeResidencyFee
     {
         public int TypeResidencyFeeCode { get; set; }
         public string Name { get; set; }

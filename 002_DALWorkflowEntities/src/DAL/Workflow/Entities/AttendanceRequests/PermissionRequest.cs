@@ -59,11 +59,14 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     public partial class TimePermissionsType
     {
         [Key]
-        public int PermissionTypeId { get; set; }
+        public int TimePermissionCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public int? MaxMinutesPerMonth { get; set; }
         public bool EffectInAppraisal { get; set; }
+        public bool IncludeWorkingHour { get; set; }
+        public bool Closed { get; set; }
+        public bool PayrollConfig { get; set; }
     }
 
     [Table("MissionPlaces")]
@@ -73,5 +76,6 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public int MissionPlaceCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
+        public byte? LevelCode { get; set; }
     }
 }

@@ -80,7 +80,7 @@ namespace DAL.Workflow.Entities.AttendanceRequests
     public partial class VacationType
     {
         [Key]
-        public int VacationTypeId { get; set; }
+        public int VacationCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public byte CollectCode { get; set; }
@@ -90,6 +90,9 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public double? FixedNumberOfDays { get; set; }
         public int? MaxDaysPerMonth { get; set; }
         public int? MaxDaysPerWeek { get; set; }
+        public bool? RequestSystem { get; set; }
+        public bool? Closed { get; set; }
+        public bool? ByTime { get; set; }
     }
 
     /// <summary>An employee's days of a vacation type for a year.</summary>

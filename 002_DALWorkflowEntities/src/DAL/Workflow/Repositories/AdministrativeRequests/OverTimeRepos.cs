@@ -77,10 +77,8 @@ namespace DAL.Workflow.Repositories
 
         public string GetEmployeeSectionCode(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.SectionCode).FirstOrDefault();
 
-        public string GetEmployeeCostCenter(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenterCode).FirstOrDefault();
+        public string GetEmployeeCostCenter(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenter).FirstOrDefault();
 
-        public List<EmployeeSalaryDetail> GetEmployeeSalaryDetails(int employeeCode, Languages language)
-            => _context.EmployeeSalaryDetails.Where(p => p.EmployeeCode == employeeCode).OrderBy(p => p.BandCode).ToList();
 
         public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language)
             => _context.Employees.Where(p => p.EmployeeCode == employeeCode)
@@ -89,10 +87,6 @@ namespace DAL.Workflow.Repositories
 
     public partial class WfCommenRepo
     {
-        /// <summary>The employee's track for the request type (an overload-budget track or not); an empty track (TrackId 0) when none.</summary>
-        public WfTrack GetEmployeeTrack(int employeeCode, int requestType, bool isOverloadBudget)
-            => _context.WfEmployeeTracks.Where(p => p.EmployeeCode == employeeCode && p.RequestTypeId == requestType && p.Track.IsOverloadBudget == isOverloadBudget)
-                .Select(p => p.Track).FirstOrDefault() ?? new WfTrack();
 
         public int GetEmployeeTrackOverLoadBudget(int employeeCode, int requestType) => GetEmployeeTrackCode(employeeCode, requestType, true);
 

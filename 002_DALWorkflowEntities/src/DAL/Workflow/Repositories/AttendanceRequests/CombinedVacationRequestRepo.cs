@@ -68,11 +68,11 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
         }
 
         public bool GetReplacementEmployeeRequired(int vacationTypeId)
-            => _context.VacationTypes.Where(p => p.VacationTypeId == vacationTypeId).Select(p => p.ReplacementEmployeeRequired).FirstOrDefault();
+            => _context.VacationTypes.Where(p => p.VacationCode == vacationTypeId).Select(p => p.ReplacementEmployeeRequired).FirstOrDefault();
 
         /// <summary>Whether one of the types compensates a worked day off (collect code 4).</summary>
         public bool CheckAnyVacationTypeIsFourth(List<int> vacationTypeIds)
-            => _context.VacationTypes.Any(p => vacationTypeIds.Contains(p.VacationTypeId) && p.CollectCode == 4);
+            => _context.VacationTypes.Any(p => vacationTypeIds.Contains(p.VacationCode) && p.CollectCode == 4);
     }
 
     public class CombinedVacationsRequestSignatureRepo : Repository<VacationRequestSignature>, ICombinedVacationsRequestSignatureRepo
