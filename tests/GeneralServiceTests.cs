@@ -137,5 +137,37 @@ namespace Workflow.Tests
             var corrected = service.GetTimeCheckInOutPureData(7, 50, null, null, null).First();
             Assert.Equal((day.AddHours(9), 1, (int?)7), (corrected.CheckDateTime, corrected.CheckType, corrected.ModifiedBy));
         }
+
+        private static byte[] Sheet(params string[][] rows)
+        {
+            using var package = new OfficeOpenXml.ExcelPackage();
+            var sheet = package.Workbook.Worksheets.Add("Sheet1");
+            for (int r = 0; r < rows.Length; r++)
+                for (int c = 0; c < rows[r].Length; c++)
+                    sheet.Cells[r + 1, c + 1].Value = rows[r][c];
+            return package.GetAsByteArray();
+        }
+
+        [Fact]
+        public void FingerAreaProjectsAreSavedAndUploadedWithTheirUnits()
+        {
+            using var scope = _factory.MigratedScope();
+            var context = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            context.WfCostCenters.AddRange(new DAL.Workflow.Entities.BasicData.WfCostCenter { CostCenter1 = "C1" }, new DAL.Workflow.Entities.BasicData.WfCostCenter { CostCenter1 = "C2" });
+            context.SaveChanges();
+            var service = scope.ServiceProvider.GetRequiredService<IFingerAreaProjectAppService>();
+
+            var tower = new FingerAreaProjectFAPDto { Name = "Tower", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 1, IsActive = true, Audit = new CreateModifyDto { CreatedBy = 7, CreationDate = DateTime.Now } };
+            service.Save(tower);
+            service.Save(new FingerAreaProjectFAPDto { Name = "Tower 2", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 1, IsActive = true, Audit = new CreateModifyDto { ModifiedBy = 7 } }, tower.FingerAreaProjectsCode);
+            Assert.Equal(WorkflowCommonRes.ProjectCodeAlreadyExist, Assert.Throws<CustomException>(() => service.Save(new FingerAreaProjectFAPDto { Name = "X", ArabicName = "X", ProjectCode = "P1" })).Message);
+            Assert.Equal("Tower 2-P1", service.GetAll(1).Single().Name);
+
+            Assert.Equal(1, service.UploadProjectFile(Sheet(new[] { "Arabic", "Name", "CostCenter", "Code" }, new[] { "مدرسة", "School", "C2", "P2" }), 7, DateTime.Now));
+            Assert.Throws<CustomException>(() => service.UploadProjectFile(Sheet(new[] { "h" }, new[] { "مدرسة", "School", "C2", "P2" }), 7, DateTime.Now));
+            Assert.Equal(2, service.UploadProjectUnitFile(Sheet(new[] { "Project", "Unit", "Number" }, new[] { "P2", "U1", "101" }, new[] { "P2", "U2", "102" }), 7, DateTime.Now));
+            Assert.Equal(2, context.FingerAreaUnits.Count());
+            Assert.Equal("School", service.GetAllSearch(new FingerAreaProjectsSerchModel { IsQuickSearch = true, SrchQuickSearch = "Sch" }).Single().Name);
+        }
     }
 }

@@ -341,7 +341,7 @@ namespace API.Workflow
             
 
             services.AddScoped<IFingerPrintInOutProjectAppService, FingerPrintInOutProjectAppService>();
-            // joins later services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
+            services.AddScoped<IFingerAreaProjectAppService, FingerAreaProjectAppService>();
             services.AddScoped<IEmployeeRuleFilterAppService, EmployeeRuleFilterAppService>();
             services.AddScoped<IWfCommonAppService, WfCommonAppService>();
             services.AddScoped<IResignationRequestAppService, ResignationRequestAppService>();

@@ -9,7 +9,9 @@ using Models.Workflow.BasicData.Resource;
 using Models.Workflow.General;
 using Models.Workflow.Resource;
 using OfficeOpenXml;
-using SST.Exceptions;
+using DALTATO.Exceptions;
+using SharedKernel.Global.Dto;
+using SharedKernel.Global.Log;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -58,6 +60,7 @@ namespace BLL.Workflow.AppServices.General
             _unitOfWork.LogData = LogData;
            
             var item = _mapper.Map<FingerAreaProject>(model);
+            item.FingerAreaProjectsCode = id;
 
             if (_unitOfWork.FingerAreaProjectRepo.IsProjectCodeExist(item))
                 throw new CustomException(WorkflowCommonRes.ProjectCodeAlreadyExist);
@@ -72,7 +75,6 @@ namespace BLL.Workflow.AppServices.General
             }
             else
             {
-                item.FingerAreaProjectsCode = id;
                 _unitOfWork.FingerAreaProjectRepo.Edit(item);
             }
 

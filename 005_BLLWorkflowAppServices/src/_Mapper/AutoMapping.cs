@@ -51,6 +51,8 @@ namespace BLL.Workflow._Mapper
             CreateMap<EmployeeFingerAreaPointModel, EmployeeFingerAreaPointDto>();
             CreateMap<FingerPrintInProjectModel, FingerPrintInProjectDto>().ReverseMap();
             CreateMap<FingerPrintOutProjectDto, FingerPrintOutProjectModel>();
+            CreateMap<FingerAreaProject, FingerAreaProjectFAPDto>().ReverseMap();
+            CreateMap<FingerAreaUnit, FingerAreaUnitFAPDto>().ReverseMap();
 
             // Request engine
             CreateMap<WfRequestType, WfRequestTypeDto>();
