@@ -157,11 +157,11 @@ namespace Workflow.Tests
             context.SaveChanges();
             var service = scope.ServiceProvider.GetRequiredService<IFingerAreaProjectAppService>();
 
-            var tower = new FingerAreaProjectFAPDto { Name = "Tower", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 1, IsActive = true, Audit = new CreateModifyDto { CreatedBy = 7, CreationDate = DateTime.Now } };
+            var tower = new FingerAreaProjectFAPDto { Name = "Tower", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 2, IsActive = true, Audit = new CreateModifyDto { CreatedBy = 7, CreationDate = DateTime.Now } };
             service.Save(tower);
-            service.Save(new FingerAreaProjectFAPDto { Name = "Tower 2", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 1, IsActive = true, Audit = new CreateModifyDto { ModifiedBy = 7 } }, tower.FingerAreaProjectsCode);
+            service.Save(new FingerAreaProjectFAPDto { Name = "Tower 2", ArabicName = "برج", ProjectCode = "P1", CostCenterCode = "C1", FingerAreaCode = 2, IsActive = true, Audit = new CreateModifyDto { ModifiedBy = 7 } }, tower.FingerAreaProjectsCode);
             Assert.Equal(WorkflowCommonRes.ProjectCodeAlreadyExist, Assert.Throws<CustomException>(() => service.Save(new FingerAreaProjectFAPDto { Name = "X", ArabicName = "X", ProjectCode = "P1" })).Message);
-            Assert.Equal("Tower 2-P1", service.GetAll(1).Single().Name);
+            Assert.Equal("Tower 2-P1", service.GetAll(2).Single().Name);
 
             Assert.Equal(1, service.UploadProjectFile(Sheet(new[] { "Arabic", "Name", "CostCenter", "Code" }, new[] { "مدرسة", "School", "C2", "P2" }), 7, DateTime.Now));
             Assert.Throws<CustomException>(() => service.UploadProjectFile(Sheet(new[] { "h" }, new[] { "مدرسة", "School", "C2", "P2" }), 7, DateTime.Now));
