@@ -2,6 +2,9 @@ using AutoMapper;
 using BLL.Workflow._IAppServices;
 using Dapper;
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global;
+using SharedKernel.Global.Dto;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.BasicData;
 using DAL.Workflow.Entities.RecruitRequests;
@@ -87,7 +90,7 @@ namespace BLL.Workflow.AppServices
                 IsSelected = true,
                 ConditionCode = p.ConditionCode,
 
-                ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? p.ConditionCodeNavigation.Name : p.ConditionCodeNavigation.Arabic_Name,
+                ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? p.ConditionCodeNavigation.Name : p.ConditionCodeNavigation.Arabic_Name,
 
                 MasterRequestCode = p.MasterRequestCode,
 
@@ -103,10 +106,10 @@ namespace BLL.Workflow.AppServices
             {
                 IsSelected = false,
                 ConditionCode = x.ConditionCode,
-                ConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? x.Name : x.Arabic_Name,
+                ConditionName = AppConfiguration.CurrentLanguage == Languages.English ? x.Name : x.Arabic_Name,
                 MasterRequestCode = masterRequestCode,
                 ConditionCategoryCode = x.ConditioncategoryCode,
-                ConditionCategoryName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? x.ConditionCategoryCodeNavgation.Name : x.ConditionCategoryCodeNavgation.Arabic_Name,
+                ConditionCategoryName = AppConfiguration.CurrentLanguage == Languages.English ? x.ConditionCategoryCodeNavgation.Name : x.ConditionCategoryCodeNavgation.Arabic_Name,
 
 
             }).ToList();
@@ -256,9 +259,9 @@ namespace BLL.Workflow.AppServices
             {
                 var workFlowRequestDto = new WorkFlowRequestTypeNotificationDto
                 {
-                    RequestTypeId = r.RequestTypeId.GetValueOrDefault(),
-                    RequestTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.English ? r.RequestTypeNameEn : r.RequestTypeName,
-                    RequestTypeCount = GetWorkFlowNotificationsCount(r.RequestTypeId.GetValueOrDefault(), r.IsMasterRequest, isSymphony, actionBy),
+                    RequestTypeId = r.RequestTypeId,
+                    RequestTypeName = AppConfiguration.CurrentLanguage == Languages.English ? r.RequestTypeNameEn : r.RequestTypeName,
+                    RequestTypeCount = GetWorkFlowNotificationsCount(r.RequestTypeId, r.IsMasterRequest, isSymphony, actionBy),
                     NotifSignCountAction = r.NotifSignCountAction,
                     NotifSignCountController = r.NotifSignCountController,
                     NotifSignCountArea = r.NotifSignCountArea
@@ -276,15 +279,15 @@ namespace BLL.Workflow.AppServices
             // reuses the Vacation type id but points to a different controller, so the list can
             // hold two entries with the same RequestTypeId.
             var vacationCountByUser = GetVacationCountByUser(actionBy
-                                                          , ApplicationContext.ConnectionManager.ClientCode.ToString()
-                                                         , ApplicationContext.ConnectionManager.BranchId
-                                                         , ApplicationContext.ConnectionManager.ErpClientConnectionString);
+                                                          , ConnectionManager.ClientCode.ToString()
+                                                         , ConnectionManager.BranchId
+                                                         , ConnectionManager.ErpClientConnectionString);
             if (vacationCountByUser > 0)
             {
                 result.WorkFlowRequestTypesList.Add(new WorkFlowRequestTypeNotificationDto
                 {
                     RequestTypeId = (int)EnumWFRequestTypes.Vacation,
-                    RequestTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ?  "طلب اجازة الفروع " :"Branches Vacation Request",
+                    RequestTypeName = AppConfiguration.CurrentLanguage == Languages.Arabic ?  "طلب اجازة الفروع " :"Branches Vacation Request",
                     RequestTypeCount = vacationCountByUser,
                     NotifSignCountAction = "Index",
                     NotifSignCountController = "ClientVacationsRequestSignature",
@@ -294,15 +297,15 @@ namespace BLL.Workflow.AppServices
 
             // The same applies here. A second entry with the Promotion type id can appear, told
             // apart only by its controller.
-            var promotionCountByUser = GetPromotionCountByUser(actionBy, ApplicationContext.ConnectionManager.ClientCode.ToString()
-                                                             , ApplicationContext.ConnectionManager.BranchId
-                                                             , ApplicationContext.ConnectionManager.ErpClientConnectionString);
+            var promotionCountByUser = GetPromotionCountByUser(actionBy, ConnectionManager.ClientCode.ToString()
+                                                             , ConnectionManager.BranchId
+                                                             , ConnectionManager.ErpClientConnectionString);
             if (promotionCountByUser > 0)
             {
                 result.WorkFlowRequestTypesList.Add(new WorkFlowRequestTypeNotificationDto
                 {
                     RequestTypeId = (int)EnumWFRequestTypes.Promotion,
-                    RequestTypeName = ApplicationContext.AppConfiguration.CurrentLanguage == Languages.Arabic ?  "طلب ترقية الفروع " : "Branches Promotion Request",
+                    RequestTypeName = AppConfiguration.CurrentLanguage == Languages.Arabic ?  "طلب ترقية الفروع " : "Branches Promotion Request",
                     RequestTypeCount = promotionCountByUser,
                     NotifSignCountAction = "Index",
                     NotifSignCountController = "ClientPromotionsRequestSignature",
@@ -351,7 +354,7 @@ namespace BLL.Workflow.AppServices
                     try
                     {
 
-                        var connectionString = ApplicationContext.ConnectionManager.GetConnectionStringByBranch(branch.BranchId);
+                        var connectionString = ConnectionManager.GetConnectionStringByBranch(branch.BranchId);
 
                         StringBuilder query2 = new StringBuilder();
                         query2.AppendLine("Select SecurityUserCode ");
@@ -440,7 +443,7 @@ namespace BLL.Workflow.AppServices
                 {
                     try
                     {
-                        var connectionString = ApplicationContext.ConnectionManager.GetConnectionStringByBranch(branch.BranchId);
+                        var connectionString = ConnectionManager.GetConnectionStringByBranch(branch.BranchId);
 
                         StringBuilder query2 = new StringBuilder();
                         query2.AppendLine("Select SecurityUserCode ");

@@ -18,10 +18,10 @@ using BLL.Workflow.Helper;
 using DAL.Workflow.Entities.BasicData;
 using DALTATO.Exceptions;
 using AirlinesCompany = DAL.Workflow.Entities.AdministrativeRequests.AirlinesCompany;
-using Airlines = DAL.Workflow.Entities.AdministrativeRequests.Airlines;
 using TimePermissionsKind = DAL.Workflow.Entities.BasicData.TimePermissionsKind;
 using RelativeType = DAL.Workflow.Entities.BasicData.RelativeType;
 using System.Threading.Tasks;
+using SharedKernel.Global.Dto;
 namespace BLL.Workflow.AppServices
 {
     public partial class WfCommonAppService : WFCommonRequestFunctions, IWfCommonAppService

@@ -21,6 +21,7 @@ namespace BLL.Workflow.Helper
             => Lookup(((int)FingerAreaDirectionType.In, "In", "دخول"), ((int)FingerAreaDirectionType.Out, "Out", "خروج"));
 
         /// <summary>How a salary band acts on pay.</summary>
+        public static List<LookupDto> GetOnboardingStatuses() => Lookup((1, "New", "جديد"), (2, "In progress", "قيد التنفيذ"), (3, "Completed", "مكتمل"));
         public static List<LookupDto> GetBandSystemEffect() => Lookup((1, "Addition", "استحقاق"), (2, "Deduction", "استقطاع"));
 
         /// <summary>Who a financial payment type serves: HR or finance.</summary>

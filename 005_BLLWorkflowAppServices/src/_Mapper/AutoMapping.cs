@@ -164,6 +164,10 @@ namespace BLL.Workflow._Mapper
             CreateMap<JobType, Models.Workflow.RecruitRequests.Dto.JobTypeDto>();
             CreateMap<Currency, Models.Workflow.RecruitRequests.Dto.CurrencyDto>();
             CreateMap<LabelsName, Models.Workflow.Employees.Dto.LabelsNameDto>();
+            // Common2
+            CreateMap<WfRequestTypeDto, WfRequestTypeDto>();
+            CreateMap<Models.Workflow.RecruitRequests.Dto.NewJobRequestConditionDto, Models.Workflow.RecruitRequests.Dto.NewJobRequestConditionDto>();
+            CreateMap<ConditionCategory, ConditionCategoryDto>();
         }
     }
 }

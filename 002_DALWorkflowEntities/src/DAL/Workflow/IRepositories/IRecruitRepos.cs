@@ -11,7 +11,7 @@ namespace DAL.Workflow.IRepositories
         IQueryable<NewEmployeesRequest> GetPendingByUser(int userCode);
     }
 
-    public interface INewEmployeesRequestSignatureRepo : IRepository<NewEmployeesRequestSignature>
+    public partial interface INewEmployeesRequestSignatureRepo : IRepository<NewEmployeesRequestSignature>
     {
     }
 

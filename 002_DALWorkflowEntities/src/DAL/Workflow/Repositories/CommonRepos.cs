@@ -18,7 +18,7 @@ namespace DAL.Workflow.IRepositories
         List<Employee> GetEmployeesGuarantor(EmployeeSearch search, string countryCode, bool isMultiLocation, bool locationMandatory);
     }
 
-    public interface ITimePermissionsTypeRepo : IRepository<TimePermissionsType>
+    public partial interface ITimePermissionsTypeRepo : IRepository<TimePermissionsType>
     {
         List<TimePermissionsType> GetPermissionsTypes();
         List<TimePermissionsType> GetAllPermissionsTypes();
@@ -119,7 +119,7 @@ namespace DAL.Workflow.Repositories
         }
     }
 
-    public class TimePermissionsTypeRepo : Repository<TimePermissionsType>, ITimePermissionsTypeRepo
+    public partial class TimePermissionsTypeRepo : Repository<TimePermissionsType>, ITimePermissionsTypeRepo
     {
         public TimePermissionsTypeRepo(WorkflowContext context) : base(context)
         {

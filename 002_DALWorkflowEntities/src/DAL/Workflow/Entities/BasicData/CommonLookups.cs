@@ -3,7 +3,7 @@ using System;
 namespace DAL.Workflow.Entities.BasicData
 {
     /// <summary>The plain lookups the request forms offer (tables of the same names).</summary>
-    public class TimePermissionsKind
+    public partial class TimePermissionsKind
     {
         public int TimePermissionKindCode { get; set; }
         public string Name { get; set; }

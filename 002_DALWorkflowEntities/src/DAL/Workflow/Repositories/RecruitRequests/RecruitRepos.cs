@@ -42,7 +42,7 @@ namespace DAL.Workflow.Repositories.RecruitRequests
                 .Where(p => p.MainType == 1 && p.NewEmployeesRequestSignatures.Any(s => s.UserCode == userCode && s.Turn == 0 && s.Approved == 0));
     }
 
-    public class NewEmployeesRequestSignatureRepo : Repository<NewEmployeesRequestSignature>, INewEmployeesRequestSignatureRepo
+    public partial class NewEmployeesRequestSignatureRepo : Repository<NewEmployeesRequestSignature>, INewEmployeesRequestSignatureRepo
     {
         public NewEmployeesRequestSignatureRepo(WorkflowContext context) : base(context)
         {

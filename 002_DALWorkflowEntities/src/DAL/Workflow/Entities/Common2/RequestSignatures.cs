@@ -1,0 +1,78 @@
+using System;
+using System.ComponentModel.DataAnnotations;
+
+namespace DAL.Workflow.Entities
+{
+    /// <summary>
+    /// A signer of a request of a type whose request itself is not built here (only what the
+    /// notification counts and signature states read); Turn 0 signs now, 2 later, 1 has signed.
+    /// </summary>
+    public abstract class RequestSignature
+    {
+        public long Id { get; set; }
+        public long RequestCode { get; set; }
+        public int UserCode { get; set; }
+        public int UserTypeCode { get; set; }
+        public int StepNumber { get; set; }
+        public int Turn { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureComment { get; set; }
+    }
+
+    public class AirTicketRequestSignature : RequestSignature { }
+    public class PenaltyRequestSignature : RequestSignature { }
+    public class CompensationDayOfRequestSignature : RequestSignature { }
+    public class CompensationDayOfRequestFinalSignature : RequestSignature { }
+    public class FingerPrintRequestSignature : RequestSignature { }
+    public class LoanRequestSignature : RequestSignature { }
+    /// <summary>Table WF_PromotionRequestSignature; RequestCode is its PromotionRequestCode (the branches' count query reads it).</summary>
+    public class PromotionRequestSignature : RequestSignature { }
+    public class CasualRequestSignature : RequestSignature { }
+    public class ChangeDayOffRequestSignature : RequestSignature { }
+
+    public partial class SecurityUser
+    {
+        /// <summary>A user of the client's every branch; ClientUserCode finds its user in each.</summary>
+        public bool IsGeneral { get; set; }
+    }
+
+    /// <summary>A signature row in the one shape the signature states show.</summary>
+    public class SignatureRow
+    {
+        public int UserCode { get; set; }
+        public int UserTypeCode { get; set; }
+        public int StepNumber { get; set; }
+        public byte Approved { get; set; }
+        public DateTime? SignatureDate { get; set; }
+        public string SignatureComment { get; set; }
+    }
+}
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    public class Org4 { [Key] public string Org4Code { get; set; } public string Name { get; set; } public string Arabic_Name { get; set; } }
+    public class Org5 { [Key] public string Org5Code { get; set; } public string Name { get; set; } public string Arabic_Name { get; set; } }
+    public class Org6 { [Key] public string Org6Code { get; set; } public string Name { get; set; } public string Arabic_Name { get; set; } }
+
+    public class ConditionCategoryDto
+    {
+        public int ConditionCategoryCode { get; set; }
+        public string Name { get; set; }
+        public string Arabic_Name { get; set; }
+    }
+}
+
+namespace DAL.Workflow.Entities.AdministrativeRequests
+{
+    public class AirlinesCompany { [Key] public int AirlinesCompanyCode { get; set; } public string Name { get; set; } public string Arabic_Name { get; set; } }
+}
+
+namespace DAL.Workflow.Entities.BasicData
+{
+    public partial class TimePermissionsKind
+    {
+        /// <summary>Whether the kind is coming late or going out early.</summary>
+        public byte ComeLateOrOutEarly { get; set; }
+    }
+}

@@ -1,0 +1,69 @@
+using BLL.Workflow._IAppServices;
+using DAL.Workflow.ApplicationContext;
+using DAL.Workflow.Entities;
+using Microsoft.Extensions.DependencyInjection;
+using System;
+using System.Linq;
+using System.Threading.Tasks;
+using Xunit;
+
+namespace Workflow.Tests
+{
+    /// <summary>WfCommonAppService's notification counts and signature states through the program's DI container.</summary>
+    public class Common2Tests : IClassFixture<WorkflowApiFactory>
+    {
+        private readonly WorkflowApiFactory _factory;
+
+        public Common2Tests(WorkflowApiFactory factory) => _factory = factory;
+
+        private IWfCommonAppService Seed(IServiceScope scope, Action<WorkflowContext> seed)
+        {
+            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            seed(db);
+            db.SaveChanges();
+            return scope.ServiceProvider.GetRequiredService<IWfCommonAppService>();
+        }
+
+        [Fact]
+        public void NotificationsCountTheUsersPendingSignaturesPerRequestType()
+        {
+            using var scope = _factory.MigratedScope();
+            var service = Seed(scope, db =>
+            {
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 71, Name = "U71", IsActive = true });
+                foreach (var (id, master) in new[] { (9, false), (13, false), (31, true) })
+                    db.WfRequestTypes.Add(new WfRequestType { RequestTypeId = id, RequestTypeNameEn = "T" + id, IsMasterRequest = master, NotifSignCountController = "C" + id });
+                db.ConfigParameters.Add(new ConfigParameter { ConfigKey = "WFOvertimeTable", ConfigValue = "1" });
+                db.LoanRequestSignatures.AddRange(new LoanRequestSignature { RequestCode = 1, UserCode = 71 }, new LoanRequestSignature { RequestCode = 2, UserCode = 71 },
+                    new LoanRequestSignature { RequestCode = 3, UserCode = 71, Turn = 1, Approved = 1 }, new LoanRequestSignature { RequestCode = 4, UserCode = 72 });
+                db.WfTracks.Add(new WfTrack { TrackId = 71, RequestTypeId = 31 });
+                db.WfMasterRequests.Add(new WfMasterRequest { MasterRequestCode = 71, RequestTypeCode = 31, TrackCode = 71, WfMasterRequestsSignatures = { new WfMasterRequestsSignature { UserCode = 71, StepNumber = 1 } } });
+            });
+
+            var list = service.GetWorkFlowNotifications(71, false, null).WorkFlowRequestTypesList;
+
+            Assert.Equal(new[] { (9, 2, "C9"), (31, 1, "C31") }, list.Select(p => (p.RequestTypeId, p.RequestTypeCount, p.NotifSignCountController)));
+        }
+
+        [Fact]
+        public async Task SignatureStatesComeFromTheRequestTypesOwnSignatures()
+        {
+            using var scope = _factory.MigratedScope();
+            var service = Seed(scope, db =>
+            {
+                db.UserTypes.Add(new UserTypes { UserTypeCode = 81, Name = "Manager" });
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 81, Name = "Signer", IsActive = true });
+                db.LoanRequestSignatures.AddRange(new LoanRequestSignature { RequestCode = 81, UserCode = 81, UserTypeCode = 81, StepNumber = 1, Turn = 1, Approved = 1, SignatureDate = new DateTime(2025, 1, 2, 9, 30, 0), SignatureComment = "ok" },
+                    new LoanRequestSignature { RequestCode = 82, UserCode = 81 });
+                db.WfTracks.Add(new WfTrack { TrackId = 81, RequestTypeId = 32 });
+                db.WfMasterRequests.Add(new WfMasterRequest { MasterRequestCode = 81, RequestTypeCode = 32, TrackCode = 81, WfMasterRequestsSignatures = { new WfMasterRequestsSignature { UserCode = 81, UserTypeCode = 81, StepNumber = 1, Turn = 0 } } });
+            });
+
+            var loan = (await service.GetCommonRequestSignatureState(81, 9, null)).Single();
+            var master = (await service.GetCommonRequestSignatureState(81, 32, null)).Single();
+
+            Assert.Equal(("Signer", "Manager", "ok", "Approved", "09:30"), (loan.UserName, loan.PositionName, loan.SignatureComment, loan.RequestStatusName, loan.SignatureTime));
+            Assert.Equal(("Signer", "Pending", 0), (master.UserName, master.RequestStatusName, master.RequestStatusId));
+        }
+    }
+}
