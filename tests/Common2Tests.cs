@@ -1,6 +1,8 @@
 using BLL.Workflow._IAppServices;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
+using DAL.Workflow.Entities.AttendanceRequests;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using System;
 using System.Linq;
@@ -19,6 +21,8 @@ namespace Workflow.Tests
         private IWfCommonAppService Seed(IServiceScope scope, Action<WorkflowContext> seed)
         {
             var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            if (!db.ConfigParameters.Any(p => p.ConfigKey == "WFOvertimeTable"))
+                db.ConfigParameters.Add(new ConfigParameter { ConfigKey = "WFOvertimeTable", ConfigValue = "1" });
             seed(db);
             db.SaveChanges();
             return scope.ServiceProvider.GetRequiredService<IWfCommonAppService>();
@@ -33,7 +37,6 @@ namespace Workflow.Tests
                 db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 71, Name = "U71", IsActive = true });
                 foreach (var (id, master) in new[] { (9, false), (13, false), (31, true) })
                     db.WfRequestTypes.Add(new WfRequestType { RequestTypeId = id, RequestTypeNameEn = "T" + id, IsMasterRequest = master, NotifSignCountController = "C" + id });
-                db.ConfigParameters.Add(new ConfigParameter { ConfigKey = "WFOvertimeTable", ConfigValue = "1" });
                 db.LoanRequestSignatures.AddRange(new LoanRequestSignature { RequestCode = 1, UserCode = 71 }, new LoanRequestSignature { RequestCode = 2, UserCode = 71 },
                     new LoanRequestSignature { RequestCode = 3, UserCode = 71, Turn = 1, Approved = 1 }, new LoanRequestSignature { RequestCode = 4, UserCode = 72 });
                 db.WfTracks.Add(new WfTrack { TrackId = 71, RequestTypeId = 31 });
@@ -43,6 +46,26 @@ namespace Workflow.Tests
             var list = service.GetWorkFlowNotifications(71, false, null).WorkFlowRequestTypesList;
 
             Assert.Equal(new[] { (9, 2, "C9"), (31, 1, "C31") }, list.Select(p => (p.RequestTypeId, p.RequestTypeCount, p.NotifSignCountController)));
+        }
+
+        [Fact]
+        public void GeneralUsersAlsoCountTheirPendingVacationsAndPromotionsInTheClientsOtherBranches()
+        {
+            using var scope = _factory.MigratedScope();
+            var service = Seed(scope, db =>
+            {
+                db.Database.ExecuteSqlRaw("INSERT INTO Branches (BranchId, DataBaseName, IsVisible, ClientCode) VALUES (92, {0}, 1, {1}), (94, {0}, 0, {1})",
+                    _factory.DatabaseName, ConnectionManager.ClientCode);
+                db.Database.ExecuteSqlRaw("INSERT INTO WF_PromotionRequest (PromotionRequestCode, DepartmentApproval, HRApproval) VALUES (91, 0, 0), (92, 1, 0)");
+                db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 91, Name = "U91", IsActive = true, IsGeneral = true, ClientUserCode = 9 });
+                db.PromotionRequestSignatures.AddRange(new PromotionRequestSignature { RequestCode = 91, UserCode = 91 }, new PromotionRequestSignature { RequestCode = 92, UserCode = 91 });
+                db.VacationTypes.Add(new VacationType { VacationCode = 91 });
+                db.VacationRequests.Add(new VacationRequest { VacationRequestId = 91, VacationTypeId = 91, VacationRequestSignatures = { new VacationRequestSignature { UserId = 91 }, new VacationRequestSignature { UserId = 91, Turn = 1 } } });
+            });
+
+            var list = service.GetWorkFlowNotifications(91, false, null).WorkFlowRequestTypesList;
+
+            Assert.Equal(new[] { ("ClientVacationsRequestSignature", 1), ("ClientPromotionsRequestSignature", 1) }, list.Select(p => (p.NotifSignCountController, p.RequestTypeCount)));
         }
 
         [Fact]
