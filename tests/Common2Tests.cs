@@ -2,6 +2,7 @@ using BLL.Workflow._IAppServices;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities;
 using DAL.Workflow.Entities.AttendanceRequests;
+using Employee = SharedKernel.Global.Entities.Employee;
 using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using System;
@@ -75,18 +76,19 @@ namespace Workflow.Tests
             var service = Seed(scope, db =>
             {
                 db.UserTypes.Add(new UserTypes { UserTypeCode = 81, Name = "Manager" });
+                db.Employees.Add(new Employee { EmployeeCode = 81, Name = "Asker" });
                 db.SecurityUsers.Add(new SecurityUser { SecurityUserCode = 81, Name = "Signer", IsActive = true });
                 db.LoanRequestSignatures.AddRange(new LoanRequestSignature { RequestCode = 81, UserCode = 81, UserTypeCode = 81, StepNumber = 1, Turn = 1, Approved = 1, SignatureDate = new DateTime(2025, 1, 2, 9, 30, 0), SignatureComment = "ok" },
                     new LoanRequestSignature { RequestCode = 82, UserCode = 81 });
                 db.WfTracks.Add(new WfTrack { TrackId = 81, RequestTypeId = 32 });
-                db.WfMasterRequests.Add(new WfMasterRequest { MasterRequestCode = 81, RequestTypeCode = 32, TrackCode = 81, WfMasterRequestsSignatures = { new WfMasterRequestsSignature { UserCode = 81, UserTypeCode = 81, StepNumber = 1, Turn = 0 } } });
+                db.WfMasterRequests.Add(new WfMasterRequest { MasterRequestCode = 81, EmployeeCode = 81, RequestTypeCode = 32, TrackCode = 81, WfMasterRequestsSignatures = { new WfMasterRequestsSignature { UserCode = 81, UserTypeCode = 81, StepNumber = 1, Turn = 0 } } });
             });
 
             var loan = (await service.GetCommonRequestSignatureState(81, 9, null)).Single();
             var master = (await service.GetCommonRequestSignatureState(81, 32, null)).Single();
 
             Assert.Equal(("Signer", "Manager", "ok", "Approved", "09:30"), (loan.UserName, loan.PositionName, loan.SignatureComment, loan.RequestStatusName, loan.SignatureTime));
-            Assert.Equal(("Signer", "Pending", 0), (master.UserName, master.RequestStatusName, master.RequestStatusId));
+            Assert.Equal(("Signer", "Asker", "Pending", 0), (master.UserName, master.EmployeeName, master.RequestStatusName, master.RequestStatusId));
         }
     }
 }

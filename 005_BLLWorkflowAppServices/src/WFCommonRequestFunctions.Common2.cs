@@ -21,20 +21,20 @@ namespace BLL.Workflow.AppServices
         protected Task<List<RequestSignatureDto>> GetCasualRequestSignature(int id) => Signatures(_unitOfWork.CasualRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
 
         protected Task<List<RequestSignatureDto>> GetPermissionRequestsSignatures(long id) => Signatures(_unitOfWork.PermissionRequestSignatureRepo.GetAll().Where(p => p.PermissionRequestId == id)
-            .Select(p => new SignatureRow { UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+            .Select(p => new SignatureRow { EmployeeCode = p.PermissionRequest.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetOverTimeRequestsSignatures(long id) => Signatures(_unitOfWork.OverTimeRequestSignatureRepo.GetAll().Where(p => p.OverTimeRequestId == id)
-            .Select(p => new SignatureRow { UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+            .Select(p => new SignatureRow { EmployeeCode = p.OverTimeRequest.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetOverTimeRequestsFinalSignatures(long id) => Signatures(_unitOfWork.OverTimeRequestFinalSignatureRepo.GetAll().Where(p => p.OverTimeRequestId == id)
             .Select(p => new SignatureRow { UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         /// <summary>The signatures of a symphony overtime request (the table used when WFOvertimeTable is not 1).</summary>
         protected Task<List<RequestSignatureDto>> GetAllSignaturesByOverTimeRequestId(long id) => Signatures(_unitOfWork.OverTimeSymphonyRequestSignatureRepo.GetAll().Where(p => p.OverTimeRequestId == id)
-            .Select(p => new SignatureRow { UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+            .Select(p => new SignatureRow { EmployeeCode = p.OverTimeRequest.EmployeeCode, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         /// <summary>The vacation request's signatures; with onlyUser, the user's own only.</summary>
         protected Task<List<RequestSignatureDto>> GetCombinedVacationsRequestSignature(int actionBy, long id, bool onlyUser) => Signatures(_unitOfWork.CombinedVacationsRequestSignatureRepo.GetAll()
             .Where(p => p.VacationRequestId == id && (!onlyUser || p.UserId == actionBy))
-            .Select(p => new SignatureRow { UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+            .Select(p => new SignatureRow { EmployeeCode = p.VacationRequest.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetResignationRequestsSignatures(int id) => Signatures(_unitOfWork.ResignationRequestSignatureRepo.GetAll().Where(p => p.ResignationRequestCode == id)
-            .Select(p => new SignatureRow { UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+            .Select(p => new SignatureRow { EmployeeCode = p.ResignationRequestNavigation.EmployeeCode, UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetCommonDisclaimerRequestSignatures(int id) => Signatures(_unitOfWork.DisclaimerRequestSignatureRepo.GetDisclaimerRequestSignatures(id).AsQueryable()
             .Select(p => new SignatureRow { UserCode = p.UserCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetNewEmployeesRequestSignature(int id) => Signatures(_unitOfWork.NewEmployeesRequestSignatureRepo.GetAll().Where(p => p.NewEmployeesRequestCode == id)
@@ -44,12 +44,12 @@ namespace BLL.Workflow.AppServices
         /// <summary>The master request's signatures; with onlyPending, those still waiting only.</summary>
         protected Task<List<RequestSignatureDto>> GetMasterRequestsSignatures(int id, bool onlyPending) => Signatures(_unitOfWork.MasterRequestRepo.GetAll().Where(p => p.MasterRequestCode == id)
             .SelectMany(p => p.WfMasterRequestsSignatures).Where(p => !onlyPending || p.Turn != 1)
-            .Select(p => new SignatureRow { UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved }));
+            .Select(p => new SignatureRow { EmployeeCode = p.MasterRequestCodeNavigation.EmployeeCode, UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved }));
 
         private Task<List<RequestSignatureDto>> Signatures<T>(IQueryable<T> signatures) where T : RequestSignature
             => Signatures(signatures.Select(p => new SignatureRow { UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
 
-        /// <summary>Each row with its signer's user and employee names, the signer's user type as position and the status of its action.</summary>
+        /// <summary>Each row with its signer's user name, the name of the request's employee (when the source knows it), the signer's user type as position and the status of its action.</summary>
         private Task<List<RequestSignatureDto>> Signatures(IQueryable<SignatureRow> rows)
         {
             var list = rows.ToList();
@@ -58,7 +58,7 @@ namespace BLL.Workflow.AppServices
             return Task.FromResult(list.Select(p =>
             {
                 var user = users.FirstOrDefault(u => u.SecurityUserCode == p.UserCode);
-                var employee = user?.EmployeeCode == null ? null : _unitOfWork.EmployeeRepo.GetById(user.EmployeeCode.Value);
+                var employee = p.EmployeeCode == null ? null : _unitOfWork.EmployeeRepo.GetById(p.EmployeeCode.Value);
                 var status = _unitOfWork.WfRequestStatusRepo.GetById(p.Approved);
                 return new RequestSignatureDto
                 {

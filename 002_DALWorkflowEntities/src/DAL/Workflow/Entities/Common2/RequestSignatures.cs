@@ -40,6 +40,8 @@ namespace DAL.Workflow.Entities
     /// <summary>A signature row in the one shape the signature states show.</summary>
     public class SignatureRow
     {
+        /// <summary>The employee of the request.</summary>
+        public int? EmployeeCode { get; set; }
         public int UserCode { get; set; }
         public int UserTypeCode { get; set; }
         public int StepNumber { get; set; }
