@@ -43,8 +43,8 @@ using FluentValidation.Results;
 using Models.Workflow;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.RecruitRequests.Dto;
-// joins later using Models.Workflow.FinancialRequests.Dto;
-// joins later using Models.Workflow.AdministrativeRequests;
+using Models.Workflow.FinancialRequests.Dto;
+using Models.Workflow.AdministrativeRequests;
 using Models.Workflow.RecruitRequests;
 using Models.Workflow.BasicData.Dto;
 using Models.Workflow.General;
@@ -289,13 +289,13 @@ namespace API.Workflow
             services.AddTransient<IValidator<LetterAuthorityDto>, LetterAuthorityValidator>();
             services.AddTransient<IValidator<GeneralRequestTypeDto>, GeneralRequestTypeValidator>();
             services.AddTransient<IValidator<LoanTypeDto>, LoanTypeValidator>();
-            // joins later services.AddTransient<IValidator<WfRequestTypeDto>, WfRequestTypeValidator>();
+            services.AddTransient<IValidator<WfRequestTypeDto>, WfRequestTypeValidator>();
             services.AddTransient<IValidator<WfMasterRequestDto>, WfMasterRequestValidator>();
-            // joins later services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
+            services.AddTransient<IValidator<BonusTypeDto>, BonusTypeValidator>();
 
             services.AddTransient<IValidator<ResignationRequestDto>, ResignationRequestValidator>();
-            // joins later services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
-            // joins later services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
+            services.AddTransient<IValidator<WfCostCenterDto>, WfCostCenterValidator>();
+            services.AddTransient<IValidator<FingerPrintTypeDto>, FingerPrintTypeValidator>();
             services.AddTransient<IValidator<PositionTasksDto>, PositionTasksValidator>();
             services.AddTransient<IValidator<MissionRequestDto>, MissionRequestValidator>();
             services.AddTransient<IValidator<WfResidenceRequestSaveDto>, WfResidenceRequestSaveValidator>();

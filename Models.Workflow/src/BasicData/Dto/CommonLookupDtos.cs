@@ -94,14 +94,14 @@ namespace Models.Workflow.BasicData.Dto
         public string Arabic_Name { get; set; }
     }
 
-    public class FingerPrintTypeDto
+    public class FingerPrintTypeDto : INamedDto
     {
         public int FingerPrintTypeCode { get; set; }
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
     }
 
-    public class BonusTypeDto
+    public class BonusTypeDto : INamedDto
     {
         public int BonusTypeCode { get; set; }
         public string Name { get; set; }

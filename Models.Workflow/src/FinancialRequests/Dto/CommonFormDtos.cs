@@ -53,7 +53,7 @@ namespace Models.Workflow.FinancialRequests.Dto
         public string Arabic_Name { get; set; }
     }
 
-    public class WfCostCenterDto
+    public class WfCostCenterDto : INamedDto
     {
         public string CostCenter1 { get; set; }
         public string Name { get; set; }
