@@ -62,9 +62,7 @@ namespace BLL.Workflow.AppServices
         {
             if (SendMailData?.IsSendMail != true)
                 return;
-            var folder = Path.GetFullPath(AppConfiguration.MailPickupDirectory, AppContext.BaseDirectory);
-            Directory.CreateDirectory(folder);
-            using var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder };
+            using var client = PickupClient();
             foreach (var employee in mail.lstMailAddresses.Where(p => !string.IsNullOrEmpty(p.EMail)))
             {
                 var message = new MailMessage(AppConfiguration.MailFrom, employee.EMail, mail.EmailTemplateDto.Subject, mail.EmailTemplateDto.Body) { IsBodyHtml = true };

@@ -11,7 +11,6 @@ using SharedKernel.Global.Log;
 using SharedKernel.Global.SendEmailSetting;
 using System;
 using System.Collections.Generic;
-using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Net.Mail;
@@ -34,7 +33,7 @@ namespace BLL.Workflow.AppServices
         public LogData LogData { get; set; }
         public SendMailData SendMailData { get; set; }
 
-        private static bool IsArabic => CultureInfo.CurrentUICulture.TwoLetterISOLanguageName == "ar";
+        private static bool IsArabic => AppConfiguration.CurrentLanguage == SharedKernel.Global.Languages.Arabic;
 
         /// <summary>
         /// The track's signatures, its steps' users found in the request's section: sectionCode,
@@ -191,11 +190,17 @@ namespace BLL.Workflow.AppServices
         /// <summary>Hands the mail to the SMTP pickup folder of the settings (beside the program when relative), where the mail service collects it.</summary>
         protected static void SendMail(string to, string subject, string body)
         {
-            var folder = Path.GetFullPath(AppConfiguration.MailPickupDirectory, AppContext.BaseDirectory);
-            Directory.CreateDirectory(folder);
-            using var client = new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder };
+            using var client = PickupClient();
             using var message = new MailMessage(AppConfiguration.MailFrom, to, subject, body);
             client.Send(message);
+        }
+
+        /// <summary>An SMTP client that writes each mail into the pickup folder of the settings.</summary>
+        protected static SmtpClient PickupClient()
+        {
+            var folder = Path.GetFullPath(AppConfiguration.MailPickupDirectory, AppContext.BaseDirectory);
+            Directory.CreateDirectory(folder);
+            return new SmtpClient { DeliveryMethod = SmtpDeliveryMethod.SpecifiedPickupDirectory, PickupDirectoryLocation = folder };
         }
     }
 }

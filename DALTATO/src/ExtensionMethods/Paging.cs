@@ -26,11 +26,13 @@ namespace DALTATO.ExtensionMethods.Paging
         public static PagingResult<T> ToPagingResult<T>(this IEnumerable<T> source, PagingRequest paging)
         {
             var query = source as IQueryable<T> ?? source.AsQueryable();
-            var result = new PagingResult<T> { Count = query.Count() };
-            if (paging != null && paging.PageSize > 0)
-                query = query.Skip((System.Math.Max(paging.PageNumber, 1) - 1) * paging.PageSize).Take(paging.PageSize);
-            result.Items = query.ToList();
-            return result;
+            return new PagingResult<T> { Count = query.Count(), Items = query.Page(paging).ToList() };
         }
+
+        /// <summary>The rows of the page asked for; every row when no page size is given.</summary>
+        public static IQueryable<T> Page<T>(this IQueryable<T> query, PagingRequest paging)
+            => paging != null && paging.PageSize > 0
+                ? query.Skip((System.Math.Max(paging.PageNumber, 1) - 1) * paging.PageSize).Take(paging.PageSize)
+                : query;
     }
 }

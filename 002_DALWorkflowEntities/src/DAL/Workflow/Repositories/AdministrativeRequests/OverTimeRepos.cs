@@ -80,9 +80,7 @@ namespace DAL.Workflow.Repositories
         public string GetEmployeeCostCenter(int employeeCode) => _context.Employees.Where(p => p.EmployeeCode == employeeCode).Select(p => p.CostCenter).FirstOrDefault();
 
 
-        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language)
-            => _context.Employees.Where(p => p.EmployeeCode == employeeCode)
-                .Select(p => new EmployeeInfo { EmployeeCode = p.EmployeeCode, English_Name = p.Name, Arabic_Name = p.ArabicName, SectionCode = p.SectionCode, LevelCode = p.LevelCode }).FirstOrDefault();
+        public EmployeeInfo GetEmployeeInfo(int employeeCode, Languages language) => GetEmployeeInfo(employeeCode, language, 0);
     }
 
     public partial class WfCommenRepo

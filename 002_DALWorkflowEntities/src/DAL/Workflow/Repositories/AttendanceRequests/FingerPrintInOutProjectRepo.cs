@@ -1,3 +1,4 @@
+using DALTATO.ExtensionMethods.Paging;
 using DAL.Workflow.ApplicationContext;
 using DAL.Workflow.Entities.General;
 using DAL.Workflow.IRepositories.AttendanceRequests;
@@ -72,10 +73,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 query = query.Where(p => p.CheckDateTime <= search.ToCreationDate);
 
             long count = query.Count();
-            query = query.OrderByDescending(p => p.CheckDateTime);
-            if (search.PagingRequest != null && search.PagingRequest.PageSize > 0)
-                query = query.Skip((System.Math.Max(search.PagingRequest.PageNumber, 1) - 1) * search.PagingRequest.PageSize).Take(search.PagingRequest.PageSize);
-            var rows = query.ToList();
+            var rows = query.OrderByDescending(p => p.CheckDateTime).Page(search.PagingRequest).ToList();
             rows.ForEach(p => p.TotalCount = count);
             return rows;
         }
