@@ -63,13 +63,7 @@ namespace Workflow.Tests
 
         public void Dispose() => _factory.Dispose();
 
-        void Seed(Action<WorkflowContext> seed)
-        {
-            using var scope = _factory.Services.CreateScope();
-            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
-            seed(db);
-            db.SaveChanges();
-        }
+        void Seed(Action<WorkflowContext> seed) => _factory.Seed(seed);
 
         Task<HttpResponseMessage> Send(HttpMethod method, string url, object body = null, int actionBy = 1)
         {

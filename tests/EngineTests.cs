@@ -51,19 +51,9 @@ namespace Workflow.Tests
 
         public void Dispose() => _factory.Dispose();
 
-        void Seed(Action<WorkflowContext> seed)
-        {
-            using var scope = _factory.Services.CreateScope();
-            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
-            seed(db);
-            db.SaveChanges();
-        }
+        void Seed(Action<WorkflowContext> seed) => _factory.Seed(seed);
 
-        T Query<T>(Func<WorkflowContext, T> query)
-        {
-            using var scope = _factory.Services.CreateScope();
-            return query(scope.ServiceProvider.GetRequiredService<WorkflowContext>());
-        }
+        T Query<T>(Func<WorkflowContext, T> query) => _factory.Query(query);
 
         string Signers(int masterRequestCode) => string.Join(",", Query(db => db.WfMasterRequestsSignatures.Where(p => p.MasterRequestCode == masterRequestCode)
             .OrderBy(p => p.StepNumber).Select(p => $"{p.UserCode}:{p.Turn}").ToList()));

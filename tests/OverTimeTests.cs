@@ -61,13 +61,7 @@ namespace Workflow.Tests
 
         public void Dispose() => _factory.Dispose();
 
-        void Seed(Action<WorkflowContext> seed)
-        {
-            using var scope = _factory.Services.CreateScope();
-            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
-            seed(db);
-            db.SaveChanges();
-        }
+        void Seed(Action<WorkflowContext> seed) => _factory.Seed(seed);
 
         Task<HttpResponseMessage> Send(HttpMethod method, string url, int user, JToken body = null)
         {

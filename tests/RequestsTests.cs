@@ -43,19 +43,9 @@ namespace Workflow.Tests
 
         public void Dispose() => _factory.Dispose();
 
-        void Seed(Action<WorkflowContext> seed)
-        {
-            using var scope = _factory.Services.CreateScope();
-            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
-            seed(db);
-            db.SaveChanges();
-        }
+        void Seed(Action<WorkflowContext> seed) => _factory.Seed(seed);
 
-        T Query<T>(Func<WorkflowContext, T> query)
-        {
-            using var scope = _factory.Services.CreateScope();
-            return query(scope.ServiceProvider.GetRequiredService<WorkflowContext>());
-        }
+        T Query<T>(Func<WorkflowContext, T> query) => _factory.Query(query);
 
         /// <summary>A one-step track (the section manager signs) of the request type, the track of employee 100.</summary>
         void Track(int requestTypeId, int? otherTypeCode = null) => Seed(db =>

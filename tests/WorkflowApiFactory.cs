@@ -1,3 +1,4 @@
+using DAL.Workflow.ApplicationContext;
 using API.Workflow;
 using Microsoft.AspNetCore.Hosting;
 using Microsoft.AspNetCore.Mvc.Testing;
@@ -34,6 +35,21 @@ namespace Workflow.Tests
         {
             CreateClient().GetAsync("/api/none").Wait();
             return Services.CreateScope();
+        }
+
+        /// <summary>Puts data in the program's database.</summary>
+        public void Seed(Action<WorkflowContext> seed)
+        {
+            using var scope = Services.CreateScope();
+            var db = scope.ServiceProvider.GetRequiredService<WorkflowContext>();
+            seed(db);
+            db.SaveChanges();
+        }
+
+        public T Query<T>(Func<WorkflowContext, T> query)
+        {
+            using var scope = Services.CreateScope();
+            return query(scope.ServiceProvider.GetRequiredService<WorkflowContext>());
         }
 
         protected override void Dispose(bool disposing)
