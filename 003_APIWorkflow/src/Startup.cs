@@ -335,7 +335,7 @@ namespace API.Workflow
             services.AddScoped<ICombinedVacationRequestAppService, CombinedVacationRequestAppService>();
             services.AddScoped<IClientVacationsRequestSignatureAppService, ClientVacationsRequestSignatureAppService>();
             services.AddScoped<IMissionRequestAppService, MissionRequestAppService>();
-            // joins later services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
+            services.AddScoped<IChangeRequestsSignaturesAppService, ChangeRequestsSignaturesAppService>();
             services.AddScoped<IGeneralRequestTypeAppService, GeneralRequestTypeAppService>();
             services.AddScoped<ICircularsDecisionTypeAppService, CircularsDecisionTypeAppService>();
             

@@ -7,9 +7,9 @@ namespace Migrations.Workflow.Migrations
 {
     /// <summary>
     /// The signature tables of the request types the notification counts and signature states
-    /// read but no area built (air ticket, penalty, compensation day, finger print, loan,
-    /// promotion, casual, change day off), the promotion request the branches' count query joins,
-    /// airline companies, Org4-6 and the new job request conditions.
+    /// read but no area built (compensation day and its final approval, change day off; the
+    /// others come with their requests in ChangeSignatureTables), airline companies, Org4-6 and
+    /// the new job request conditions.
     /// </summary>
     [DbContext(typeof(WorkflowContext))]
     [Migration("20250113000000_CommonTables2")]
@@ -17,13 +17,11 @@ namespace Migrations.Workflow.Migrations
     {
         protected override void Up(MigrationBuilder migrationBuilder)
         {
-            foreach (var (table, requestCode) in new[] { ("AirTicketRequestSignatures", "RequestCode"), ("PenaltyRequestSignatures", "RequestCode"),
-                ("CompensationDayOfRequestSignatures", "RequestCode"), ("CompensationDayOfRequestFinalSignatures", "RequestCode"), ("FingerPrintRequestSignatures", "RequestCode"),
-                ("LoanRequestSignatures", "RequestCode"), ("WF_PromotionRequestSignature", "PromotionRequestCode"), ("CasualRequestSignatures", "RequestCode"), ("ChangeDayOffRequestSignatures", "RequestCode") })
+            foreach (var table in new[] { "CompensationDayOfRequestSignatures", "CompensationDayOfRequestFinalSignatures", "ChangeDayOffRequestSignatures" })
                 migrationBuilder.CreateTable(table, t => new
                 {
                     Id = t.Column<long>().Annotation("Sqlite:Autoincrement", true),
-                    RequestCode = t.Column<long>(name: requestCode),
+                    RequestCode = t.Column<long>(),
                     UserCode = t.Column<int>(),
                     UserTypeCode = t.Column<int>(),
                     StepNumber = t.Column<int>(),
@@ -32,12 +30,6 @@ namespace Migrations.Workflow.Migrations
                     SignatureDate = t.Column<DateTime>(nullable: true),
                     SignatureComment = t.Column<string>(maxLength: 500, nullable: true)
                 }, constraints: t => t.PrimaryKey("PK_" + table, x => x.Id));
-            migrationBuilder.CreateTable("WF_PromotionRequest", t => new
-            {
-                PromotionRequestCode = t.Column<long>().Annotation("Sqlite:Autoincrement", true),
-                DepartmentApproval = t.Column<byte>(),
-                HRApproval = t.Column<byte>()
-            }, constraints: t => t.PrimaryKey("PK_WF_PromotionRequest", x => x.PromotionRequestCode));
             migrationBuilder.CreateTable("AirlinesCompanies", t => new { AirlinesCompanyCode = t.Column<int>(), Name = t.Column<string>(maxLength: 200, nullable: true), Arabic_Name = t.Column<string>(maxLength: 200, nullable: true) },
                 constraints: t => t.PrimaryKey("PK_AirlinesCompanies", x => x.AirlinesCompanyCode));
             foreach (var table in new[] { "Org4", "Org5", "Org6" })

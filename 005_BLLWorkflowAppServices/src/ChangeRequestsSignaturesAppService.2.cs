@@ -1,11 +1,14 @@
 using DAL.Workflow;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global;
+using SharedKernel.Global.Log;
 using Microsoft.EntityFrameworkCore;
 using Models.Workflow;
 using System.Linq;
 
 namespace BLL.Workflow.AppServices
 {
-    public partial class ChangeRequestsSignaturesAppService : _IAppServices.IChangeRequestsSignaturesAppService, _IAppServices.ILogData
+    public partial class ChangeRequestsSignaturesAppService : _IAppServices.IChangeRequestsSignaturesAppService, ILogData
     {
         #region Old Methods
 
@@ -29,24 +32,24 @@ namespace BLL.Workflow.AppServices
                             // or filtering by RequestDate across request kinds therefore uses the
                             // travel start date here.
                             EmployeeCode = p.AirTicketRequestCodeNavigation.EmployeeCode,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.Name,
                             RequestDate = p.AirTicketRequestCodeNavigation.TicketFromDate,
                             CreationDate = p.AirTicketRequestCodeNavigation.CreationDate,
                             TicketFromDate = p.AirTicketRequestCodeNavigation.TicketFromDate,
                             TicketToDate = p.AirTicketRequestCodeNavigation.TicketToDate,
-                            AirTicketConditionName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.AirTicketRequestCodeNavigation.AirTicketConditionCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.AirTicketConditionCodeNavigation.Name,
-                            GoingAirlineName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.AirTicketRequestCodeNavigation.GoingAirlineCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.GoingAirlineCodeNavigation.Name,
-                            BackAirlineName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.AirTicketRequestCodeNavigation.BackAirlineCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.BackAirlineCodeNavigation.Name,
+                            AirTicketConditionName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.AirTicketRequestCodeNavigation.AirTicketConditionCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.AirTicketConditionCodeNavigation.Name,
+                            GoingAirlineName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.AirTicketRequestCodeNavigation.GoingAirlineCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.GoingAirlineCodeNavigation.Name,
+                            BackAirlineName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.AirTicketRequestCodeNavigation.BackAirlineCodeNavigation.Arabic_Name : p.AirTicketRequestCodeNavigation.BackAirlineCodeNavigation.Name,
                             MainType = p.AirTicketRequestCodeNavigation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
                             UserName = p.UserCodeNavigation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.AirTicketRequest,
+                            RequestTypeCode = (int)ERequestType.AirTicketRequest,
                             RequestSignatureCode = p.AirTicketRequestSignatureCode,
                             OldUserCode = p.UserCode,
                             Notes = p.AirTicketRequestCodeNavigation.Comment,
                             Comment = p.SignatureComment,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.AirTicketRequestCodeNavigation.TrackCodeNavigation.TrackName : p.AirTicketRequestCodeNavigation.TrackCodeNavigation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.AirTicketRequestCodeNavigation.TrackCodeNavigation.Name : p.AirTicketRequestCodeNavigation.TrackCodeNavigation.NameEn,
                             DepartmentCode = p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.DepartmentCode,
                             GeneralTypeCode = p.AirTicketRequestCodeNavigation.EmployeeCodeNavigation.GeneralTypeCode
                         }).ToList();
@@ -72,18 +75,18 @@ namespace BLL.Workflow.AppServices
                             // No Notes field is mapped for new hires, so Notes stays at its
                             // default in these rows.
                             EmployeeCode = p.NewHireRequestCodeNavigation.EmployeeCode,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.NewHireRequestCodeNavigation.Arabic_Name : p.NewHireRequestCodeNavigation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.NewHireRequestCodeNavigation.Arabic_Name : p.NewHireRequestCodeNavigation.Name,
                             RequestDate = p.NewHireRequestCodeNavigation.CreationDate,
                             CreationDate = p.NewHireRequestCodeNavigation.CreationDate,
                             MainType = p.NewHireRequestCodeNavigation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
                             UserName = p.UserCodeNavigation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.NewHireRequest,
+                            RequestTypeCode = (int)ERequestType.NewHireRequest,
                             Comment = p.SignatureComment,
                             RequestSignatureCode = p.NewHireRequestSignatureCode,
                             OldUserCode = p.UserCode,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.NewHireRequestCodeNavigation.TrackCodeNavigation.TrackName : p.NewHireRequestCodeNavigation.TrackCodeNavigation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.NewHireRequestCodeNavigation.TrackCodeNavigation.Name : p.NewHireRequestCodeNavigation.TrackCodeNavigation.NameEn,
                             DepartmentCode = p.NewHireRequestCodeNavigation.DepartmentCode,
                             GeneralTypeCode = p.NewHireRequestCodeNavigation.GeneralTypeCode
                         }).ToList();
@@ -104,21 +107,21 @@ namespace BLL.Workflow.AppServices
                         select new ChangeRequestsSignaturesDto
                         {
                             EmployeeCode = p.FingerPrintRequestCodeNavigation.EmployeeId,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.Name,
                             RequestDate = p.FingerPrintRequestCodeNavigation.RequestDate,
                             CreationDate = p.FingerPrintRequestCodeNavigation.RecordAddDate,
                             Direction = p.FingerPrintRequestCodeNavigation.Direction,
                             RequestTime = p.FingerPrintRequestCodeNavigation.RequestTime,
                             MainType = p.FingerPrintRequestCodeNavigation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
                             UserName = p.UserCodeNavigation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.FingerPrintRequest,
+                            RequestTypeCode = (int)ERequestType.FingerPrintRequest,
                             RequestSignatureCode = p.FingerPrintRequestSignatureId,
                             OldUserCode = p.UserId,
                             Notes = p.FingerPrintRequestCodeNavigation.Notes,
                             Comment = p.SignatureComment,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.FingerPrintRequestCodeNavigation.TrackCodeNavigation.TrackName : p.FingerPrintRequestCodeNavigation.TrackCodeNavigation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.FingerPrintRequestCodeNavigation.TrackCodeNavigation.Name : p.FingerPrintRequestCodeNavigation.TrackCodeNavigation.NameEn,
                             DepartmentCode = p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.DepartmentCode,
                             GeneralTypeCode = p.FingerPrintRequestCodeNavigation.EmployeeCodeNavigation.GeneralTypeCode
                         }).ToList();
@@ -136,21 +139,21 @@ namespace BLL.Workflow.AppServices
                         select new ChangeRequestsSignaturesDto
                         {
                             EmployeeCode = p.ResignationRequestNavigation.EmployeeCode,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.ResignationRequestNavigation.EmployeesCodeNavigation.ArabicName : p.ResignationRequestNavigation.EmployeesCodeNavigation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.ResignationRequestNavigation.EmployeesCodeNavigation.ArabicName : p.ResignationRequestNavigation.EmployeesCodeNavigation.Name,
                             RequestDate = p.ResignationRequestNavigation.ResignationDate,
                             CreationDate = p.ResignationRequestNavigation.CreationDate,
                             PostingDate = p.ResignationRequestNavigation.PostingDate,
-                            ResignationName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.ResignationRequestNavigation.ResignationReasonCodeNavigation.Arabic_Name : p.ResignationRequestNavigation.ResignationReasonCodeNavigation.Name,
+                            ResignationName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.ResignationRequestNavigation.ResignationReasonCodeNavigation.Arabic_Name : p.ResignationRequestNavigation.ResignationReasonCodeNavigation.Name,
                             Notes = p.ResignationRequestNavigation.Comment,
                             Comment = p.SignatureComment,
                             MainType = p.ResignationRequestNavigation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.SecurityUserNavigation.Arabic_Name : p.SecurityUserNavigation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.SecurityUserNavigation.Arabic_Name : p.SecurityUserNavigation.Name,
                             UserName = p.SecurityUserNavigation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.ResignationRequest,
+                            RequestTypeCode = (int)ERequestType.ResignationRequest,
                             RequestSignatureCode = p.ResignationRequestSignatureCode,
                             OldUserCode = p.UserCode,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.ResignationRequestNavigation.TrackCodeNavigation.TrackName : p.ResignationRequestNavigation.TrackCodeNavigation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.ResignationRequestNavigation.TrackCodeNavigation.Name : p.ResignationRequestNavigation.TrackCodeNavigation.NameEn,
                             DepartmentCode = p.ResignationRequestNavigation.EmployeesCodeNavigation.DepartmentCode,
                             GeneralTypeCode = p.ResignationRequestNavigation.EmployeesCodeNavigation.GeneralTypeCode
                         }).ToList();
@@ -180,12 +183,12 @@ namespace BLL.Workflow.AppServices
                             Comment = p.SignatureComment,
                             MainType = p.WF_CasualRequest.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.SecurityUser.Arabic_Name : p.SecurityUser.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.SecurityUser.Arabic_Name : p.SecurityUser.Name,
                             UserName = p.SecurityUser.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.CasualRequest,
+                            RequestTypeCode = (int)ERequestType.CasualRequest,
                             RequestSignatureCode = p.CasualRequestSignatureCode,
                             OldUserCode = p.UserCode,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.WF_CasualRequest.WF_Track.TrackName : p.WF_CasualRequest.WF_Track.TrackNameEn
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.WF_CasualRequest.WF_Track.Name : p.WF_CasualRequest.WF_Track.NameEn
                         }).ToList();
             return data;
         }
@@ -200,22 +203,22 @@ namespace BLL.Workflow.AppServices
                         select new ChangeRequestsSignaturesDto
                         {
                             EmployeeCode = p.LoanRequestCodeNavigation.EmployeeId,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.LoanRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.LoanRequestCodeNavigation.EmployeeCodeNavigation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.LoanRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.LoanRequestCodeNavigation.EmployeeCodeNavigation.Name,
                             RequestDate = p.LoanRequestCodeNavigation.RequestDate,
                             CreationDate = p.LoanRequestCodeNavigation.RecordAddDate,
                             Notes = p.LoanRequestCodeNavigation.RequestReason,
                             Comment = p.SignatureComment,
-                            LoanType = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.LoanRequestCodeNavigation.LoanTypeCodeNavigation.Arabic_Name : p.LoanRequestCodeNavigation.LoanTypeCodeNavigation.Name,
+                            LoanType = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.LoanRequestCodeNavigation.LoanTypeCodeNavigation.Arabic_Name : p.LoanRequestCodeNavigation.LoanTypeCodeNavigation.Name,
                             LoanAmount = p.LoanRequestCodeNavigation.LoanAmount,
                             NumberOfInstallments = p.LoanRequestCodeNavigation.NumberOfInstallments,
                             MainType = p.LoanRequestCodeNavigation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
                             UserName = p.UserCodeNavigation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.LoanRequest,
+                            RequestTypeCode = (int)ERequestType.LoanRequest,
                             RequestSignatureCode = p.LoanRequestSignatureId,
                             OldUserCode = p.UserId,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.LoanRequestCodeNavigation.TrackCodeNavigation.TrackName : p.LoanRequestCodeNavigation.TrackCodeNavigation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.LoanRequestCodeNavigation.TrackCodeNavigation.Name : p.LoanRequestCodeNavigation.TrackCodeNavigation.NameEn,
                             DepartmentCode = p.LoanRequestCodeNavigation.EmployeeCodeNavigation.DepartmentCode,
                             GeneralTypeCode = p.LoanRequestCodeNavigation.EmployeeCodeNavigation.GeneralTypeCode
                         }).ToList();
@@ -233,21 +236,21 @@ namespace BLL.Workflow.AppServices
                         select new ChangeRequestsSignaturesDto
                         {
                             EmployeeCode = p.WfPromotionRequestCodeNavgation.EmployeeCode,
-                            EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.ArabicName : p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.Name,
+                            EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.ArabicName : p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.Name,
                             RequestDate = p.WfPromotionRequestCodeNavgation.EffectDate,
                             CreationDate = p.WfPromotionRequestCodeNavgation.CreationDate,
                             Notes = p.WfPromotionRequestCodeNavgation.Comment,
                             Comment = p.SignatureComment,
                             EffectDate = p.WfPromotionRequestCodeNavgation.EffectDate,
-                            PromotionReasonName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.WfPromotionRequestCodeNavgation.PromotionReasonsCodeNagation.Arabic_Name : p.WfPromotionRequestCodeNavgation.PromotionReasonsCodeNagation.Name,
+                            PromotionReasonName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.WfPromotionRequestCodeNavgation.PromotionReasonsCodeNagation.Arabic_Name : p.WfPromotionRequestCodeNavgation.PromotionReasonsCodeNagation.Name,
                             MainType = p.WfPromotionRequestCodeNavgation.MainType,
                             Turn = p.Turn,
-                            PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.SecurityUserCodeNavgation.Arabic_Name : p.SecurityUserCodeNavgation.Name,
+                            PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.SecurityUserCodeNavgation.Arabic_Name : p.SecurityUserCodeNavgation.Name,
                             UserName = p.SecurityUserCodeNavgation.UserName,
-                            RequestTypeCode = (int)CommonEnums.RequestTypes.PromotionRequest,
+                            RequestTypeCode = (int)ERequestType.PromotionRequest,
                             RequestSignatureCode = p.PromotionRequestSignatureCode,
                             OldUserCode = p.UserCode,
-                            TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)CommonEnums.Languages.Arabic ? p.WfPromotionRequestCodeNavgation.TrackCodeNavgation.TrackName : p.WfPromotionRequestCodeNavgation.TrackCodeNavgation.TrackNameEn,
+                            TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.WfPromotionRequestCodeNavgation.TrackCodeNavgation.Name : p.WfPromotionRequestCodeNavgation.TrackCodeNavgation.NameEn,
                             DepartmentCode = p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.DepartmentCode,
                             GeneralTypeCode = p.WfPromotionRequestCodeNavgation.EmployeesCodeNavgation.GeneralTypeCode
                         }).ToList();

@@ -1,16 +1,9 @@
 using BLL.Workflow._IAppServices;
 using DAL.Workflow;
-using DAL.Workflow.Dapper.ChangeRequestSignature;
-using DAL.Workflow.Entities.AuthorizationRequests;
-using DAL.Workflow.Entities.Finance;
-using DAL.Workflow.Entities.Rest;
+using DAL.Workflow.ApplicationContext;
+using SharedKernel.Global;
+using SharedKernel.Global.Log;
 using Models.Workflow;
-using Models.Workflow.Asset;
-using Models.Workflow.Attendance;
-using Models.Workflow.AuthorizationRequests;
-using Models.Workflow.Finance;
-using DALTATO.ArchitectureBase.Implementation;
-using DALTATO.ArchitectureBase.Implementation.BrokenRules;
 using System.Collections.Generic;
 using System.Linq;
 
@@ -153,38 +146,38 @@ namespace BLL.Workflow.AppServices
             // repository.
             return _unitOfWork.PermissionRequestSignatureRepo.GetPermissionRequestSignatures(srchTurn, srchUserCode, srchEmployeeCode, srchDepartmentCode, srchGeneralTypeCode, notActiveEmpsCheckBox, country).Select(p => new ChangeRequestsSignaturesDto
        {
-           EmployeeCode = p.PermissionRequestCodeNavigation.EmployeeId,
-           EmployeeName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)ELanguage.Arabic ? p.PermissionRequestCodeNavigation.EmployeeCodeNavigation.ArabicName : p.PermissionRequestCodeNavigation.EmployeeCodeNavigation.Name,
-           RequestDate = p.PermissionRequestCodeNavigation.PermissionsDate,
-           CreationDate = p.PermissionRequestCodeNavigation.AddDate,
+           EmployeeCode = p.PermissionRequest.EmployeeId,
+           EmployeeName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.PermissionRequest.EmployeeCodeNavigation.ArabicName : p.PermissionRequest.EmployeeCodeNavigation.Name,
+           RequestDate = p.PermissionRequest.FromDate,
+           CreationDate = p.PermissionRequest.AddDate,
 
            //مشوار مأمورية, وظيفي, خاص
-           MainType = p.PermissionRequestCodeNavigation.MainType,
+           MainType = p.PermissionRequest.MainType,
            //position
            Turn = p.Turn,
            //request type
            RequestTypeCode = (int)ERequestType.PermissionRequest,
            //next user
-           PendingUserName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)ELanguage.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
+           PendingUserName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.UserCodeNavigation.Arabic_Name : p.UserCodeNavigation.Name,
            UserName = p.UserCodeNavigation.UserName,
 
            //تأخير, انصراف مبكر, إذن صباحي, غياب
-           PermissionStatus = ApplicationContext.AppConfiguration.CurrentLanguage == (int)ELanguage.Arabic ? p.PermissionRequestCodeNavigation.TimePermissionsKindNavigation.Arabic_Name : p.PermissionRequestCodeNavigation.TimePermissionsKindNavigation.Name,
+           PermissionStatus = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.PermissionRequest.TimePermissionsKindNavigation.Arabic_Name : p.PermissionRequest.TimePermissionsKindNavigation.Name,
            //(لحظة, أقل من ساعة, أكثر من ساعة) - (تحديد وقت, خلال اليوم, خلال اليوم مع احتساب تأمينات, يوم كامل) - (سداد إجازة, بدون مرتب, بدون تكييف إداري, بمرتب)
-           PermissionType = ApplicationContext.AppConfiguration.CurrentLanguage == (int)ELanguage.Arabic ? p.PermissionRequestCodeNavigation.TimePermissionTypeCodeNavigation.Arabic_Name : p.PermissionRequestCodeNavigation.TimePermissionTypeCodeNavigation.Name,
+           PermissionType = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.PermissionRequest.PermissionType.Arabic_Name : p.PermissionRequest.PermissionType.Name,
 
            //type == تحديد وقت
-           TimeFrom = p.PermissionRequestCodeNavigation.TimeFrom,
-           TimeTo = p.PermissionRequestCodeNavigation.TimeTo,
+           TimeFrom = p.PermissionRequest.FromDate,
+           TimeTo = p.PermissionRequest.ToDate,
 
-           RequestSignatureCode = p.PermissionRequestSignatureId,
+           RequestSignatureCode = p.SignatureId,
            OldUserCode = p.UserId,
 
-           Notes = p.PermissionRequestCodeNavigation.Reason,
+           Notes = p.PermissionRequest.Notes,
            Comment = p.SignatureComment,
-           TrackName = ApplicationContext.AppConfiguration.CurrentLanguage == (int)ELanguage.Arabic ? p.PermissionRequestCodeNavigation.TrackCodeNavigation.TrackName : p.PermissionRequestCodeNavigation.TrackCodeNavigation.TrackNameEn,
-           DepartmentCode = p.PermissionRequestCodeNavigation.EmployeeCodeNavigation.DepartmentCode,
-           GeneralTypeCode = p.PermissionRequestCodeNavigation.EmployeeCodeNavigation.GeneralTypeCode
+           TrackName = AppConfiguration.CurrentLanguage == Languages.Arabic ? p.PermissionRequest.TrackCodeNavigation.Name : p.PermissionRequest.TrackCodeNavigation.NameEn,
+           DepartmentCode = p.PermissionRequest.EmployeeCodeNavigation.DepartmentCode,
+           GeneralTypeCode = p.PermissionRequest.EmployeeCodeNavigation.GeneralTypeCode
        }).ToList<ChangeRequestsSignaturesDto>();
         }
 

@@ -10,15 +10,21 @@ namespace BLL.Workflow.AppServices
     /// <summary>The signatures of a request per request type, in the one shape the signature states show.</summary>
     public partial class WFCommonRequestFunctions
     {
-        protected Task<List<RequestSignatureDto>> GetFingerPrintRequestSignature(long id) => Signatures(_unitOfWork.FingerPrintRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
+        protected Task<List<RequestSignatureDto>> GetFingerPrintRequestSignature(long id) => Signatures(_unitOfWork.FingerPrintRequestSignatureRepo.GetAll().Where(p => p.FingerPrintRequestId == id)
+            .Select(p => new SignatureRow { EmployeeCode = p.FingerPrintRequestCodeNavigation.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
         protected Task<List<RequestSignatureDto>> GetChangeDayOffRequestSignatures(long id) => Signatures(_unitOfWork.ChangeDayOffRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
         protected Task<List<RequestSignatureDto>> GetCompensationRequestsSignatures(long id) => Signatures(_unitOfWork.CompensationDayOfRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
         protected Task<List<RequestSignatureDto>> GetCompensationRequestsFinalSignatures(long id) => Signatures(_unitOfWork.CompensationDayOfRequestFinalSignatureRepo.GetAll().Where(p => p.RequestCode == id));
-        protected Task<List<RequestSignatureDto>> GetAirTicketRequestsSignatures(int id) => Signatures(_unitOfWork.AirTicketRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
-        protected Task<List<RequestSignatureDto>> GetPenaltyRequestSignature(int id) => Signatures(_unitOfWork.PenaltyRequestSignaturesRepo.GetAll().Where(p => p.RequestCode == id));
-        protected Task<List<RequestSignatureDto>> GetLoanRequestsSignatures(int id) => Signatures(_unitOfWork.LoanRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
-        protected Task<List<RequestSignatureDto>> GetPromotionRequestSignatures(int id) => Signatures(_unitOfWork.PromotionRequestSignaturRepo.GetAll().Where(p => p.RequestCode == id));
-        protected Task<List<RequestSignatureDto>> GetCasualRequestSignature(int id) => Signatures(_unitOfWork.CasualRequestSignatureRepo.GetAll().Where(p => p.RequestCode == id));
+        protected Task<List<RequestSignatureDto>> GetAirTicketRequestsSignatures(int id) => Signatures(_unitOfWork.AirTicketRequestSignatureRepo.GetAll().Where(p => p.AirTicketRequestCode == id)
+            .Select(p => new SignatureRow { EmployeeCode = p.AirTicketRequestCodeNavigation.EmployeeCode, UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+        protected Task<List<RequestSignatureDto>> GetPenaltyRequestSignature(int id) => Signatures(_unitOfWork.PenaltyRequestSignaturesRepo.GetAll().Where(p => p.PenaltyRequestCode == id)
+            .Select(p => new SignatureRow { EmployeeCode = p.PenaltyRequestCodeNavigation.EmployeeCode, UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+        protected Task<List<RequestSignatureDto>> GetLoanRequestsSignatures(int id) => Signatures(_unitOfWork.LoanRequestSignatureRepo.GetAll().Where(p => p.LoanRequestId == id)
+            .Select(p => new SignatureRow { EmployeeCode = p.LoanRequestCodeNavigation.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+        protected Task<List<RequestSignatureDto>> GetPromotionRequestSignatures(int id) => Signatures(_unitOfWork.PromotionRequestSignaturRepo.GetAll().Where(p => p.PromotionRequestCode == id)
+            .Select(p => new SignatureRow { EmployeeCode = p.WfPromotionRequestCodeNavgation.EmployeeCode, UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
+        protected Task<List<RequestSignatureDto>> GetCasualRequestSignature(int id) => Signatures(_unitOfWork.CasualRequestSignatureRepo.GetAll().Where(p => p.CasualRequestCode == id)
+            .Select(p => new SignatureRow { UserCode = p.UserCode, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));
 
         protected Task<List<RequestSignatureDto>> GetPermissionRequestsSignatures(long id) => Signatures(_unitOfWork.PermissionRequestSignatureRepo.GetAll().Where(p => p.PermissionRequestId == id)
             .Select(p => new SignatureRow { EmployeeCode = p.PermissionRequest.EmployeeId, UserCode = p.UserId, UserTypeCode = p.UserTypeCode, StepNumber = p.StepNumber, Approved = p.Approved, SignatureDate = p.SignatureDate, SignatureComment = p.SignatureComment }));

@@ -7,13 +7,13 @@ namespace DAL.Workflow
     public partial interface IUnitOfWork
     {
         IAirTicketRequestSignatureRepo AirTicketRequestSignatureRepo { get; }
-        ISignatureRepo<PenaltyRequestSignature> PenaltyRequestSignaturesRepo { get; }
+        IPenaltyRequestSignaturesRepo PenaltyRequestSignaturesRepo { get; }
         ISignatureRepo<CompensationDayOfRequestSignature> CompensationDayOfRequestSignatureRepo { get; }
         ISignatureRepo<CompensationDayOfRequestFinalSignature> CompensationDayOfRequestFinalSignatureRepo { get; }
-        ISignatureRepo<FingerPrintRequestSignature> FingerPrintRequestSignatureRepo { get; }
-        ISignatureRepo<LoanRequestSignature> LoanRequestSignatureRepo { get; }
-        ISignatureRepo<PromotionRequestSignature> PromotionRequestSignaturRepo { get; }
-        ISignatureRepo<CasualRequestSignature> CasualRequestSignatureRepo { get; }
+        IFingerPrintRequestSignatureRepo FingerPrintRequestSignatureRepo { get; }
+        ILoanRequestSignatureRepo LoanRequestSignatureRepo { get; }
+        IPromotionRequestSignaturRepo PromotionRequestSignaturRepo { get; }
+        ICasualRequestSignatureRepo CasualRequestSignatureRepo { get; }
         ISignatureRepo<ChangeDayOffRequestSignature> ChangeDayOffRequestSignatureRepo { get; }
         INewHireRequestSignatureRepo NewHireRequestSignatureRepo { get; }
         IRepository<WfRequestStatus> WfRequestStatusRepo { get; }
@@ -22,25 +22,25 @@ namespace DAL.Workflow
     public partial class UnitOfWork
     {
         private IAirTicketRequestSignatureRepo _airTicketRequestSignatureRepo;
-        private ISignatureRepo<PenaltyRequestSignature> _penaltyRequestSignaturesRepo;
+        private IPenaltyRequestSignaturesRepo _penaltyRequestSignaturesRepo;
         private ISignatureRepo<CompensationDayOfRequestSignature> _compensationDayOfRequestSignatureRepo;
         private ISignatureRepo<CompensationDayOfRequestFinalSignature> _compensationDayOfRequestFinalSignatureRepo;
-        private ISignatureRepo<FingerPrintRequestSignature> _fingerPrintRequestSignatureRepo;
-        private ISignatureRepo<LoanRequestSignature> _loanRequestSignatureRepo;
-        private ISignatureRepo<PromotionRequestSignature> _promotionRequestSignaturRepo;
-        private ISignatureRepo<CasualRequestSignature> _casualRequestSignatureRepo;
+        private IFingerPrintRequestSignatureRepo _fingerPrintRequestSignatureRepo;
+        private ILoanRequestSignatureRepo _loanRequestSignatureRepo;
+        private IPromotionRequestSignaturRepo _promotionRequestSignaturRepo;
+        private ICasualRequestSignatureRepo _casualRequestSignatureRepo;
         private ISignatureRepo<ChangeDayOffRequestSignature> _changeDayOffRequestSignatureRepo;
         private INewHireRequestSignatureRepo _newHireRequestSignatureRepo;
         private IRepository<WfRequestStatus> _wfRequestStatusRepo;
 
         public IAirTicketRequestSignatureRepo AirTicketRequestSignatureRepo => _airTicketRequestSignatureRepo ??= new AirTicketRequestSignatureRepo(_context);
-        public ISignatureRepo<PenaltyRequestSignature> PenaltyRequestSignaturesRepo => _penaltyRequestSignaturesRepo ??= new SignatureRepo<PenaltyRequestSignature>(_context);
+        public IPenaltyRequestSignaturesRepo PenaltyRequestSignaturesRepo => _penaltyRequestSignaturesRepo ??= new PenaltyRequestSignaturesRepo(_context);
         public ISignatureRepo<CompensationDayOfRequestSignature> CompensationDayOfRequestSignatureRepo => _compensationDayOfRequestSignatureRepo ??= new SignatureRepo<CompensationDayOfRequestSignature>(_context);
         public ISignatureRepo<CompensationDayOfRequestFinalSignature> CompensationDayOfRequestFinalSignatureRepo => _compensationDayOfRequestFinalSignatureRepo ??= new SignatureRepo<CompensationDayOfRequestFinalSignature>(_context);
-        public ISignatureRepo<FingerPrintRequestSignature> FingerPrintRequestSignatureRepo => _fingerPrintRequestSignatureRepo ??= new SignatureRepo<FingerPrintRequestSignature>(_context);
-        public ISignatureRepo<LoanRequestSignature> LoanRequestSignatureRepo => _loanRequestSignatureRepo ??= new SignatureRepo<LoanRequestSignature>(_context);
-        public ISignatureRepo<PromotionRequestSignature> PromotionRequestSignaturRepo => _promotionRequestSignaturRepo ??= new SignatureRepo<PromotionRequestSignature>(_context);
-        public ISignatureRepo<CasualRequestSignature> CasualRequestSignatureRepo => _casualRequestSignatureRepo ??= new SignatureRepo<CasualRequestSignature>(_context);
+        public IFingerPrintRequestSignatureRepo FingerPrintRequestSignatureRepo => _fingerPrintRequestSignatureRepo ??= new FingerPrintRequestSignatureRepo(_context);
+        public ILoanRequestSignatureRepo LoanRequestSignatureRepo => _loanRequestSignatureRepo ??= new LoanRequestSignatureRepo(_context);
+        public IPromotionRequestSignaturRepo PromotionRequestSignaturRepo => _promotionRequestSignaturRepo ??= new PromotionRequestSignaturRepo(_context);
+        public ICasualRequestSignatureRepo CasualRequestSignatureRepo => _casualRequestSignatureRepo ??= new CasualRequestSignatureRepo(_context);
         public ISignatureRepo<ChangeDayOffRequestSignature> ChangeDayOffRequestSignatureRepo => _changeDayOffRequestSignatureRepo ??= new SignatureRepo<ChangeDayOffRequestSignature>(_context);
         public INewHireRequestSignatureRepo NewHireRequestSignatureRepo => _newHireRequestSignatureRepo ??= new NewHireRequestSignatureRepo(_context);
         public IRepository<WfRequestStatus> WfRequestStatusRepo => _wfRequestStatusRepo ??= new Repository<WfRequestStatus>(_context);

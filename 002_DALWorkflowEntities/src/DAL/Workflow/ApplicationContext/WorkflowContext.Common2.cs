@@ -7,14 +7,8 @@ namespace DAL.Workflow.ApplicationContext
 {
     public partial class WorkflowContext
     {
-        public DbSet<AirTicketRequestSignature> AirTicketRequestSignatures { get; set; }
-        public DbSet<PenaltyRequestSignature> PenaltyRequestSignatures { get; set; }
         public DbSet<CompensationDayOfRequestSignature> CompensationDayOfRequestSignatures { get; set; }
         public DbSet<CompensationDayOfRequestFinalSignature> CompensationDayOfRequestFinalSignatures { get; set; }
-        public DbSet<FingerPrintRequestSignature> FingerPrintRequestSignatures { get; set; }
-        public DbSet<LoanRequestSignature> LoanRequestSignatures { get; set; }
-        public DbSet<PromotionRequestSignature> PromotionRequestSignatures { get; set; }
-        public DbSet<CasualRequestSignature> CasualRequestSignatures { get; set; }
         public DbSet<ChangeDayOffRequestSignature> ChangeDayOffRequestSignatures { get; set; }
         public DbSet<AirlinesCompany> AirlinesCompanies { get; set; }
         public DbSet<Org4> Org4 { get; set; }

@@ -25,7 +25,7 @@ namespace DAL.Workflow.Configurations
         public void Configure(EntityTypeBuilder<NewHireRequest> b)
         {
             b.ToTable("WF_NewHireRequest").HasKey(p => p.NewHireRequestCode);
-            b.HasMany(p => p.NewHireRequestSignatures).WithOne().HasForeignKey(p => p.NewHireRequestCode);
+            b.HasMany(p => p.NewHireRequestSignatures).WithOne(p => p.NewHireRequestCodeNavigation).HasForeignKey(p => p.NewHireRequestCode);
             b.HasMany(p => p.NewHireRequestDocuments).WithOne().HasForeignKey(p => p.NewHireRequestCode);
             b.HasMany(p => p.NewHireRequestConditions).WithOne().HasForeignKey(p => p.NewHireRequestCode);
             b.HasMany(p => p.NewHireRequestKeepings).WithOne().HasForeignKey(p => p.NewHireRequestCode);

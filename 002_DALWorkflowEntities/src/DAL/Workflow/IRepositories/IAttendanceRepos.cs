@@ -14,7 +14,7 @@ namespace DAL.Workflow.IRepositories
         void RemoveSignatures(long permissionRequestId);
     }
 
-    public interface IPermissionRequestSignatureRepo : IRepository<PermissionRequestSignature>
+    public partial interface IPermissionRequestSignatureRepo : IRepository<PermissionRequestSignature>
     {
         IQueryable<PermissionRequestSignature> GetByUser(int userId);
         int GetCountByUser(int userId);

@@ -7,23 +7,17 @@ using DAL.Workflow.Entities.RecruitRequests;
 using DAL.Workflow.IRepositories;
 using DAL.Workflow.Repositories;
 using Microsoft.EntityFrameworkCore;
-using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using System.Collections.Generic;
 using System.Linq;
 
 namespace DAL.Workflow.IRepositories
 {
-    public interface ISignatureRepo<T> : IRepository<T> where T : RequestSignature
+    public interface ISignatureRepo<T> : IRepository<T> where T : class
     {
         int GetCountByUser(int userId);
     }
 
-    public interface IAirTicketRequestSignatureRepo : ISignatureRepo<AirTicketRequestSignature>
-    {
-        List<AirlinesCompany> GetAirlinesCompanies();
-    }
-
-    public interface INewHireRequestSignatureRepo : IRepository<NewHireRequestSignature>
+    public partial interface INewHireRequestSignatureRepo : IRepository<NewHireRequestSignature>
     {
         int GetCountByUser(int userId);
     }
@@ -73,14 +67,7 @@ namespace DAL.Workflow.Repositories
         public int GetCountByUser(int userId) => _context.Set<T>().Count(p => p.UserCode == userId && p.Turn == 0 && p.Approved == 0);
     }
 
-    public class AirTicketRequestSignatureRepo : SignatureRepo<AirTicketRequestSignature>, IAirTicketRequestSignatureRepo
-    {
-        public AirTicketRequestSignatureRepo(WorkflowContext context) : base(context) { }
-
-        public List<AirlinesCompany> GetAirlinesCompanies() => _context.Set<AirlinesCompany>().ToList();
-    }
-
-    public class NewHireRequestSignatureRepo : Repository<NewHireRequestSignature>, INewHireRequestSignatureRepo
+    public partial class NewHireRequestSignatureRepo : Repository<NewHireRequestSignature>, INewHireRequestSignatureRepo
     {
         public NewHireRequestSignatureRepo(WorkflowContext context) : base(context) { }
 
@@ -137,15 +124,6 @@ namespace DAL.Workflow.Repositories.RecruitRequests
     public partial class NewEmployeesRequestSignatureRepo
     {
         public int GetCountByUser(int userId) => _context.NewEmployeesRequestSignatures.Count(p => p.UserCode == userId && p.Turn == 0 && p.Approved == 0);
-    }
-}
-
-namespace DAL.Workflow.Configurations
-{
-    public class Common2Config : IEntityTypeConfiguration<PromotionRequestSignature>
-    {
-        public void Configure(EntityTypeBuilder<PromotionRequestSignature> b)
-            => b.ToTable("WF_PromotionRequestSignature").Property(p => p.RequestCode).HasColumnName("PromotionRequestCode");
     }
 }
 

@@ -4,8 +4,8 @@ using System.ComponentModel.DataAnnotations;
 namespace DAL.Workflow.Entities
 {
     /// <summary>
-    /// A signer of a request of a type whose request itself is not built here (only what the
-    /// notification counts and signature states read); Turn 0 signs now, 2 later, 1 has signed.
+    /// A signer of a change-day-off or compensation request, whose details hang on the master
+    /// request RequestCode; Turn 0 signs now, 2 later, 1 has signed.
     /// </summary>
     public abstract class RequestSignature
     {
@@ -20,15 +20,8 @@ namespace DAL.Workflow.Entities
         public string SignatureComment { get; set; }
     }
 
-    public class AirTicketRequestSignature : RequestSignature { }
-    public class PenaltyRequestSignature : RequestSignature { }
     public class CompensationDayOfRequestSignature : RequestSignature { }
     public class CompensationDayOfRequestFinalSignature : RequestSignature { }
-    public class FingerPrintRequestSignature : RequestSignature { }
-    public class LoanRequestSignature : RequestSignature { }
-    /// <summary>Table WF_PromotionRequestSignature; RequestCode is its PromotionRequestCode (the branches' count query reads it).</summary>
-    public class PromotionRequestSignature : RequestSignature { }
-    public class CasualRequestSignature : RequestSignature { }
     public class ChangeDayOffRequestSignature : RequestSignature { }
 
     public partial class SecurityUser

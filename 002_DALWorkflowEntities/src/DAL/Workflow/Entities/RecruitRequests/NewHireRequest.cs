@@ -7,7 +7,7 @@ namespace DAL.Workflow.Entities.RecruitRequests
     /// A candidate to hire on a new-employees request, with the documents handed in, the
     /// position's conditions met and the custody to prepare; EmployeeCode is set on onboarding.
     /// </summary>
-    public class NewHireRequest
+    public partial class NewHireRequest
     {
         public int NewHireRequestCode { get; set; }
         public int TrackCode { get; set; }
@@ -32,7 +32,7 @@ namespace DAL.Workflow.Entities.RecruitRequests
         public virtual ICollection<NewHireRequestKeeping> NewHireRequestKeepings { get; set; } = new List<NewHireRequestKeeping>();
     }
 
-    public class NewHireRequestSignature
+    public partial class NewHireRequestSignature
     {
         public int NewHireRequestSignatureCode { get; set; }
         public int NewHireRequestCode { get; set; }

@@ -36,7 +36,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
             => _context.PermissionRequestSignatures.RemoveRange(_context.PermissionRequestSignatures.Where(p => p.PermissionRequestId == permissionRequestId));
     }
 
-    public class PermissionRequestSignatureRepo : Repository<PermissionRequestSignature>, IPermissionRequestSignatureRepo
+    public partial class PermissionRequestSignatureRepo : Repository<PermissionRequestSignature>, IPermissionRequestSignatureRepo
     {
         public PermissionRequestSignatureRepo(WorkflowContext context) : base(context)
         {
