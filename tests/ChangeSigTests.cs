@@ -11,13 +11,12 @@ using SharedKernel.Global.Entities;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Xunit;
 using SecurityUser = DAL.Workflow.Entities.SecurityUser;
 
 namespace Workflow.Tests
 {
-    /// <summary>The change-request-signatures listing (its dispatcher has no public caller) on loan and permission chains.</summary>
+    /// <summary>The change-request-signatures listing, through its interface from the program's container, on loan and permission chains.</summary>
     public class ChangeSigTests : IClassFixture<WorkflowApiFactory>
     {
         private readonly WorkflowApiFactory _factory;
@@ -52,9 +51,8 @@ namespace Workflow.Tests
             db.ChangeDayOffRequestSignatures.Add(new ChangeDayOffRequestSignature { RequestCode = master.MasterRequestCode, UserCode = 71, Turn = 0, SignatureComment = "day off" });
             db.SaveChanges();
             var service = scope.ServiceProvider.GetRequiredService<IChangeRequestsSignaturesAppService>();
-            var dispatch = service.GetType().GetMethod("GetRequestSignaturesByRequestType", BindingFlags.NonPublic | BindingFlags.Instance);
             List<ChangeRequestsSignaturesDto> Find(ERequestType? type, int? turn, int? user, string department, bool notActive)
-                => (List<ChangeRequestsSignaturesDto>)dispatch.Invoke(service, new object[] { (int?)type, turn, user, null, department, null, notActive, null });
+                => service.GetRequestSignaturesByRequestType((int?)type, turn, user, null, department, null, notActive, null);
 
             var loans = Find(ERequestType.LoanRequest, 0, 72, null, false);
             Assert.Equal("71 Car 500 c71 HR Track", string.Join(";", loans.Select(p => $"{p.EmployeeCode} {p.LoanType} {p.LoanAmount:0} {p.Comment} {p.PendingUserName} {p.TrackName}")));

@@ -55,13 +55,17 @@ namespace Workflow.Tests
                 db.TimePermissionsTypes.AddRange(new TimePermissionsType { TimePermissionCode = 4, Name = "Mission" }, new TimePermissionsType { TimePermissionCode = 5, Name = "Old", Closed = true });
                 db.ClosingMonths.Add(new ClosingMonth { Year = 2024, Month = 12 });
                 Config(db, "WFPermissionMissionNo", "4");
-            }, s => (s.GetVacationType(), s.GetVacationTypeNotClose(), s.GetTimePermissionsType(), s.GetClosingYear(), s.GetMonthsAfterClosingMonth()));
+                db.MissionPlaces.AddRange(new MissionPlace { MissionPlaceCode = 11, Name = "Vacation", RequestTypeCode = 11 }, new MissionPlace { MissionPlaceCode = 12, Name = "Permission", RequestTypeCode = 2 },
+                    new MissionPlace { MissionPlaceCode = 13, Name = "Any" });
+            }, s => (s.GetVacationType(), s.GetVacationTypeNotClose(), s.GetTimePermissionsType(), s.GetClosingYear(), s.GetMonthsAfterClosingMonth(), s.GetAllCommonCombinedVacationRequest(1)));
 
             Assert.Equal("Annual", types.Item1.Single().Name);
             Assert.Equal(new[] { 0, 1 }, types.Item2.Select(p => p.VacationCode));
             Assert.True(types.Item3.Single().ShowMissionPlace);
             Assert.Equal(2025, types.Item4);
             Assert.Equal(12, types.Item5.Count);
+            // the vacation form offers only the places of its own request type
+            Assert.Equal(11, Assert.Single(types.Item6.MissionPlaceListDto).MissionPlaceCode);
             Assert.Throws<NotExistException>(() => Run(db => { }, s => s.GetEmployeeTrack(1, 1)));
         }
 

@@ -22,7 +22,7 @@ namespace BLL.Workflow.AppServices
         /// the country. Disclaimer requests ignore department and staff category. Passing those
         /// filters for such types therefore has no effect.
         /// </summary>
-        private List<ChangeRequestsSignaturesDto> GetRequestSignaturesByRequestType(int? srchRequestTypeCode, int? srchTurn, int? srchUserCode, int? srchEmployeeCode, string srchDepartmentCode, int? srchGeneralTypeCode, bool notActiveEmpsCheckBox, string country)
+        public List<ChangeRequestsSignaturesDto> GetRequestSignaturesByRequestType(int? srchRequestTypeCode, int? srchTurn, int? srchUserCode, int? srchEmployeeCode, string srchDepartmentCode, int? srchGeneralTypeCode, bool notActiveEmpsCheckBox, string country)
         {
             // The list starts empty, but every path through the chain below assigns it, so the
             // value returned is always whatever the chosen query produced.

@@ -77,5 +77,6 @@ namespace DAL.Workflow.Entities.AttendanceRequests
         public string Name { get; set; }
         public string Arabic_Name { get; set; }
         public byte? LevelCode { get; set; }
+        public int? RequestTypeCode { get; set; }
     }
 }
