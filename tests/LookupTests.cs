@@ -127,6 +127,18 @@ namespace Workflow.Tests
             var request = new HttpRequestMessage(HttpMethod.Post, "/api/KeepingType") { Content = Json(new { name = "n", arabic_Name = "n" }) };
             request.Headers.Add("actionBy", "0");
             Assert.Equal(HttpStatusCode.Unauthorized, (await _client.SendAsync(request)).StatusCode);
+
+            // A request's record, its changes and an employee's salary are read or made by a user only.
+            var guarded = new[] { "GET ResidenceRequest/ChangeResidenceRequestPaymentNo?requestId=1&paymentNo=2", "GET OverTimeSymphonyRequest/GetEmployeeBasicSalary?employeeCode=1",
+                "GET DisclaimerRequestSignature/GetVacDataForDisclaimer?requestId=1&id=1", "GET OverTimeSymphonyRequest/GetDetailsForSign?id=1", "POST NewHireRequest/OnboardingActuallyEmployee?id=1",
+                "GET OverTimeSymphonyRequest/1", "GET ChangeSectionDepartRequest/1", "GET ManpowerBudgetRequest/1", "GET ScholarshipRequest/1", "GET ResidenceRequest/1", "GET CombinedVacationsRequest/1",
+                "GET EmployeeDelegationRequest/1", "GET IntroductionLetterRequest/1", "GET PermissionRequest/1", "GET HireCandidateRequest/1", "GET ReimbursementRequest/1", "GET ResignationRequest/1" };
+            foreach (var call in guarded.Select(p => p.Split(' ')))
+            {
+                request = new HttpRequestMessage(new HttpMethod(call[0]), "/api/" + call[1]);
+                request.Headers.Add("actionBy", "0");
+                Assert.True(HttpStatusCode.Unauthorized == (await _client.SendAsync(request)).StatusCode, call[1]);
+            }
         }
     }
 }

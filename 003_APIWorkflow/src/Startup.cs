@@ -180,6 +180,7 @@ namespace API.Workflow
                  
            
 
+                ConnectionManager.BeginRequest();
                 string dbServer = string.Empty;
                 if (context.Request.Headers.TryGetValue("dbServer", out var dbServerH))
                 {
@@ -260,6 +261,7 @@ namespace API.Workflow
                 }
                 catch (Exception ex)
                 {
+                    throw;
                 }
             });
 

@@ -1,5 +1,6 @@
 // Stand-in for SQL Server, which does not run on these machines: a SQL Server connection string
-// is mapped to a SQLite file named after its database, next to the program.
+// is mapped to a SQLite file named after its database, next to the program (a name holding a
+// folder keeps only its last part, so the file stays beside the program).
 using System;
 using System.Data.Common;
 using System.IO;
@@ -14,7 +15,7 @@ namespace Stubs
             var builder = new DbConnectionStringBuilder { ConnectionString = sqlServerConnectionString ?? string.Empty };
             var database = builder.TryGetValue("Database", out var name) || builder.TryGetValue("Initial Catalog", out name)
                 ? Convert.ToString(name) : "master";
-            return "Data Source=" + Path.Combine(AppContext.BaseDirectory, database + ".db");
+            return "Data Source=" + Path.Combine(AppContext.BaseDirectory, Path.GetFileName(database) + ".db");
         }
 
         /// <summary>

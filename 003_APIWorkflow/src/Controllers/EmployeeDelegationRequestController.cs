@@ -21,6 +21,7 @@ namespace API.Workflow.Controllers
             _appServiceSignature = appServiceSignature;
 
         }
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

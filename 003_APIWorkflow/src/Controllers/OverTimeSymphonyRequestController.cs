@@ -62,6 +62,7 @@ namespace API.Workflow.Controllers
             catch (Exception ex) { return await DALTATOException.GetException(ex, ""); }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {
@@ -151,6 +152,7 @@ namespace API.Workflow.Controllers
 
 
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetDetailsForSign")]
         public async Task<IActionResult> GetDetailsForSign(long id)
@@ -239,6 +241,7 @@ namespace API.Workflow.Controllers
             catch (Exception ex) { return await DALTATOException.GetException(ex, ""); }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet]
         [Route("GetEmployeeBasicSalary")]
         public async Task<IActionResult> GetEmployeeBasicSalary(int employeeCode)

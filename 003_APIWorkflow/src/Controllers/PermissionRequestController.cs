@@ -88,6 +88,7 @@ namespace API.Workflow.Controllers
         /// </summary>
         /// <param name="id"></param>
         /// <returns></returns>
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(long id)
         {

@@ -97,6 +97,7 @@ namespace API.Workflow.Controllers
         /// <summary>
         /// Returns the reimbursement request by its Id
         /// </summary>
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

@@ -82,6 +82,7 @@ namespace API.Workflow.Controllers
         /// <summary>
         /// Returns the spontaneous resignation request by its Id
         /// </summary>
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

@@ -96,6 +96,7 @@ namespace API.Workflow.Controllers
         /// <summary>
         /// Returns the scholarship request by its Id
         /// </summary>
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {

@@ -7,7 +7,7 @@ namespace API.Workflow.Filters
     {
         public bool Authorize(DashboardContext context)
         {
-            return true;
+            return new LocalRequestsOnlyAuthorizationFilter().Authorize(context);
         }
     }
 }

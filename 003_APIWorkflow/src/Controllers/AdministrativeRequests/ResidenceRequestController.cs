@@ -82,6 +82,7 @@ namespace API.Workflow.Controllers.AdministrativeRequests
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
@@ -266,6 +267,7 @@ namespace API.Workflow.Controllers.AdministrativeRequests
 
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet, Route("ChangeResidenceRequestPaymentNo")]
         public async Task<IActionResult> ChangeResidenceRequestPaymentNo(int requestId, string paymentNo)
         {

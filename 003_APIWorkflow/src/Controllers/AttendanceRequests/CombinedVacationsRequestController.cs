@@ -60,6 +60,7 @@ namespace API.Workflow.Controllers.AttendanceRequests
             }
         }
 
+        [DALTATOAuthorizationAction]
         [HttpGet("{unitNumber}")]
         public async Task<IActionResult> Get(long unitNumber)
         {

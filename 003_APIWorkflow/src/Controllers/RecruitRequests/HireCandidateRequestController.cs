@@ -76,6 +76,7 @@ namespace API.Workflow.Controllers.RecruitRequests
                 return await DALTATOException.GetException(ex);
             }
         }
+        [DALTATOAuthorizationAction]
         [HttpGet("{id}")]
         public async Task<IActionResult> Get(int id)
         {
