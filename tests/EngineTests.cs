@@ -58,9 +58,9 @@ namespace Workflow.Tests
         string Signers(int masterRequestCode) => string.Join(",", Query(db => db.WfMasterRequestsSignatures.Where(p => p.MasterRequestCode == masterRequestCode)
             .OrderBy(p => p.StepNumber).Select(p => $"{p.UserCode}:{p.Turn}").ToList()));
 
-        Task<HttpResponseMessage> Post(int jobOfferCode, string section, DateTime requestDate)
+        Task<HttpResponseMessage> Post(int jobOfferCode, string section, DateTime requestDate, int jobOfferRequestId = 0)
         {
-            var body = new JObject { ["RequestTypeCode"] = 40, ["TrackCode"] = 1, ["MainType"] = 1, ["RequestDate"] = requestDate, ["JobOfferRequest"] = new JObject { ["JobOfferCode"] = jobOfferCode, ["SectionCode"] = section } };
+            var body = new JObject { ["RequestTypeCode"] = 40, ["TrackCode"] = 1, ["MainType"] = 1, ["RequestDate"] = requestDate, ["JobOfferRequest"] = new JObject { ["JobOfferRequestId"] = jobOfferRequestId, ["JobOfferCode"] = jobOfferCode, ["SectionCode"] = section } };
             var message = new HttpRequestMessage(HttpMethod.Post, Api) { Content = new StringContent(body.ToString(), Encoding.UTF8, "application/json") };
             message.Headers.Add("isSendMail", "true");
             return _client.SendAsync(message);
@@ -92,6 +92,18 @@ namespace Workflow.Tests
             Assert.Equal("1", await _client.GetStringAsync($"{Api}/UpdateDepartmentApproval?JobOfferCode=555"));
             Assert.Equal("true", await _client.GetStringAsync($"{Api}/CheckDepartmentApproval?JobOfferCode=555"));
             Assert.True((bool)JObject.Parse(await _client.GetStringAsync($"{Api}/GetRequestByJobOfferCode?JobOfferCode=555"))["departmentApproval"]);
+        }
+
+        [Fact]
+        public async Task JobOfferThatCannotBeSavedFailsAndIsNotMailed()
+        {
+            await Post(555, "S1", DateTime.Today);
+            var mailFolder = Path.Combine(AppContext.BaseDirectory, "Mail");
+            var mailsBefore = Directory.GetFiles(mailFolder).Length;
+            // the row's id is taken, so the commit fails
+            Assert.Equal(HttpStatusCode.BadRequest, (await Post(556, "S1", DateTime.Today, jobOfferRequestId: 1)).StatusCode);
+            Assert.Equal(mailsBefore, Directory.GetFiles(mailFolder).Length);
+            Assert.Equal(1, Query(db => db.WfMasterRequests.Count()));
         }
 
         [Fact]

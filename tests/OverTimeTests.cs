@@ -182,7 +182,7 @@ namespace Workflow.Tests
         public async Task OverTimeGridIsFoundByScopeStatusDetainingReasonDateAndActionType()
         {
             Seed(db => db.Database.ExecuteSqlRaw(@"INSERT INTO TWF_A_OrganizationDepartments VALUES (1, 'Finance'); INSERT INTO TWF_A_EmployeeUserInfo VALUES (1, 10), (2, 20);
-                INSERT INTO TWF_A_UsersDetails (UserID, FirstName, SecondName, ThirdName, LastName, Gender, IdentityNumber) VALUES (10, 'Sara', 'Ali', 'Omar', 'Hassan', 'F', '123'), (20, 'Adel', NULL, NULL, NULL, 'M', '456');
+                INSERT INTO TWF_A_UsersDetails (UserID, FirstName, SecondName, ThirdName, LastName, Gender, IdentityNumber, Email, Mobile) VALUES (10, 'Sara', 'Ali', 'Omar', 'Hassan', 'F', '123', 'sara@example.com', '0500'), (20, 'Adel', NULL, NULL, NULL, 'M', '456', NULL, NULL);
                 INSERT INTO TWF_A_OverTimeRequests (UserID, RequestNumber, RequestStatusCode, CreatedDate, DayDate, DetainingReasonId, EmployeeUserInfoID, DepartmentID) VALUES
                   (1, 'R1', 1, '2030-01-05 00:00:00', '2030-01-05 00:00:00', 2, 1, 1), (1, 'R2', 2, '2030-02-05 00:00:00', '2030-02-05 00:00:00', 1, 2, NULL), (2, 'R3', 1, '2030-03-05 00:00:00', NULL, NULL, 2, NULL);
                 INSERT INTO TWF_A_OverTimeRequestActionTypes VALUES (7, 1, 'Paid');
@@ -196,7 +196,8 @@ namespace Workflow.Tests
             Assert.Equal("R2", await Found(new Models.Workflow.RequestSearchDto { All = 1, FirstDate = "2030-02-05", LastDate = "2030-02-05" }));
             Assert.Equal("R1", await Found(new Models.Workflow.RequestSearchDto { All = 1, SearchActionTypes = "7" }));
             var row = (await service.GetPagedAsync(new Models.Workflow.RequestSearchDto { All = 1, DetainingReason = "2" }, displayUserName: true)).Items.Single();
-            Assert.Equal(("R1", "Sara Ali Hassan Omar", "Finance", true, "new", "scan1.pdf"), (row.RequestNumber, row.EmployeeFullName, row.DepartmentName, row.if_Female, row.RecomendDetailsDto.Recomendation, row.ScannerFiles.Single()));
+            Assert.Equal(("R1", "Sara Ali Omar Hassan", "Finance", true, "new", "scan1.pdf"), (row.RequestNumber, row.EmployeeFullName, row.DepartmentName, row.if_Female, row.RecomendDetailsDto.Recomendation, row.ScannerFiles.Single()));
+            Assert.Equal(("sara@example.com", "0500"), (row.Email, row.Mobile));
             Assert.Equal(1, scope.ServiceProvider.GetRequiredService<WorkflowContext>().DisplayLogs.Count(p => p.RowId == 1));
         }
     
@@ -223,6 +224,11 @@ namespace Workflow.Tests
             input.SkipCount = 1;
             row = (await service.GetAllAdministrative_OverTimeRequest_Async(input, 9)).Items.Single();
             Assert.Equal((2L, "Evening", "Overtime", "Sara", "محاسب", "المالية", "سعودي"), (row.RequestId, row.FromtimeDescEn, row.FromtypeName, row.EmployeeName, row.Position, row.Department, row.Nationality));
+
+            // the rows follow the asked sort field, in the asked order
+            Seed(db => db.Database.ExecuteSqlRaw("UPDATE OverTime_Administrative_Request_Master SET FromDayTypeId = 5 - RequestId"));
+            (input.SkipCount, input.MaxResultCount, input.Sort.Field, input.Sort.Order) = (0, 0, "FromDatetype", "asc");
+            Assert.Equal(new[] { 3L, 2L }, (await service.GetAllAdministrative_OverTimeRequest_Async(input, 9)).Items.Select(p => p.RequestId));
         }
     
         [Fact]

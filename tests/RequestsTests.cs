@@ -105,6 +105,24 @@ namespace Workflow.Tests
         }
 
         [Fact]
+        public async Task AssignmentSectionPicksTheSignerOnAddAndOnEdit()
+        {
+            const string api = "/api/ScholarshipRequest";
+            Track(81);
+            Seed(db => db.ConfigParameters.Add(new ConfigParameter { ConfigKey = "WFDeleteSignatureAndAddInRequestModified", ConfigValue = "true" }));
+            var assignment = new JObject { ["SectionCode"] = "S2" };
+            var body = Request(81, "ScholarshipRequestNavigations", new JObject { ["ProgramTitleTypeCode"] = 3 });
+            body["AssignmentRequestNavigations"] = assignment;
+            await Json(HttpMethod.Post, api, body);
+            var code = Query(db => db.ScholarshipRequests.Single().MasterRequestCode);
+            Assert.Equal(3, Query(db => db.WfMasterRequestsSignatures.Single().UserCode));
+            var saved = (JObject)await Json(HttpMethod.Get, $"{api}/{code}");
+            saved["AssignmentRequestNavigations"] = assignment;
+            await Json(HttpMethod.Put, $"{api}/{code}", saved);
+            Assert.Equal(3, Query(db => db.WfMasterRequestsSignatures.Single().UserCode));
+        }
+
+        [Fact]
         public async Task ScholarshipRequestIsSavedAndEdited()
         {
             const string api = "/api/ScholarshipRequest";

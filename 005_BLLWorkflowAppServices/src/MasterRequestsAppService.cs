@@ -209,6 +209,10 @@ namespace BLL.Workflow.AppServices
             {
                 sectionCode = dto.TransferRequestNavigations.NewSectionCode;
             }
+            if (dto.AssignmentRequestNavigations != null)
+            {
+                sectionCode = dto.AssignmentRequestNavigations.SectionCode;
+            }
             var entity = _mapper.Map<WfMasterRequestDto, WfMasterRequest>(dto);
             if (!CheckIsValidTrack(entity))
                 throw new CustomException(WorkflowCommonRes.MsgTrackNotValidWithRequestType);

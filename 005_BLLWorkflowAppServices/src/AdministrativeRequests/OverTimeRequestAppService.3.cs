@@ -145,9 +145,11 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 Request = x,
                 EmployeeInfo = x.EmployeeUserInfo.User.UsersDetails.Select(u => new Models.BasicData.HR_vEmployeeBasicData_v10_Dto
                 {
-                    Name_Ar = u.FirstName + " " + u.SecondName + " " + u.LastName + " " + u.ThirdName,
+                    Name_Ar = u.FirstName + " " + u.SecondName + " " + u.ThirdName + " " + u.LastName,
                     Gender = u.Gender,
-                    IdentityNumber = u.IdentityNumber
+                    IdentityNumber = u.IdentityNumber,
+                    Email = u.Email,
+                    Mobile = u.Mobile
                 }).FirstOrDefault()
             })
             .Select(x => new OverTimeRequestGridDto

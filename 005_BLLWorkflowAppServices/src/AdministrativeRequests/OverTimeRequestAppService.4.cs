@@ -25,7 +25,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
         /// Returns one page of overtime requests. The company scope comes from masterCompany, not
         /// from the request, and a null value is passed through unchanged. Input.Filter must not be
         /// null, since every filter value is read from it. Paging uses input.MaxResultCount and
-        /// input.SkipCount, and row order uses input.Sort.Order.
+        /// input.SkipCount, and rows are ordered by input.Sort.Field in input.Sort.Order.
         /// </summary>
         public async Task<PagingResult<OverTimeRequestGridDto>> GetAllAdministrative_OverTimeRequest_Async(GetAllAdministrative_OverTimeRequest_Request input, long? masterCompany)
         {
@@ -126,6 +126,7 @@ namespace BLL.Workflow.AppServices.AdministrativeRequests
                 input.MaxResultCount,
                 input.SkipCount,
                 input.Sort.Order,
+                keySelector,
                 selector
             )
 

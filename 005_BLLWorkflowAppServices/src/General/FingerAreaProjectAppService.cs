@@ -124,6 +124,8 @@ namespace BLL.Workflow.AppServices.General
                     IsActive = true
                 };
                 ValidateProjectsData(excelData, costCenters);
+                if (excelDataList.Any(x => x.ProjectCode == projectCode))
+                    throw new CustomException(WorkflowCommonRes.ProjectCodeAlreadyExist + " (" + projectCode + ") ");
 
                 excelDataList.Add(excelData);
             }

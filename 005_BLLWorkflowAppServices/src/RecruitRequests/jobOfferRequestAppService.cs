@@ -52,6 +52,8 @@ namespace BLL.Workflow.AppServices.RecruitRequests
         public async Task<WfMasterRequestDto> GetDetails(int id)
         {
             var item = _unitOfWork.JobOfferRequestRepo.GetJobOfferRequestById(id);
+            if (item == null)
+                throw new NotExistException(ValidationMessageRes.MsgRequestNotExist);
             return new WfMasterRequestDto
             {
                 MasterRequestCode = item.MasterRequestCode,
@@ -184,15 +186,17 @@ namespace BLL.Workflow.AppServices.RecruitRequests
             dto.MasterRequestNo = mr.MasterRequestNo;
             var result = 0;
 
-            // A failure here is swallowed and the method returns 0, so callers cannot tell it from
-            // a commit with no changes.
+            // A failure here is rethrown, so the request is neither reported saved nor mailed.
             try
             {
                 _unitOfWork.JobOfferRequestRepo.Add(mr.JobOfferRequest);
                 result = _unitOfWork.Commit();
                 dto.MasterRequestCode = mr.MasterRequestCode;
             }
-            catch (Exception) { }
+            catch (Exception ex)
+            {
+                throw new CustomException(ex.Message.ToString());
+            }
 
             return result;
         }

@@ -115,15 +115,16 @@ namespace Models.Workflow.AdministrativeRequests.Mscmws
         public long? RequestId { get; set; }
     }
 
-    /// <summary>The filter values of an administrative overtime search, the page wanted and the row shape.</summary>
+    /// <summary>The filter values of an administrative overtime search, the page wanted, its sort key and the row shape.</summary>
     public class ParameterFilterOverTimeRequest
     {
         public ParameterFilterOverTimeRequest(string employeeNo, long? fromUser, int? deptId, int? sctId, string managerId, DateTime? fromRequestDate, DateTime? toRequestDate,
             DateTime? fromSubmitDate, DateTime? toSubmitDate, int? approvalStage, bool? forConsideration, long? masterCompanyId, int? requestTypeId, string languageCode,
-            int? requestStatus, int? status, long? requestId, int maxResultCount, int skipCount, string order, Expression<Func<OverTime_Administrative_Request_Master, OverTimeRequestGridDto>> selector)
+            int? requestStatus, int? status, long? requestId, int maxResultCount, int skipCount, string order, Expression<Func<OverTimeRequestGridDto, object>> keySelector,
+            Expression<Func<OverTime_Administrative_Request_Master, OverTimeRequestGridDto>> selector)
         {
-            (EmployeeNo, FromUser, DeptId, SctId, ManagerId, FromRequestDate, ToRequestDate, FromSubmitDate, ToSubmitDate, ApprovalStage, ForConsideration, MasterCompanyId, RequestTypeId, LanguageCode, RequestStatus, Status, RequestId, MaxResultCount, SkipCount, Order, Selector)
-                = (employeeNo, fromUser, deptId, sctId, managerId, fromRequestDate, toRequestDate, fromSubmitDate, toSubmitDate, approvalStage, forConsideration, masterCompanyId, requestTypeId, languageCode, requestStatus, status, requestId, maxResultCount, skipCount, order, selector);
+            (EmployeeNo, FromUser, DeptId, SctId, ManagerId, FromRequestDate, ToRequestDate, FromSubmitDate, ToSubmitDate, ApprovalStage, ForConsideration, MasterCompanyId, RequestTypeId, LanguageCode, RequestStatus, Status, RequestId, MaxResultCount, SkipCount, Order, KeySelector, Selector)
+                = (employeeNo, fromUser, deptId, sctId, managerId, fromRequestDate, toRequestDate, fromSubmitDate, toSubmitDate, approvalStage, forConsideration, masterCompanyId, requestTypeId, languageCode, requestStatus, status, requestId, maxResultCount, skipCount, order, keySelector, selector);
         }
 
         public string EmployeeNo { get; }
@@ -146,6 +147,7 @@ namespace Models.Workflow.AdministrativeRequests.Mscmws
         public int MaxResultCount { get; }
         public int SkipCount { get; }
         public string Order { get; }
+        public Expression<Func<OverTimeRequestGridDto, object>> KeySelector { get; }
         public Expression<Func<OverTime_Administrative_Request_Master, OverTimeRequestGridDto>> Selector { get; }
     }
 }

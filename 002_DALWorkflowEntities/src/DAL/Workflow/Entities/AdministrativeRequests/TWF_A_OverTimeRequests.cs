@@ -60,6 +60,8 @@ namespace DAL.Workflow.AdministrativeRequests
         public string LastName { get; set; }
         public char? Gender { get; set; }
         public string IdentityNumber { get; set; }
+        public string Email { get; set; }
+        public string Mobile { get; set; }
     }
 
     public class OverTimeRequestActionType

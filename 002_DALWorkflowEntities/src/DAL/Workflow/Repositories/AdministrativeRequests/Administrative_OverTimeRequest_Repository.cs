@@ -5,6 +5,7 @@ using DALTATO.Dapper.Sql.SqlOrder;
 using DALTATO.ExtensionMethods.Paging;
 using Models.Workflow.AdministrativeRequests.Dto;
 using Models.Workflow.AdministrativeRequests.Mscmws;
+using System;
 using System.Data.Common;
 using System.Linq;
 using System.Threading.Tasks;
@@ -22,9 +23,9 @@ namespace DAL.Workflow.AdministrativeRequests
         }
 
         /// <summary>
-        /// The requests matching every given filter value, ordered by request id in the given
-        /// order, shaped by the selector; SkipCount rows are skipped and MaxResultCount taken (all
-        /// when 0). A missing time, type or employee comes as an empty one.
+        /// The requests matching every given filter value, shaped by the selector and ordered by
+        /// the key selector (then by request id) in the given order; SkipCount rows are skipped and
+        /// MaxResultCount taken (all when 0). A missing time, type or employee comes as an empty one.
         /// </summary>
         public async Task<PagingResult<OverTimeRequestGridDto>> FilterOverTimeRequest_Async(ParameterFilterOverTimeRequest filter)
         {
@@ -50,7 +51,8 @@ namespace DAL.Workflow.AdministrativeRequests
                     m.Employee.Nationality = n ?? new AdministrativeDescription();
                     return m;
                 }, parameters.Parameters, splitOn: "TimeId,TypeId,EmployeeID,Id,Id,Id")).ToList();
-            var page = rows.Select(filter.Selector.Compile()).Skip(filter.SkipCount);
+            var shaped = rows.Select(filter.Selector.Compile());
+            var page = (string.Equals(filter.Order, "desc", StringComparison.OrdinalIgnoreCase) ? shaped.OrderByDescending(filter.KeySelector.Compile()) : shaped.OrderBy(filter.KeySelector.Compile())).Skip(filter.SkipCount);
             return new PagingResult<OverTimeRequestGridDto> { Count = rows.Count, Items = (filter.MaxResultCount > 0 ? page.Take(filter.MaxResultCount) : page).ToList() };
         }
     }
