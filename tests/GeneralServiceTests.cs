@@ -8,6 +8,7 @@ using DAL.Workflow.Models;
 using DALTATO.ExtensionMethods.Paging;
 using DALTATO.Exceptions;
 using FluentValidation;
+using Microsoft.EntityFrameworkCore;
 using Microsoft.Extensions.DependencyInjection;
 using Models.Workflow;
 using Models.Workflow.General;
@@ -114,6 +115,14 @@ namespace Workflow.Tests
             Assert.True(repo.SaveFingerAreaLogInProjects(log));
             Assert.Empty(repo.GetEmployeeFingerprintsOutsideProject(40, day));
             Assert.Equal(new[] { 11, 12 }, repo.GetById(outside).FingerAreaLogTasks.Select(t => t.PositionTasksCode));
+
+            // A task row the database refuses leaves the log and its tasks as they were.
+            context.Database.ExecuteSqlRaw("CREATE TRIGGER NoTask0 BEFORE INSERT ON FingerAreaLogTasks WHEN NEW.PositionTasksCode = 0 BEGIN SELECT RAISE(ABORT, 'no task 0'); END");
+            log.FingerAreaUnitCode = 10;
+            log.FingerAreaLogTasks = new List<FingerAreaLogTasksModel> { new FingerAreaLogTasksModel { PositionTasksCode = 13 }, new FingerAreaLogTasksModel { PositionTasksCode = 0 } };
+            Assert.False(repo.SaveFingerAreaLogInProjects(log));
+            var kept = repo.GetById(outside);
+            Assert.Equal(((int?)9, "11,12"), (kept.FingerAreaUnitCode, string.Join(",", kept.FingerAreaLogTasks.Select(t => t.PositionTasksCode))));
         }
 
         [Fact]

@@ -12,7 +12,7 @@ namespace System.Data.SqlClient
         {
         }
 
-        public override SqliteCommand CreateCommand() => new SqlCommand { Connection = this };
+        public override SqliteCommand CreateCommand() => new SqlCommand { Connection = this, CommandTimeout = DefaultTimeout, Transaction = Transaction };
     }
 
     public class SqlCommand : SqliteCommand

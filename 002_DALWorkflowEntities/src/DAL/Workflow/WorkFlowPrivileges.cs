@@ -342,7 +342,7 @@ namespace DAL.Workflow
         , AirTicketRequestSignatureEdit = 3072
         , AirTicketRequestSignatureSave = 3073
         , AirTicketRequestSignatureMultipleSave = 3185
-        , AirTicketRequestSignatureChooseAllRequests = 3495
+        , AirTicketRequestSignatureChooseAllRequests = 3497
         , AirTicketRequestSignatureInverse = 3520
         , AirTicketRequestEmployeeHistory = 3406
 
@@ -507,11 +507,11 @@ namespace DAL.Workflow
         , EmployeeRuleFilterSave = 13160
         , EmployeeRuleFilterEdit = 13161
 
-        , FingerPrintInOutProjectView = 13157
-        , FingerPrintInOutProjectAdd = 13158
-        , FingerPrintInOutProjectDelete = 13159
-        , FingerPrintInOutProjectSave = 13160
-        , FingerPrintInOutProjectEdit = 13161
+        , FingerPrintInOutProjectView = 13163
+        , FingerPrintInOutProjectAdd = 13164
+        , FingerPrintInOutProjectDelete = 13165
+        , FingerPrintInOutProjectSave = 13166
+        , FingerPrintInOutProjectEdit = 13167
 
         , SetCloseDateView = 15543
         , SetCloseDateSave = 15547

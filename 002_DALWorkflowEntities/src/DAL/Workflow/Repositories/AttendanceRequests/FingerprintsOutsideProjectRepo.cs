@@ -47,12 +47,15 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
                 using (SqlConnection connection = new SqlConnection(ConnectionManager.BranchConnectionString))
                 {
 
+                    // The log update and its task rows are saved together or not at all.
+                    connection.Open();
+                    using var transaction = connection.BeginTransaction();
 
                     StringBuilder strInsertFingerAreaLog = new StringBuilder();
                     {
                         strInsertFingerAreaLog.Append("update FingerAreaLogs set FingerAreaProjectsCode=@FingerAreaProjectsCode ,FingerAreaUnitCode=@FingerAreaUnitCode where  FingerAreaLogId=@FingerAreaLogId");
                     }
-                    connection.Execute(strInsertFingerAreaLog.ToString(), new { fingerAreaLogs.FingerAreaProjectsCode, fingerAreaLogs.FingerAreaUnitCode, fingerAreaLogs.FingerAreaLogId });
+                    connection.Execute(strInsertFingerAreaLog.ToString(), new { fingerAreaLogs.FingerAreaProjectsCode, fingerAreaLogs.FingerAreaUnitCode, fingerAreaLogs.FingerAreaLogId }, transaction);
 
                     // With a null or empty task list, only the log's project and unit codes are
                     // updated.
@@ -75,7 +78,7 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
 
                           
                         }
-                        connection.Execute(strInsertFingerAreaLogTasks.ToString(), taskParameters);
+                        connection.Execute(strInsertFingerAreaLogTasks.ToString(), taskParameters, transaction);
 
                     }
 
@@ -85,7 +88,9 @@ namespace DAL.Workflow.Repositories.AttendanceRequests
 
 
                     // True means both statements ran with no exception; the count of rows touched
-                    // is never checked. Any exception gives false.
+                    // is never checked. Any exception gives false, and the uncommitted
+                    // transaction is rolled back when it is disposed.
+                    transaction.Commit();
                     return true;
                 }
 
