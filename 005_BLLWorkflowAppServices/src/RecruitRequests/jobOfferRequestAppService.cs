@@ -186,16 +186,17 @@ namespace BLL.Workflow.AppServices.RecruitRequests
             dto.MasterRequestNo = mr.MasterRequestNo;
             var result = 0;
 
-            // A failure here is rethrown, so the request is neither reported saved nor mailed.
+            // A failure here is rethrown to SaveJobOfferRequest, so the request is neither reported
+            // saved nor mailed.
             try
             {
                 _unitOfWork.JobOfferRequestRepo.Add(mr.JobOfferRequest);
                 result = _unitOfWork.Commit();
                 dto.MasterRequestCode = mr.MasterRequestCode;
             }
-            catch (Exception ex)
+            catch (Exception)
             {
-                throw new CustomException(ex.Message.ToString());
+                throw;
             }
 
             return result;
